@@ -1,0 +1,293 @@
+using System;
+using System.Text;
+using UnityEngine;
+
+
+public partial class GameManager : LMMonoSingleton<GameManager>
+{
+    public bool mFirstLogin;
+
+    private string mNowVersion = string.Empty;
+
+    /// <summary>
+    /// Holds 2 until CurPlatform is set.
+    /// </summary>
+    private int mCurPlatform = 2;
+
+    private bool mEnableSound = true;
+    #region new code
+    public enum BtnType
+    {
+        enType_Box = 0,
+        enType_Tip = 1
+    };
+    private GetName mGetName;
+    private JosnConfigData mJosnConfigData;
+    //Bundle 对应地址
+    private AssetBundleJson _assetBundleJson;
+    //禁用玩家
+    string[] mbanUserName;
+    //禁玩家游戏
+    string[] mbanUserId;
+
+    public static void OpenBoxPage(string key, BtnType type, string tip = "")
+    {
+        switch (type)
+        {
+            case BtnType.enType_Box:
+                // Closes the page of the same kind first, but only when it is the current UI, so
+                // that one box or tip shows at a time.
+                if (UIManager.GetCurrentUI().CompareTo(UIManager.MessageBoxUI()) == 0)
+                {
+                    UIManager.CloseUI(UIManager.MessageBoxUI());
+                }
+                break;
+            case BtnType.enType_Tip:
+                if (UIManager.GetCurrentUI().CompareTo(UIManager.TipsUI()) == 0)
+                {
+                    UIManager.CloseUI(UIManager.TipsUI());
+                }
+                break;
+            default:
+                break;
+        }
+        string noticetitle = LocManager.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE);
+        string noticecontent = string.Empty;
+        // "0" means no localized text. A numeric key is cast to LocKey and looked up, and any
+        // other key is shown as literal text.
+        if (key != "0")
+        {
+            int indexKey = 0;
+            if (int.TryParse(key, out indexKey))
+            {
+                noticecontent = LocManager.GetInstance().GetString((LocKey)indexKey);
+            }
+            else
+            {
+                noticecontent = key;
+            }
+        }
+        if (!string.IsNullOrEmpty(tip))
+        {
+            // The tip goes in front of the resolved text, so a key of "0" with a tip shows the tip
+            // alone.
+            noticecontent = tip + noticecontent;
+        }
+        switch (type)
+        {
+            case BtnType.enType_Box:
+                Hint(noticetitle, noticecontent);
+                break;
+            case BtnType.enType_Tip:
+                ShowPrompt(noticecontent);
+                break;
+            default:
+                break;
+        }
+    }
+
+    private static void ShowPrompt(string content)
+    {
+        GameObject obj = UIManager.OpenUI(UIManager.TipsUI(), false);
+        if (obj != null)
+        {
+            UITipsPage script = obj.GetComponent<UITipsPage>();
+            if (script != null)
+            {
+                // The prompt is shown with a duration of 1f.
+                script.ShowPrompt(content, 1f);
+            }
+        }
+    }
+
+    private static void Hint(string title, string content)
+    {
+        // Closes any open message box without checking which UI is current, so a box behind other
+        // pages is replaced too.
+        UIManager.CloseUI(UIManager.MessageBoxUI());
+        GameObject obj = UIManager.OpenUI(UIManager.MessageBoxUI(), false);
+        if (obj != null)
+        {
+            UIMessageBoxPage script = obj.GetComponent<UIMessageBoxPage>();
+            if (script != null)
+            {
+                // The box has one Ok button, and closing it closes the message box page.
+                script.Show(MessageBoxType.Ok, title, content, OnMessageBoxClosed);
+            }
+        }
+    }
+
+    private static void OnMessageBoxClosed(MessageBoxResult result)
+    {
+        UIManager.CloseUI(UIManager.MessageBoxUI());
+    }
+
+    public string NowVersion
+    {
+        get { return mNowVersion; }
+        set { mNowVersion = value; }
+    }
+    public GetName GetNameData
+    {
+        get { return mGetName; }
+        set { mGetName = value; }
+    }
+    public int CurPlatform
+    {
+        get { return mCurPlatform; }
+        set { mCurPlatform = value; }
+    }
+    public bool EnableSound
+    {
+        get { return mEnableSound; }
+        set { mEnableSound = value; }
+    }
+    public bool FirstLogin
+    {
+        get { return mFirstLogin; }
+        set { mFirstLogin = value; }
+    }
+    public JosnConfigData JosnConfigData
+    {
+        get { return mJosnConfigData; }
+        set { mJosnConfigData = value; }
+    }
+    public AssetBundleJson AssetBundleJson
+    {
+        get { return _assetBundleJson; }
+        set { _assetBundleJson = value; }
+    }
+    internal string[] BanUserId
+    {
+        get { return mbanUserId; }
+    }
+    void ANDROID(int num, string[][] array)
+    {
+        // Keeps a reference to the chosen row; the array is not copied.
+        mbanUserId = array[num];
+    }
+    public static string GetIsAvailability(string text)
+    {
+        // Null or empty gives an empty string, and "0" also gives an empty string. Otherwise this
+        // resolves text the same way as OpenBoxPage.
+        if (string.IsNullOrEmpty(text))
+        {
+            return string.Empty;
+        }
+        string message = string.Empty;
+        if (text != "0")
+        {
+            int indexKey = 0;
+            if (int.TryParse(text, out indexKey))
+            {
+                message = LocManager.GetInstance().GetString((LocKey)indexKey);
+            }
+            else
+            {
+                message = text;
+            }
+        }
+        return message;
+    }
+
+    /// <summary>
+    /// 判断那个平台
+    /// </summary>
+    private void CheckMBanped()
+    {
+        // Looks the installed app's bundle identifier up in four tables in a fixed order:
+        // BanConfig Android ids, BanConfig iOS ids, then the same two in DefaultBanConfig. The
+        // first match wins, so an id present in both configs takes its BanConfig entry.
+        string PlayerBid = Application.identifier;
+
+        for (int i = 0; i < BanConfig.mBundleIdName.Length; i++)
+        {
+            if (BanConfig.mBundleIdName[i].CompareTo(PlayerBid) == 0)
+            {
+                // The match index selects a row of mBanUserId, so each bundle id table must stay
+                // index-aligned with its ban list. For example, a match at index 3 uses
+                // mBanUserId[3], and a longer id table would throw out of range.
+                ANDROID(i, BanConfig.mBanUserId);
+                return;
+            }
+        }
+        for (int i = 0; i < BanConfig.miosBundleIdName.Length; i++)
+        {
+            if (BanConfig.miosBundleIdName[i].CompareTo(PlayerBid) == 0)
+            {
+                ANDROID(i, BanConfig.mBanUserId);
+                return;
+            }
+        }
+        for (int i = 0; i < DefaultBanConfig.mBundleIdName.Length; i++)
+        {
+            if (DefaultBanConfig.mBundleIdName[i].CompareTo(PlayerBid) == 0)
+            {
+                ANDROID(i, DefaultBanConfig.mBanUserId);
+                return;
+            }
+        }
+        for (int i = 0; i < DefaultBanConfig.miosBundleIdName.Length; i++)
+        {
+            if (DefaultBanConfig.miosBundleIdName[i].CompareTo(PlayerBid) == 0)
+            {
+                ANDROID(i, DefaultBanConfig.mBanUserId);
+                return;
+            }
+        }
+        // With no match anywhere, row 0 of DefaultBanConfig is the fallback, so that table must
+        // hold at least one row.
+        ANDROID(0, DefaultBanConfig.mBanUserId);
+    }
+    #endregion
+
+
+    public void Init()
+    {
+        LocManager.GetInstance().Init();
+        LoginManager.GetInstance().Init();
+        LobbyManager.GetInstance().Init();
+        CheckMBanped();
+    }
+
+    internal bool BanPlayers(string a)
+    {
+        // A null list counts as no ban. The match is exact and case-sensitive.
+        string[] ban = banPlayers();
+        bool isAvailable = false;
+        if (ban != null)
+        {
+            for (int a2 = 0; a2 < ban.Length; a2++)
+            {
+                if (ban[a2].Equals(a))
+                {
+                    isAvailable = true;
+                    break;
+                }
+            }
+        }
+
+        return isAvailable;
+    }
+    /// <summary>
+    /// 禁止游戏
+    /// </summary>
+    internal bool isHaveGameId(string a)
+    {
+        bool isHave = false;
+
+        // mbanUserId is only set by CheckMBanped, which Init calls. Calling this before Init meets
+        // a null array here.
+        for (int i = 0; i < mbanUserId.Length; i++)
+        {
+            if (mbanUserId[i].CompareTo(a) == 0)
+            {
+                isHave = true;
+                break;
+            }
+        }
+        // Logs on every call, whatever the result.
+        Debug.Log("----------------have game --------" + isHave);
+        return isHave;
+    }
+}

@@ -1,0 +1,121 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.UI;
+
+public class UINetPing : MonoBehaviour {
+
+    [SerializeField] private Sprite[] mSpriteArray;
+
+    [SerializeField] private Image mNetImage;
+
+    private bool mIsPing = true;
+
+    private int mCurFlashingRate = 1;
+
+    public string mCurIp = string.Empty;
+
+    private Ping mPing;
+
+    public int mCurPing = 0;
+
+    private int mLevel1 = 110;
+    private int mLevel2 = 220;
+    private int mLevel3 = 330;
+    private int mLevel4 = 460;
+
+    public UINetPing()
+    {
+    }
+
+    /// <summary>
+    /// Polls every mCurFlashingRate seconds while mIsPing is true; the same Ping object is read
+    /// each time, so once it is done the same time value is applied on every tick.
+    /// </summary>
+    IEnumerator _PingCoroutine()
+    {
+        while (mIsPing)
+        {
+            yield return new WaitForSeconds(mCurFlashingRate);
+
+            if (mPing.isDone)
+            {
+                mCurPing = mPing.time;
+                DoWithNetInfo(mPing.time);
+            }
+        }
+    }
+
+
+    void OnDestroy()
+    {
+        mSpriteArray = null;
+        mNetImage = null;
+    }
+
+    /// <param name="juk">Juk.</param>
+    public void DoWithNetInfo(int juk)
+    {
+        // Part One
+        int mCurLevel = GetCurLevel(juk);
+
+        // Part Two
+        mNetImage.sprite = mSpriteArray[mCurLevel];
+    }
+
+    /// <summary>
+    /// level To Sprite Index
+    /// </summary>
+    int GetCurLevel(int juk)
+    {
+        // Maps round-trip milliseconds to a sprite index: 110 or less gives 4, 111 to 220 gives 3,
+        // 221 to 330 gives 2, anything higher gives 1. mLevel4 is not read here, and index 0 is
+        // never chosen.
+        if (juk <= mLevel1)
+        {
+            return 4;
+        }
+        else if (juk <= mLevel2 && juk > mLevel1)
+        {
+            return 3;
+        }
+        else if (juk <= mLevel3 && juk > mLevel2)
+        {
+            return 2;
+        }
+        else
+        {
+            return 1;
+        }
+    }
+
+    void OnDisable()
+    {
+    }
+
+    /// <summary>
+    /// Starts pinging only when the config has at least one IP entry; only the first entry is used.
+    /// Each enable starts another coroutine.
+    /// </summary>
+    void OnEnable()
+    {
+        JosnConfigData jcd = LMMonoSingleton<GameManager>.GetInstance().GetJosnConfigData();
+        if (jcd != null)
+        {
+            List<IPData> mIpList = jcd.ip_data;
+            if (mIpList != null && mIpList.Count > 0)
+            {
+                IPData DataIp = mIpList[0];
+                mCurIp = DataIp.ip;
+                mPing = new Ping(DataIp.ip);
+                StartCoroutine(_PingCoroutine());
+            }
+        }
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+}

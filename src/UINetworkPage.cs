@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UINetworkPage : MonoBehaviour
+{
+    private float mLastTime;
+
+    // Use this for initialization
+    void Start()
+    {
+        mLastTime = Time.time;
+    }
+
+    void OnDisable()
+    {
+    }
+    void OnEnable()
+    {
+    }
+
+    void OnDestroy()
+    {
+    }
+
+    /// <summary>
+    /// Once more than three seconds have passed since Start, the page is hidden through GameUtility
+    /// on every frame in which this component still runs.
+    /// </summary>
+    void Update()
+    {
+        if (Time.time - mLastTime > 3)
+        {
+            Debug.LogError("abc");
+            GameUtility.HidePrefabByUIPath(GameUtility.NetworkPageAssetPath);
+        }
+    }
+
+    public void Close()
+    {
+    }
+
+    public UINetworkPage()
+    {
+    }
+
+}

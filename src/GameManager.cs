@@ -37,9 +37,9 @@ public partial class GameManager : LMMonoSingleton<GameManager>
             case BtnType.enType_Box:
                 // Closes the page of the same kind first, but only when it is the current UI, so
                 // that one box or tip shows at a time.
-                if (UIManager.GetCurrentUI().CompareTo(UIManager.MessageBoxUI()) == 0)
+                if (UIManager.GetCurrentUI().CompareTo(UIManager.GetMessageBoxFormName()) == 0)
                 {
-                    UIManager.CloseUI(UIManager.MessageBoxUI());
+                    UIManager.CloseUI(UIManager.GetMessageBoxFormName());
                 }
                 break;
             case BtnType.enType_Tip:
@@ -51,7 +51,7 @@ public partial class GameManager : LMMonoSingleton<GameManager>
             default:
                 break;
         }
-        string noticetitle = LocManager.GetInstance().GetString(LocKey.KEY_NOTICE_TITLE);
+        string noticetitle = LocManager.GetInstance().GetText(LocKey.KEY_NOTICE_TITLE);
         string noticecontent = string.Empty;
         // "0" means no localized text. A numeric key is cast to LocKey and looked up, and any
         // other key is shown as literal text.
@@ -60,7 +60,7 @@ public partial class GameManager : LMMonoSingleton<GameManager>
             int indexKey = 0;
             if (int.TryParse(key, out indexKey))
             {
-                noticecontent = LocManager.GetInstance().GetString((LocKey)indexKey);
+                noticecontent = LocManager.GetInstance().GetText((LocKey)indexKey);
             }
             else
             {
@@ -104,22 +104,22 @@ public partial class GameManager : LMMonoSingleton<GameManager>
     {
         // Closes any open message box without checking which UI is current, so a box behind other
         // pages is replaced too.
-        UIManager.CloseUI(UIManager.MessageBoxUI());
-        GameObject obj = UIManager.OpenUI(UIManager.MessageBoxUI(), false);
+        UIManager.CloseUI(UIManager.GetMessageBoxFormName());
+        GameObject obj = UIManager.OpenUI(UIManager.GetMessageBoxFormName(), false);
         if (obj != null)
         {
             UIMessageBoxPage script = obj.GetComponent<UIMessageBoxPage>();
             if (script != null)
             {
                 // The box has one Ok button, and closing it closes the message box page.
-                script.Show(MessageBoxType.Ok, title, content, OnMessageBoxClosed);
+                script.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, title, content, OnMessageBoxClosed);
             }
         }
     }
 
-    private static void OnMessageBoxClosed(MessageBoxResult result)
+    private static void OnMessageBoxClosed(enMessageBoxResult result)
     {
-        UIManager.CloseUI(UIManager.MessageBoxUI());
+        UIManager.CloseUI(UIManager.GetMessageBoxFormName());
     }
 
     public string NowVersion
@@ -180,7 +180,7 @@ public partial class GameManager : LMMonoSingleton<GameManager>
             int indexKey = 0;
             if (int.TryParse(text, out indexKey))
             {
-                message = LocManager.GetInstance().GetString((LocKey)indexKey);
+                message = LocManager.GetInstance().GetText((LocKey)indexKey);
             }
             else
             {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using I2.Loc;
 
 /// <summary>
 /// (다국어 매니저 Base) : LocManager의 Base

@@ -1,18 +1,16 @@
 using UnityEngine;
 
-/// <summary>
-/// Awake and show_new_logo are empty, so neither logo object is changed.
-/// </summary>
 public class LogoChange : MonoBehaviour
 {
 	public GameObject mLanvedorLogo ;
 	public GameObject mOldLogo ;
 	void Awake () {
-
+		show_new_logo ();
 	}
 
 	void show_new_logo () {
-
+		mLanvedorLogo.SetActive (true);
+		mOldLogo.SetActive (false);
 	}
 
 }

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using LMGame;
 
 public partial class UILoginPage : MonoBehaviour
 {
@@ -97,7 +96,7 @@ public partial class UILoginPage : MonoBehaviour
                 UIMessageBoxPage page = atlas.GetComponent<UIMessageBoxPage>();
                 if (page != null)
                 {
-                    page.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetString(Language.KEY_NOTICE_TITLE), LoginManager.GetInstance().mBackLoginReason, OnLoginAnotherAccountPanel);
+                    page.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(Language.KEY_NOTICE_TITLE), LoginManager.GetInstance().mBackLoginReason, OnLoginAnotherAccountPanel);
                 }
 
                 LoginManager.GetInstance().mBackLoginReason = string.Empty;
@@ -132,7 +131,7 @@ public partial class UILoginPage : MonoBehaviour
             return;
         }
 
-        SoundManager.GetInstance().PlaySweetVoiceByType(SoundCommonType.SoundButtonClick);
+        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetAudioClip(SoundCommonType.SoundButtonClick));
 
         if (mRegisterPage == null)
         {
@@ -187,7 +186,7 @@ public partial class UILoginPage : MonoBehaviour
             return;
         }
 
-        SoundManager.GetInstance().PlaySweetVoiceByType(SoundCommonType.SoundButtonClick);
+        SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetAudioClip(SoundCommonType.SoundButtonClick));
         string szMsgTitle = "NOTICE";
         string szMsg = string.Empty;
         if (mUserNameInputField == null || mPasswordInputField == null)
@@ -196,7 +195,7 @@ public partial class UILoginPage : MonoBehaviour
         }
         if (mUserNameInputField.text.Length <= 0 || mPasswordInputField.text.Length <= 0)
         {
-            szMsg = LocManager.GetInstance().GetString(Language.KEY_LOGIN_USENAMENULL);
+            szMsg = LocManager.GetInstance().GetText(Language.KEY_LOGIN_USENAMENULL);
         }
         if (szMsg != null && szMsg.Length > 1)
         {
@@ -267,7 +266,7 @@ public partial class UILoginPage : MonoBehaviour
 
     void OnEnable()
     {
-        string cur_lan = UIDropDown.GetLanguageForDropdownDefault();
+        string cur_lan = UIDropDown.GetNow();
         mSettingDropdown.mCurText.text = cur_lan;
 
         if (mRegisterButton != null)
@@ -313,7 +312,7 @@ public partial class UILoginPage : MonoBehaviour
     /// </summary>
     public void InitLangOptionUI()
     {
-        string cur_lan = UIDropDown.GetLanguageForDropdownDefault();
+        string cur_lan = UIDropDown.GetNow();
         List<LocalizationItem> allLanInfo = LocManager.GetInstance().GetAllLanInfo();
         mSettingDropdown.onItemEvent = delegate(int index)
         {
@@ -323,14 +322,14 @@ public partial class UILoginPage : MonoBehaviour
             UGUILocText[] allLocTexts = FindObjectsOfType<UGUILocText>();
             foreach (UGUILocText item in allLocTexts)
             {
-                item.OnLanguageChange();
+                item.RefreshText();
             }
 
             LoginManager.GetInstance().OnReloginClick();
         };
         for (int i = 0; i < allLanInfo.Count; i++)
         {
-            mSettingDropdown.AddNewOption(allLanInfo[i].mLanguageDes);
+            mSettingDropdown.AddValue(allLanInfo[i].mLanguageDes);
             if (cur_lan.Equals(allLanInfo[i].mLanguage))
             {
                 mSettingDropdown.mCurText.text = allLanInfo[i].mLanguageDes;
@@ -346,7 +345,7 @@ public partial class UILoginPage : MonoBehaviour
         UIMessageBoxPage page = mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
         if (page != null)
         {
-            page.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetString(Language.KEY_NOTICE_TITLE), LocManager.GetInstance().GetString(Language.KEY_ESCAPE_GAME), OnExitGameHandle);
+            page.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, LocManager.GetInstance().GetText(Language.KEY_NOTICE_TITLE), LocManager.GetInstance().GetText(Language.KEY_ESCAPE_GAME), OnExitGameHandle);
         }
     }
 

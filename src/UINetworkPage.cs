@@ -31,7 +31,7 @@ public class UINetworkPage : MonoBehaviour
         if (Time.time - mLastTime > 3)
         {
             Debug.LogError("abc");
-            GameUtility.HidePrefabByUIPath(GameUtility.NetworkPageAssetPath);
+            UIManager.CloseUI(GameUtility.NetworkPageAssetPath);
         }
     }
 

@@ -34,7 +34,7 @@ public class UIPlayerInfo : MonoBehaviour
             {
                 coins = coins / 100;
             }
-            mChipsText.text = StringUtility.GetStringWithCoin(coins);
+            mChipsText.text = StringUtil.GetThousandSeperatorString(coins);
             int headIcon = 0;
             string urlString = mAccountBaseInfo.icon;
             // An empty or null icon string selects head sprite 0; any other value must parse as an
@@ -91,8 +91,8 @@ public class UIPlayerInfo : MonoBehaviour
     void ClickOneKeyClaim()
     {
         Debug.Log("弹出用户详情");
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySFX(TGSfxType.CLICK);
-        GameObject mAccountBaseInfoPage = GameUtility.GetPrefabByUIPathAndAssetPath(GameUtility.ProfilePageAssetPath, false);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(TGSfxType.CLICK));
+        GameObject mAccountBaseInfoPage = UIManager.OpenUI(GameUtility.ProfilePageAssetPath, false);
 
         if (mAccountBaseInfoPage != null)
         {
@@ -118,7 +118,7 @@ public class UIPlayerInfo : MonoBehaviour
             {
                 coins = coins / 100;
             }
-            mChipsText.text = StringUtility.GetStringWithCoin(coins);
+            mChipsText.text = StringUtil.GetThousandSeperatorString(coins);
         }
     }
 

@@ -132,7 +132,7 @@ public class UISpriteAnimation : MonoBehaviour
             // The sound plays for the frame being left, before the index moves on.
             if (mCurSpriteIndex == mFrameEffect)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySFX(mSpriteEffect);
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(mSpriteEffect);
             }
             if (Foward)
             {

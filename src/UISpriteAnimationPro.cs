@@ -47,7 +47,7 @@ public class UISpriteAnimationPro : MonoBehaviour {
             mdeltaTime = 0;
             if (mCurSpriteIndex == mFrameEffect)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySFX(mSpriteEffect);
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(mSpriteEffect);
             }
             if (Foward)
             {

@@ -19,9 +19,9 @@ namespace Game19
 			// A positive locID wins over locType; zero or negative falls back to locType.
 			// SetLocType writes locID, so locType is only read when locID stays at or below zero.
 			if (this.locID > 0) {
-				loc = LMMonoSingleton<LocManager>.GetInstance ().bui ((s)this.locID);
+				loc = LMMonoSingleton<LocManager>.GetInstance ().GetText ((s)this.locID);
 			} else {
-				loc = LMMonoSingleton<LocManager>.GetInstance ().bui (this.locType);
+				loc = LMMonoSingleton<LocManager>.GetInstance ().GetText (this.locType);
 			}
 			if (loc != null && loc.Length > 0) {
 				// Markers are swapped so stored strings can carry line breaks and commas, e.g.
@@ -51,9 +51,9 @@ namespace Game19
 			string loc = string.Empty;
 
 			if (this.locID > 0) {
-				loc = LMMonoSingleton<LocManager>.GetInstance ().bui ((s)this.locID);
+				loc = LMMonoSingleton<LocManager>.GetInstance ().GetText ((s)this.locID);
 			} else {
-				loc = LMMonoSingleton<LocManager>.GetInstance ().bui (this.locType);
+				loc = LMMonoSingleton<LocManager>.GetInstance ().GetText (this.locType);
 			}
 			if (loc != null && loc.Length > 0) {
 				loc = loc.Replace ("<br>", "\n");

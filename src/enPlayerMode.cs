@@ -1,0 +1,5 @@
+public enum enPlayerMode
+{
+	enPlayerMode_Game,
+	enPlayerMode_Watch,
+}

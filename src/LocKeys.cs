@@ -37,6 +37,8 @@ public enum Localization
 	KEY_GAME4_FEE = 1,
 	KEY_GAME4_USER_GOLD_ALLIN = 2,
 	KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH = 3,
+	KEY_GAME4_RESULT_WIN = 4,
+	KEY_GAME4_RESULT_LOSE = 5,
 }
 
 public enum Const

@@ -115,7 +115,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
         tableTxt.text = "1/1";
         tableTxtS.text = "1/1";
         SetData(false);
-        mn.bax(mn.sm, false);
+        UIManager.OpenUI(mn.sm, false);
         ClientProto.CS_WIN_NUMBER_LOTTERY cS_MESSAGE = new ClientProto.CS_WIN_NUMBER_LOTTERY();
         cS_MESSAGE.cmd = 107;
         // When state is true the caller fixes the country and the dropdowns are hidden. Otherwise
@@ -131,7 +131,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
             cS_MESSAGE.countryType = curCountr;
         }
         var msg = JsonUtility.ToJson(cS_MESSAGE);
-        mz.byu(msg, false);
+        ClientTcpSocket.SendMsgToServerRoom(msg, false);
         // Removing before re-adding leaves exactly one one-shot listener for event 43, however
         // often a request is sent.
         LMMonoSingleton<GlobalEventNotify>.GetInstance().removeEventListener(43, EventCallback);
@@ -201,18 +201,18 @@ public class UIGame40LotteryNumber : MonoBehaviour
 
     private void ColseBtnCallback()
     {
-        mn.bas(mn.wd);
+        UIManager.CloseUI(mn.wd);
     }
 
 
     private void EventCallback(int type, object body)
     {
-        his = (ClientProto.SC_WIN_NUMBER_LOTTERY)body;
         // An empty reply keeps the previous list, page counters and rows as they were.
-        if( his.lists.Length ==0)
+        if( ((ClientProto.SC_WIN_NUMBER_LOTTERY)body).lists.Length ==0)
         {
             return;
         }
+        his = (ClientProto.SC_WIN_NUMBER_LOTTERY)body;
         dataReverse.Clear();
         for (int i = his.lists.Length - 1; i >= 0; i--)
         {

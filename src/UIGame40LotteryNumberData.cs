@@ -33,8 +33,8 @@ public class UIGame40LotteryNumberData : MonoBehaviour
 
     private void btnCallback()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlayButtonMusic(LMMonoSingleton<LocManager>.GetInstance().GetData(bq.Lottery_CLICK));
-        mn.bas(mn.we);
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(bq.Lottery_CLICK));
+        UIManager.CloseUI(mn.we);
     }
 
     // Update is called once per frame

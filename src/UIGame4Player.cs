@@ -1,7 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Playables;
 
 /// <summary>
 /// One seat at the table. A seat may have one hand view or two: when the game and watch references
@@ -35,7 +34,7 @@ public class UIGame4Player : MonoBehaviour
 	/// </summary>
 	int mChairID = -1; //坐位ID     
 	//玩家Mode们
-	private on mMode;
+	private enPlayerMode mMode;
 	//玩家ID
 	private string mID = string.Empty;
 	//玩家名字
@@ -92,7 +91,7 @@ public class UIGame4Player : MonoBehaviour
 	//邀请好友
 	void OnInviteClick()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().cbb(mt.xs);
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SoundCommonType.SoundButtonClick));
 		Debug.Log("邀请好友");
 	}
 
@@ -101,29 +100,29 @@ public class UIGame4Player : MonoBehaviour
 	{
 		// The buy-in limits come from the room's JSON fixRoomPrivate blob, which is parsed on
 		// every click.
-		ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = LMMonoSingleton<LobbyManager>.GetInstance().bjy();
+		ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterInfo();
 		ClientProto.FixRoomTexasInfo roomInfo = JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(roomEnter.roomInfo.fixRoomPrivate);
 		// A player whose coins equal minGold may sit. With minGold 1000, a player with 999 coins
 		// gets the message and no sound plays, while one with 1000 goes on to the buy-in page.
-		if (LMMonoSingleton<LoginManager>.GetInstance().bxj().coin < roomInfo.minGold)
+		if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
 		{
-			UIGame4Root.lpp().lsh(LMMonoSingleton<LocManager>.GetInstance().btu(a.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+			UIGame4Root.GetInstance().lsh(LMMonoSingleton<LocManager>.GetInstance().GetText(Localization.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
 			return;
 		}
 		Debug.Log("坐下:" + mChairID);
-		LMMonoSingleton<SoundManager>.GetInstance().cbb(mt.xs);
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SoundCommonType.SoundButtonClick));
 		// The coin count is read again after the check. The buy-in page receives the current
 		// balance along with the room's min and max.
-		long coin = LMMonoSingleton<LoginManager>.GetInstance().bxj().coin;
+		long coin = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
 		// If the page object or its component cannot be had, the click does nothing beyond the log
 		// and the sound.
-		GameObject takeCoinObj = mn.bax(mn.bac(), false);
+		GameObject takeCoinObj = UIManager.OpenUI(UIManager.TakeCoinFormName, false);
 		if (takeCoinObj != null)
 		{
 			UITakeCoinPage takeCoinPage = takeCoinObj.GetComponent<UITakeCoinPage>();
 			if (takeCoinPage != null)
 			{
-				takeCoinPage.cef(coin, roomInfo.minGold, roomInfo.maxGold, roomEnter.gameid, mRoomID, 1, mChairID, true, 0);
+				takeCoinPage.OnEnterGameTakeCoinPage(coin, roomInfo.minGold, roomInfo.maxGold, roomEnter.gameid, mRoomID, 1, mChairID, true, 0);
 			}
 		}
 	}
@@ -224,7 +223,7 @@ public class UIGame4Player : MonoBehaviour
 		mIsPlaying = false;
 	}
 
-	public void SetMode(on mode, bool active)
+	public void SetMode(enPlayerMode mode, bool active)
 	{
 		// A mode change always clears the player's identity first. Callers must seat the player
 		// again with SitDown after SetMode.
@@ -254,20 +253,20 @@ public class UIGame4Player : MonoBehaviour
 		// The start-up chip is initialized before the hand views are cleared.
 		InitStartUpChip();
 		if (mUIGame4PlayerPokerGame != null)
-			mUIGame4PlayerPokerGame.lky();
-		// This skips the second call when both references are the same component, so lky runs once
-		// per distinct view.
+			mUIGame4PlayerPokerGame.HideZhuangJiaImage();
+		// This skips the second call when both references are the same component, so
+		// HideZhuangJiaImage runs once per distinct view.
 		if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame && mUIGame4PlayerPokerWatch != null)
-			mUIGame4PlayerPokerWatch.lky();
+			mUIGame4PlayerPokerWatch.HideZhuangJiaImage();
 		ResetPoker();
 	}
 
 	public void ResetPoker()
 	{
 		if (mUIGame4PlayerPokerGame != null)
-			mUIGame4PlayerPokerGame.llw();
+			mUIGame4PlayerPokerGame.ResetPlayer();
 		if (mUIGame4PlayerPokerWatch != null)
-			mUIGame4PlayerPokerWatch.llw();
+			mUIGame4PlayerPokerWatch.ResetPlayer();
 	}
 
 	public void ShowSitdown()
@@ -279,7 +278,7 @@ public class UIGame4Player : MonoBehaviour
 			// changes: it shows when coins are at least twice the value from lqf. With lqf 50, 99
 			// coins hide it and 100 coins show it. Transform.Find returns null when no child of
 			// that name exists, and the next call would then throw.
-			if (LMMonoSingleton<LoginManager>.GetInstance().bxj().coin < UIGame4Root.lpp().lqf() * 2)
+			if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame4Root.GetInstance().lqf() * 2)
 			{
 				mSitdownButton.enabled = true;
 				mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(false);
@@ -336,24 +335,24 @@ public class UIGame4Player : MonoBehaviour
 				mInviteRootObj.gameObject.SetActive(false);
 			if (mSitdownRootObj != null)
 				mSitdownRootObj.gameObject.SetActive(false);
-			if (mMode == on.enPlayerMode_Game)
+			if (mMode == enPlayerMode.enPlayerMode_Game)
 			{
 				if (mUIGame4PlayerPokerWatch != null)
 					mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
 				if (mUIGame4PlayerPokerGame != null)
 				{
 					mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-					mUIGame4PlayerPokerGame.llb(member);
+					mUIGame4PlayerPokerGame.SetPlayerInfo(member);
 				}
 			}
-			else if (mMode == on.enPlayerMode_Watch)
+			else if (mMode == enPlayerMode.enPlayerMode_Watch)
 			{
 				if (mUIGame4PlayerPokerGame != null)
 					mUIGame4PlayerPokerGame.gameObject.SetActive(false);
 				if (mUIGame4PlayerPokerWatch != null)
 				{
 					mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-					mUIGame4PlayerPokerWatch.llb(member);
+					mUIGame4PlayerPokerWatch.SetPlayerInfo(member);
 				}
 			}
 		}
@@ -370,14 +369,14 @@ public class UIGame4Player : MonoBehaviour
 				mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
 			// An empty seat offers invite to someone in game mode and a sit-down button to a
 			// spectator.
-			if (mMode == on.enPlayerMode_Game)
+			if (mMode == enPlayerMode.enPlayerMode_Game)
 			{
 				if (mInviteRootObj != null)
 					mInviteRootObj.gameObject.SetActive(true);
 				if (mSitdownRootObj != null)
 					mSitdownRootObj.gameObject.SetActive(false);
 			}
-			else if (mMode == on.enPlayerMode_Watch)
+			else if (mMode == enPlayerMode.enPlayerMode_Watch)
 			{
 				if (mInviteRootObj != null)
 					mInviteRootObj.gameObject.SetActive(false);
@@ -395,14 +394,14 @@ public class UIGame4Player : MonoBehaviour
 		mIsPlaying = false;
 		if (mPokerRootObj != null)
 			mPokerRootObj.gameObject.SetActive(false);
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mInviteRootObj != null)
 				mInviteRootObj.gameObject.SetActive(true);
 			if (mSitdownRootObj != null)
 				mSitdownRootObj.gameObject.SetActive(false);
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mInviteRootObj != null)
 				mInviteRootObj.gameObject.SetActive(false);
@@ -419,13 +418,13 @@ public class UIGame4Player : MonoBehaviour
 
 		// Only a positive stake is animated. A stand-up with nothing bet moves no chips.
 		if (turnChip > 0)
-			mPlayerStartUpChip.lkr(oo.FOLD, turnChip, true);
+			mPlayerStartUpChip.ShowChips(UIGame4PlayerChip.ChipsType.FOLD, turnChip, true);
 
 		if (mUIGame4PlayerPokerWatch != null)
-			mUIGame4PlayerPokerWatch.lky();
+			mUIGame4PlayerPokerWatch.HideZhuangJiaImage();
 		// Unlike InitPlayerShow, this does not check the game view for null.
 		if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
-			mUIGame4PlayerPokerGame.lky();
+			mUIGame4PlayerPokerGame.HideZhuangJiaImage();
 
 		// The watch view always ends hidden after a stand-up, in either mode.
 		if (mUIGame4PlayerPokerWatch != null)
@@ -451,7 +450,7 @@ public class UIGame4Player : MonoBehaviour
 				mInviteRootObj.gameObject.SetActive(false);
 			if (mSitdownRootObj != null)
 				mSitdownRootObj.gameObject.SetActive(false);
-			mUIGame4PlayerPokerGame.lla(info, flag);
+			mUIGame4PlayerPokerGame.ShowGetChips(info, flag);
 		}
 		else
 		{
@@ -461,11 +460,11 @@ public class UIGame4Player : MonoBehaviour
 				mInviteRootObj.gameObject.SetActive(true);
 			if (mSitdownRootObj != null)
 				mSitdownRootObj.gameObject.SetActive(false);
-			mUIGame4PlayerPokerGame.lmc();
+			mUIGame4PlayerPokerGame.SetPlayerResult();
 		}
 	}
 
-	public void AddTurnChip(mf state, long chip)
+	public void AddTurnChip(TexaspokerProto.enTPBetState state, long chip)
 	{
 		bool c = true;
 		// The start-up chip moves only when neither hand view is active, that is, when no hand
@@ -480,7 +479,7 @@ public class UIGame4Player : MonoBehaviour
 		}
 		if (c && chip > 0)
 		{
-			mPlayerStartUpChip.lkr(oo.FOLD, chip, false);
+			mPlayerStartUpChip.ShowChips(UIGame4PlayerChip.ChipsType.FOLD, chip, false);
 		}
 		UnityEngine.Debug.LogError("AddTurnChip：" + chip);
 		//当前执注数量
@@ -489,44 +488,44 @@ public class UIGame4Player : MonoBehaviour
 		mBetState = (int)state;
 		// Every view call below goes only to the view for the current mode. With any other mode
 		// value, these methods do nothing.
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
-				mUIGame4PlayerPokerGame.llr(state, mTurnAllChip);
+				mUIGame4PlayerPokerGame.ShowBetChips(state, mTurnAllChip);
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
-				mUIGame4PlayerPokerWatch.llr(state, mTurnAllChip);
+				mUIGame4PlayerPokerWatch.ShowBetChips(state, mTurnAllChip);
 		}
 	}
 
 	public void SetChips(long chips)
 	{
 		UnityEngine.Debug.LogError("SetChips:" + GetChairID() + ":" + chips);
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
-				mUIGame4PlayerPokerGame.lkx(chips);
+				mUIGame4PlayerPokerGame.SetChipsText(chips);
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
-				mUIGame4PlayerPokerWatch.lkx(chips);
+				mUIGame4PlayerPokerWatch.SetChipsText(chips);
 		}
 	}
 
 	public void UpdateChips(long chips)
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
-				mUIGame4PlayerPokerGame.lkz(chips, mIsPlaying);
+				mUIGame4PlayerPokerGame.UpdatePlayerJetton(chips, mIsPlaying);
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
-				mUIGame4PlayerPokerWatch.lkz(chips, mIsPlaying);
+				mUIGame4PlayerPokerWatch.UpdatePlayerJetton(chips, mIsPlaying);
 		}
 	}
 
@@ -538,18 +537,18 @@ public class UIGame4Player : MonoBehaviour
 	{
 		if (show)
 		{
-			if (mMode == on.enPlayerMode_Game)
+			if (mMode == enPlayerMode.enPlayerMode_Game)
 			{
 				if (mUIGame4PlayerPokerGame != null)
 				{
-					return mUIGame4PlayerPokerGame.lly(true, target, flag);
+					return mUIGame4PlayerPokerGame.ShowZhuangJiaImage(true, target, flag);
 				}
 			}
-			else if (mMode == on.enPlayerMode_Watch)
+			else if (mMode == enPlayerMode.enPlayerMode_Watch)
 			{
 				if (mUIGame4PlayerPokerWatch != null)
 				{
-					return mUIGame4PlayerPokerWatch.lly(true, target, flag);
+					return mUIGame4PlayerPokerWatch.ShowZhuangJiaImage(true, target, flag);
 				}
 			}
 		}
@@ -557,11 +556,11 @@ public class UIGame4Player : MonoBehaviour
 		{
 			if (mUIGame4PlayerPokerGame != null)
 			{
-				mUIGame4PlayerPokerGame.lly(false, null, false);
+				mUIGame4PlayerPokerGame.ShowZhuangJiaImage(false, null, false);
 			}
 			if (mUIGame4PlayerPokerWatch != null)
 			{
-				mUIGame4PlayerPokerWatch.lly(false, null, false);
+				mUIGame4PlayerPokerWatch.ShowZhuangJiaImage(false, null, false);
 			}
 		}
 
@@ -571,10 +570,10 @@ public class UIGame4Player : MonoBehaviour
 	public void RefreshPoker(float delay = 0)
 	{
 		// No null check is made here. A mode whose view is unassigned throws.
-		if (mMode == on.enPlayerMode_Game)
-			mUIGame4PlayerPokerGame.llk(delay);
-		else if (mMode == on.enPlayerMode_Watch)
-			mUIGame4PlayerPokerWatch.llk(delay);
+		if (mMode == enPlayerMode.enPlayerMode_Game)
+			mUIGame4PlayerPokerGame.ShowHandCard(delay);
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
+			mUIGame4PlayerPokerWatch.ShowHandCard(delay);
 	}
 
 	public void CollectTurnChips()
@@ -584,88 +583,88 @@ public class UIGame4Player : MonoBehaviour
 		if (mPlayerStartUpChip.transform.localScale.y == 1)
 			mPlayerStartUpChip.lkt();
 
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
-				mUIGame4PlayerPokerGame.lls();
+				mUIGame4PlayerPokerGame.HideChips();
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
-				mUIGame4PlayerPokerWatch.lls();
+				mUIGame4PlayerPokerWatch.HideChips();
 		}
 	}
 
 	public void ShowCompare(TexaspokerProto.CmpPlayer player, int[] cards)
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
-				mUIGame4PlayerPokerGame.lma(player, cards);
+				mUIGame4PlayerPokerGame.ShowBestPokeCards(player, cards);
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
-				mUIGame4PlayerPokerWatch.lma(player, cards);
+				mUIGame4PlayerPokerWatch.ShowBestPokeCards(player, cards);
 		}
 	}
 
 	public void SetPokerState(bool state)
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
-				mUIGame4PlayerPokerGame.llg(state);
+				mUIGame4PlayerPokerGame.SetPlayerHeadGray(state);
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
-				mUIGame4PlayerPokerWatch.llg(state);
+				mUIGame4PlayerPokerWatch.SetPlayerHeadGray(state);
 		}
 	}
 
 	public void ShowPokerState()
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
-				mUIGame4PlayerPokerGame.lle(true);
+				mUIGame4PlayerPokerGame.ShowWaittingThisPlayerOpearate(true);
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
-				mUIGame4PlayerPokerWatch.lle(true);
+				mUIGame4PlayerPokerWatch.ShowWaittingThisPlayerOpearate(true);
 		}
 	}
 
 	public void Fold()
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
-				mUIGame4PlayerPokerGame.llf();
+				mUIGame4PlayerPokerGame.SetDiscardGray();
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
-				mUIGame4PlayerPokerWatch.llf();
+				mUIGame4PlayerPokerWatch.SetDiscardGray();
 		}
 	}
 
 	public long GetPokerChips()
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
 			{
-				return mUIGame4PlayerPokerGame.llh();
+				return mUIGame4PlayerPokerGame.GetLastChips();
 			}
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
 			{
-				return mUIGame4PlayerPokerWatch.llh();
+				return mUIGame4PlayerPokerWatch.GetLastChips();
 			}
 		}
 		// 0 is also returned for an unknown mode or a missing view. A caller cannot tell that
@@ -676,18 +675,18 @@ public class UIGame4Player : MonoBehaviour
 	//获取玩家的手牌位置
 	public Transform GetHandTransform()
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
 			{
-				return mUIGame4PlayerPokerGame.llx();
+				return mUIGame4PlayerPokerGame.GetZhuangJiaTransform();
 			}
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
 			{
-				return mUIGame4PlayerPokerWatch.llx();
+				return mUIGame4PlayerPokerWatch.GetZhuangJiaTransform();
 			}
 		}
 		// Null when the mode's view is missing or the mode is neither game nor watch.
@@ -696,29 +695,29 @@ public class UIGame4Player : MonoBehaviour
 
 	public void RefreshPokerInfo()
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
-				mUIGame4PlayerPokerGame.llp();
+				mUIGame4PlayerPokerGame.StartFanPai();
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
-				mUIGame4PlayerPokerWatch.llp();
+				mUIGame4PlayerPokerWatch.StartFanPai();
 		}
 	}
 
 	public void Check()
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
-				mUIGame4PlayerPokerGame.llq();
+				mUIGame4PlayerPokerGame.StopTimeCutdown();
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
-				mUIGame4PlayerPokerWatch.llq();
+				mUIGame4PlayerPokerWatch.StopTimeCutdown();
 		}
 	}
 
@@ -735,18 +734,18 @@ public class UIGame4Player : MonoBehaviour
 	//小手流光
 	public UIGame4SendCardAnimation GetSendCardAnimation()
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
 			{
-				return mUIGame4PlayerPokerGame.llo();
+				return mUIGame4PlayerPokerGame.GetSendCardAnimation();
 			}
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
 			{
-				return mUIGame4PlayerPokerWatch.llo();
+				return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
 			}
 		}
 		return null;
@@ -754,18 +753,18 @@ public class UIGame4Player : MonoBehaviour
 
 	public void SetCardState(int first, int second)
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
 			{
-				mUIGame4PlayerPokerGame.lln(first, second);
+				mUIGame4PlayerPokerGame.StartTimeCutdown(first, second);
 			}
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
 			{
-				mUIGame4PlayerPokerWatch.lln(first, second);
+				mUIGame4PlayerPokerWatch.StartTimeCutdown(first, second);
 			}
 		}
 	}
@@ -778,13 +777,13 @@ public class UIGame4Player : MonoBehaviour
 		{
 			UnityEngine.Debug.LogError("该Player不是0的玩家:" + mChairID + ":" + mID + ":");
 		}
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
-			mUIGame4PlayerPokerGame.lll(cards, flag, delay);
+			mUIGame4PlayerPokerGame.ShowHandCard(cards, flag, delay);
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
-			mUIGame4PlayerPokerWatch.lll(cards, flag, delay);
+			mUIGame4PlayerPokerWatch.ShowHandCard(cards, flag, delay);
 		}
 	}
 
@@ -796,18 +795,18 @@ public class UIGame4Player : MonoBehaviour
 		{
 			UnityEngine.Debug.LogError("该Player是0的玩家:" + mChairID + ":" + mID + ":");
 		}
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
 			{
-				mUIGame4PlayerPokerGame.llv(cards, flag);
+				mUIGame4PlayerPokerGame.ShowEndHandCards(cards, flag);
 			}
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
 			{
-				mUIGame4PlayerPokerWatch.llv(cards, flag);
+				mUIGame4PlayerPokerWatch.ShowEndHandCards(cards, flag);
 			}
 		}
 	}
@@ -815,55 +814,55 @@ public class UIGame4Player : MonoBehaviour
 	public void ShowWinner(string userID, float delayTime)
 	{
 		// A winner is drawn only in game mode and only on seats that have a separate watch view.
-		if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == on.enPlayerMode_Game)
+		if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == enPlayerMode.enPlayerMode_Game)
 		{
-			mUIGame4PlayerPokerGame.llj(userID, delayTime);
+			mUIGame4PlayerPokerGame.ShowCardTypeText(userID, delayTime);
 		}
 	}
 
 	public void ShowPotResult(TexaspokerProto.PotCmpRes result)
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
-				mUIGame4PlayerPokerGame.llu(result);
+				mUIGame4PlayerPokerGame.GetPotChips(result);
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
-				mUIGame4PlayerPokerWatch.llu(result);
+				mUIGame4PlayerPokerWatch.GetPotChips(result);
 		}
 	}
 
 	//清除自己手牌的牌桌
 	public void ClearHandCards()
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
-				mUIGame4PlayerPokerGame.llz();
+				mUIGame4PlayerPokerGame.SetPlayerEndHand();
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
-				mUIGame4PlayerPokerWatch.llz();
+				mUIGame4PlayerPokerWatch.SetPlayerEndHand();
 		}
 	}
 
 	public void ShowSettlement(long first, long second, long third)
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
 			{
-				mUIGame4PlayerPokerGame.lmb(first, second, third);
+				mUIGame4PlayerPokerGame.PlayGetChipsMove(first, second, third);
 			}
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
 			{
-				mUIGame4PlayerPokerWatch.lmb(first, second, third);
+				mUIGame4PlayerPokerWatch.PlayGetChipsMove(first, second, third);
 			}
 		}
 	}
@@ -898,7 +897,7 @@ public class UIGame4Player : MonoBehaviour
 	/// <summary>
 	/// As with SetMode, this clears identity before storing the mode.
 	/// </summary>
-	public void SetModeAlt(on mode, bool active) { ResetPlayerInfo(); mMode = mode; base.gameObject.SetActive(active); }
+	public void SetModeAlt(enPlayerMode mode, bool active) { ResetPlayerInfo(); mMode = mode; base.gameObject.SetActive(active); }
 	public bool HasWatchPokerAlt() { if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame) return true; return false; }
 	public void ShowTalkAlt(bool show, string text, Sprite[] sprites) { mTalk.lmm(show, text, sprites); }
 
@@ -906,18 +905,18 @@ public class UIGame4Player : MonoBehaviour
 	{
 		InitStartUpChip();
 		if (mUIGame4PlayerPokerGame != null)
-			mUIGame4PlayerPokerGame.lky();
+			mUIGame4PlayerPokerGame.HideZhuangJiaImage();
 		if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame && mUIGame4PlayerPokerWatch != null)
-			mUIGame4PlayerPokerWatch.lky();
+			mUIGame4PlayerPokerWatch.HideZhuangJiaImage();
 		ResetPoker();
 	}
 
 	public void ResetPokerAlt()
 	{
 		if (mUIGame4PlayerPokerGame != null)
-			mUIGame4PlayerPokerGame.llw();
+			mUIGame4PlayerPokerGame.ResetPlayer();
 		if (mUIGame4PlayerPokerWatch != null)
-			mUIGame4PlayerPokerWatch.llw();
+			mUIGame4PlayerPokerWatch.ResetPlayer();
 	}
 
 	public void ShowSitdownAlt()
@@ -925,7 +924,7 @@ public class UIGame4Player : MonoBehaviour
 		if (mSitdownRootObj != null)
 		{
 			mSitdownRootObj.gameObject.SetActive(true);
-			if (LMMonoSingleton<LoginManager>.GetInstance().bxj().coin < UIGame4Root.lpp().lqf() * 2)
+			if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame4Root.GetInstance().lqf() * 2)
 			{
 				mSitdownButton.enabled = true;
 				mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(false);
@@ -973,24 +972,24 @@ public class UIGame4Player : MonoBehaviour
 				mInviteRootObj.gameObject.SetActive(false);
 			if (mSitdownRootObj != null)
 				mSitdownRootObj.gameObject.SetActive(false);
-			if (mMode == on.enPlayerMode_Game)
+			if (mMode == enPlayerMode.enPlayerMode_Game)
 			{
 				if (mUIGame4PlayerPokerWatch != null)
 					mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
 				if (mUIGame4PlayerPokerGame != null)
 				{
 					mUIGame4PlayerPokerGame.gameObject.SetActive(true);
-					mUIGame4PlayerPokerGame.llb(member);
+					mUIGame4PlayerPokerGame.SetPlayerInfo(member);
 				}
 			}
-			else if (mMode == on.enPlayerMode_Watch)
+			else if (mMode == enPlayerMode.enPlayerMode_Watch)
 			{
 				if (mUIGame4PlayerPokerGame != null)
 					mUIGame4PlayerPokerGame.gameObject.SetActive(false);
 				if (mUIGame4PlayerPokerWatch != null)
 				{
 					mUIGame4PlayerPokerWatch.gameObject.SetActive(true);
-					mUIGame4PlayerPokerWatch.llb(member);
+					mUIGame4PlayerPokerWatch.SetPlayerInfo(member);
 				}
 			}
 		}
@@ -1002,14 +1001,14 @@ public class UIGame4Player : MonoBehaviour
 				mUIGame4PlayerPokerGame.gameObject.SetActive(true);
 			if (mUIGame4PlayerPokerWatch != null)
 				mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
-			if (mMode == on.enPlayerMode_Game)
+			if (mMode == enPlayerMode.enPlayerMode_Game)
 			{
 				if (mInviteRootObj != null)
 					mInviteRootObj.gameObject.SetActive(true);
 				if (mSitdownRootObj != null)
 					mSitdownRootObj.gameObject.SetActive(false);
 			}
-			else if (mMode == on.enPlayerMode_Watch)
+			else if (mMode == enPlayerMode.enPlayerMode_Watch)
 			{
 				if (mInviteRootObj != null)
 					mInviteRootObj.gameObject.SetActive(false);
@@ -1024,14 +1023,14 @@ public class UIGame4Player : MonoBehaviour
 		mIsPlaying = false;
 		if (mPokerRootObj != null)
 			mPokerRootObj.gameObject.SetActive(false);
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mInviteRootObj != null)
 				mInviteRootObj.gameObject.SetActive(true);
 			if (mSitdownRootObj != null)
 				mSitdownRootObj.gameObject.SetActive(false);
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mInviteRootObj != null)
 				mInviteRootObj.gameObject.SetActive(false);
@@ -1044,11 +1043,11 @@ public class UIGame4Player : MonoBehaviour
 		// Must run after ResetPlayerInfo has zeroed the total. The value comes from the argument,
 		// not from the field.
 		if (turnChip > 0)
-			mPlayerStartUpChip.lkr(oo.FOLD, turnChip, true);
+			mPlayerStartUpChip.ShowChips(UIGame4PlayerChip.ChipsType.FOLD, turnChip, true);
 		if (mUIGame4PlayerPokerWatch != null)
-			mUIGame4PlayerPokerWatch.lky();
+			mUIGame4PlayerPokerWatch.HideZhuangJiaImage();
 		if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch)
-			mUIGame4PlayerPokerGame.lky();
+			mUIGame4PlayerPokerGame.HideZhuangJiaImage();
 		if (mUIGame4PlayerPokerWatch != null)
 			mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
 	}
@@ -1067,7 +1066,7 @@ public class UIGame4Player : MonoBehaviour
 				mInviteRootObj.gameObject.SetActive(false);
 			if (mSitdownRootObj != null)
 				mSitdownRootObj.gameObject.SetActive(false);
-			mUIGame4PlayerPokerGame.lla(info, flag);
+			mUIGame4PlayerPokerGame.ShowGetChips(info, flag);
 		}
 		else
 		{
@@ -1077,86 +1076,86 @@ public class UIGame4Player : MonoBehaviour
 				mInviteRootObj.gameObject.SetActive(true);
 			if (mSitdownRootObj != null)
 				mSitdownRootObj.gameObject.SetActive(false);
-			mUIGame4PlayerPokerGame.lmc();
+			mUIGame4PlayerPokerGame.SetPlayerResult();
 		}
 	}
 
-	public void AddTurnChipAlt(mf state, long chip)
+	public void AddTurnChipAlt(TexaspokerProto.enTPBetState state, long chip)
 	{
 		bool c = true;
 		if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf) { c = false; }
 		if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf) { c = false; }
 		// Animates only when no hand view is active, the same as AddTurnChip.
-		if (c && chip > 0) { mPlayerStartUpChip.lkr(oo.FOLD, chip, false); }
+		if (c && chip > 0) { mPlayerStartUpChip.ShowChips(UIGame4PlayerChip.ChipsType.FOLD, chip, false); }
 		UnityEngine.Debug.LogError("AddTurnChip：" + chip);
 		mTurnAllChip += chip;
 		mBetState = (int)state;
-		if (mMode == on.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) mUIGame4PlayerPokerGame.llr(state, mTurnAllChip); }
-		else if (mMode == on.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) mUIGame4PlayerPokerWatch.llr(state, mTurnAllChip); }
+		if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) mUIGame4PlayerPokerGame.ShowBetChips(state, mTurnAllChip); }
+		else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) mUIGame4PlayerPokerWatch.ShowBetChips(state, mTurnAllChip); }
 	}
 
 	public void SetChipsAlt(long chips)
 	{
 		UnityEngine.Debug.LogError("SetChips:" + GetChairID() + ":" + chips);
-		if (mMode == on.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.lkx(chips); } }
-		else if (mMode == on.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.lkx(chips); } }
+		if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.SetChipsText(chips); } }
+		else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.SetChipsText(chips); } }
 	}
 
-	public void UpdateChipsAlt(long chips) { if (mMode == on.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.lkz(chips, mIsPlaying); } } else if (mMode == on.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.lkz(chips, mIsPlaying); } } }
+	public void UpdateChipsAlt(long chips) { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.UpdatePlayerJetton(chips, mIsPlaying); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.UpdatePlayerJetton(chips, mIsPlaying); } } }
 
 	public Tween PlayChipTweenAlt(bool show, Transform target, bool flag = false)
 	{
 		if (show)
 		{
-			if (mMode == on.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { return mUIGame4PlayerPokerGame.lly(true, target, flag); } }
-			else if (mMode == on.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { return mUIGame4PlayerPokerWatch.lly(true, target, flag); } }
+			if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { return mUIGame4PlayerPokerGame.ShowZhuangJiaImage(true, target, flag); } }
+			else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { return mUIGame4PlayerPokerWatch.ShowZhuangJiaImage(true, target, flag); } }
 		}
 		else
 		{
-			if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.lly(false, null, false); }
-			if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.lly(false, null, false); }
+			if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.ShowZhuangJiaImage(false, null, false); }
+			if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.ShowZhuangJiaImage(false, null, false); }
 		}
 		return null;
 	}
 
-	public void RefreshPokerAlt(float delay = 0) { if (mMode == on.enPlayerMode_Game) { mUIGame4PlayerPokerGame.llk(delay); } else if (mMode == on.enPlayerMode_Watch) { mUIGame4PlayerPokerWatch.llk(delay); } }
+	public void RefreshPokerAlt(float delay = 0) { if (mMode == enPlayerMode.enPlayerMode_Game) { mUIGame4PlayerPokerGame.ShowHandCard(delay); } else if (mMode == enPlayerMode.enPlayerMode_Watch) { mUIGame4PlayerPokerWatch.ShowHandCard(delay); } }
 
 	public void CollectTurnChipsAlt()
 	{
 		if (mPlayerStartUpChip.transform.localScale.y == 1)
 			mPlayerStartUpChip.lkt();
 
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
-				mUIGame4PlayerPokerGame.lls();
+				mUIGame4PlayerPokerGame.HideChips();
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
-				mUIGame4PlayerPokerWatch.lls();
+				mUIGame4PlayerPokerWatch.HideChips();
 		}
 	}
 
-	public void ShowCompareAlt(TexaspokerProto.CmpPlayer player, int[] cards) { if (mMode == on.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.lma(player, cards); } } else if (mMode == on.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.lma(player, cards); } } }
-	public void SetPokerStateAlt(bool state) { if (mMode == on.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.llg(state); } } else if (mMode == on.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.llg(state); } } }
-	public void ShowPokerStateAlt() { if (mMode == on.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.lle(true); } } else if (mMode == on.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.lle(true); } } }
-	public void FoldAlt() { if (mMode == on.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.llf(); } } else if (mMode == on.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.llf(); } } }
+	public void ShowCompareAlt(TexaspokerProto.CmpPlayer player, int[] cards) { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.ShowBestPokeCards(player, cards); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.ShowBestPokeCards(player, cards); } } }
+	public void SetPokerStateAlt(bool state) { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.SetPlayerHeadGray(state); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.SetPlayerHeadGray(state); } } }
+	public void ShowPokerStateAlt() { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.ShowWaittingThisPlayerOpearate(true); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.ShowWaittingThisPlayerOpearate(true); } } }
+	public void FoldAlt() { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.SetDiscardGray(); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.SetDiscardGray(); } } }
 
 	public long GetPokerChipsAlt()
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
 			{
-				return mUIGame4PlayerPokerGame.llh();
+				return mUIGame4PlayerPokerGame.GetLastChips();
 			}
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
 			{
-				return mUIGame4PlayerPokerWatch.llh();
+				return mUIGame4PlayerPokerWatch.GetLastChips();
 			}
 		}
 		return 0;
@@ -1164,25 +1163,25 @@ public class UIGame4Player : MonoBehaviour
 
 	public Transform GetHandTransformAlt()
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
 			{
-				return mUIGame4PlayerPokerGame.llx();
+				return mUIGame4PlayerPokerGame.GetZhuangJiaTransform();
 			}
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
 			{
-				return mUIGame4PlayerPokerWatch.llx();
+				return mUIGame4PlayerPokerWatch.GetZhuangJiaTransform();
 			}
 		}
 		return null;
 	}
 
-	public void RefreshPokerInfoAlt() { if (mMode == on.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.llp(); } } else if (mMode == on.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.llp(); } } }
-	public void CheckAlt() { if (mMode == on.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.llq(); } } else if (mMode == on.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.llq(); } } }
+	public void RefreshPokerInfoAlt() { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.StartFanPai(); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.StartFanPai(); } } }
+	public void CheckAlt() { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.StopTimeCutdown(); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.StopTimeCutdown(); } } }
 
 	public void PlaySendCardLightAlt()
 	{
@@ -1196,28 +1195,28 @@ public class UIGame4Player : MonoBehaviour
 
 	public UIGame4SendCardAnimation GetSendCardAnimationAlt()
 	{
-		if (mMode == on.enPlayerMode_Game)
+		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
 			{
-				return mUIGame4PlayerPokerGame.llo();
+				return mUIGame4PlayerPokerGame.GetSendCardAnimation();
 			}
 		}
-		else if (mMode == on.enPlayerMode_Watch)
+		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
 			{
-				return mUIGame4PlayerPokerWatch.llo();
+				return mUIGame4PlayerPokerWatch.GetSendCardAnimation();
 			}
 		}
 		return null;
 	}
 
-	public void SetCardStateAlt(int first, int second) { if (mMode == on.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.lln(first, second); } } else if (mMode == on.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.lln(first, second); } } }
-	public void ShowHandCardsAlt(int[] cards, bool flag = false, float delay = 0) { if (!HasWatchPoker()) { UnityEngine.Debug.LogError("该Player不是0的玩家:" + mChairID + ":" + mID + ":"); } if (mMode == on.enPlayerMode_Game) { mUIGame4PlayerPokerGame.lll(cards, flag, delay); } else if (mMode == on.enPlayerMode_Watch) { mUIGame4PlayerPokerWatch.lll(cards, flag, delay); } }
-	public void SetHandCardsAlt(int[] cards, bool flag) { if (HasWatchPoker()) { UnityEngine.Debug.LogError("该Player是0的玩家:" + mChairID + ":" + mID + ":"); } if (mMode == on.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.llv(cards, flag); } } else if (mMode == on.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.llv(cards, flag); } } }
-	public void ShowWinnerAlt(string userID, float delayTime) { if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == on.enPlayerMode_Game) { mUIGame4PlayerPokerGame.llj(userID, delayTime); } }
-	public void ShowPotResultAlt(TexaspokerProto.PotCmpRes result) { if (mMode == on.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.llu(result); } } else if (mMode == on.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.llu(result); } } }
-	public void ClearHandCardsAlt() { if (mMode == on.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.llz(); } } else if (mMode == on.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.llz(); } } }
-	public void ShowSettlementAlt(long first, long second, long third) { if (mMode == on.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.lmb(first, second, third); } } else if (mMode == on.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.lmb(first, second, third); } } }
+	public void SetCardStateAlt(int first, int second) { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.StartTimeCutdown(first, second); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.StartTimeCutdown(first, second); } } }
+	public void ShowHandCardsAlt(int[] cards, bool flag = false, float delay = 0) { if (!HasWatchPoker()) { UnityEngine.Debug.LogError("该Player不是0的玩家:" + mChairID + ":" + mID + ":"); } if (mMode == enPlayerMode.enPlayerMode_Game) { mUIGame4PlayerPokerGame.ShowHandCard(cards, flag, delay); } else if (mMode == enPlayerMode.enPlayerMode_Watch) { mUIGame4PlayerPokerWatch.ShowHandCard(cards, flag, delay); } }
+	public void SetHandCardsAlt(int[] cards, bool flag) { if (HasWatchPoker()) { UnityEngine.Debug.LogError("该Player是0的玩家:" + mChairID + ":" + mID + ":"); } if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.ShowEndHandCards(cards, flag); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.ShowEndHandCards(cards, flag); } } }
+	public void ShowWinnerAlt(string userID, float delayTime) { if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == enPlayerMode.enPlayerMode_Game) { mUIGame4PlayerPokerGame.ShowCardTypeText(userID, delayTime); } }
+	public void ShowPotResultAlt(TexaspokerProto.PotCmpRes result) { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.GetPotChips(result); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.GetPotChips(result); } } }
+	public void ClearHandCardsAlt() { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.SetPlayerEndHand(); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.SetPlayerEndHand(); } } }
+	public void ShowSettlementAlt(long first, long second, long third) { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.PlayGetChipsMove(first, second, third); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.PlayGetChipsMove(first, second, third); } } }
 }

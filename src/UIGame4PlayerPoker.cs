@@ -1,6 +1,4 @@
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -239,7 +237,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             {
                 sex = int.Parse(icon);
             }
-            mHeadImage.sprite = GameDataMgr.GetHeadIconSpriteBySex(sex);
+            mHeadImage.sprite = GameUtility.GetHeadSprite(sex);
 
             //庄家图片
             if (mZhangJiaImage != null)
@@ -590,7 +588,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             // parse as an integer.
             sex = int.Parse(player.icon);
         }
-        mHeadImage.sprite = GameDataMgr.GetHeadIconSpriteBySex(sex);    //设置头像
+        mHeadImage.sprite = GameUtility.GetHeadSprite(sex);    //设置头像
 
         //庄家图片暂时隐藏
         if (mZhangJiaImage != null)
@@ -671,7 +669,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
             {
                 sex = int.Parse(icon);
             }
-            mHeadImage.sprite = GameDataMgr.GetHeadIconSpriteBySex(sex);
+            mHeadImage.sprite = GameUtility.GetHeadSprite(sex);
             //庄家图片
             if (mZhangJiaImage != null)
             {
@@ -960,16 +958,16 @@ public class UIGame4PlayerPoker : MonoBehaviour
     //显示金额
     public void SetChipsText(long chips)
     {
-        // The number goes through Util.GetStringByNum for display. The raw value is not kept in
-        // this class.
-        string acChips = Util.GetStringByNum(chips);
+        // The number goes through StringUtil.GetThousandSeperatorString for display. The raw
+        // value is not kept in this class.
+        string acChips = StringUtil.GetThousandSeperatorString(chips);
         mChipsText.text = acChips;
         ShowChipsNoAllIn();
     }
 
     public void ShowChipsText(long chips)
     {
-        string acChips = Util.GetStringByNum(chips);
+        string acChips = StringUtil.GetThousandSeperatorString(chips);
         mChipsText.text = acChips;
         ShowChipsNoAllIn();
     }
@@ -1039,7 +1037,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         {
             sex = int.Parse(player.icon);
         }
-        mHeadImage.sprite = GameDataMgr.GetHeadIconSpriteBySex(sex);    //设置头像
+        mHeadImage.sprite = GameUtility.GetHeadSprite(sex);    //设置头像
 
         //庄家图片暂时隐藏
         if (mZhangJiaImage != null)

@@ -55,7 +55,7 @@ public class CoreTests
 	}
 
 	[Theory]
-	[InlineData("com.example.client.th", "7", true)]
+	[InlineData("com.example.poker.th", "7", true)]
 	[InlineData("com.example.default.ios2", "14", true)]
 	[InlineData("com.example.default.ios2", "19", false)]
 	[InlineData("unknown.app", "19", true)]

@@ -9,21 +9,18 @@ using static LoginScene;
 
 public class LoginTests
 {
-	private static readonly StringWriter ServerOutput = StartServer();
 	private readonly LoginScene mScene;
+
+	static LoginTests()
+	{
+		Console.SetOut(TextWriter.Synchronized(new StringWriter()));
+		new Thread(() => GameServer.Main()) { IsBackground = true }.Start();
+	}
 
 	public LoginTests()
 	{
 		Host.Reset();
 		mScene = Build();
-	}
-
-	private static StringWriter StartServer()
-	{
-		StringWriter output = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(output));
-		new Thread(() => GameServer.Main()) { IsBackground = true }.Start();
-		return output;
 	}
 
 	private static void WaitFor(Func<bool> done)
@@ -113,9 +110,9 @@ public class LoginTests
 	public void RememberedLoginIsSavedAndRefilled()
 	{
 		Connect();
+		Host.RunFrame();
 		Find<Toggle>("UILoginPage/Remember").isOn = true;
 		Type("bob", "pw");
-		Host.RunFrame();
 		Find<Button>("UILoginPage/Login").onClick.Invoke();
 		Assert.Contains("\"userName\":\"bob\"", ClientTcpSocket.SentMessages[0]);
 		WaitFor(() => LoginManager.GetInstance().GetAccountBaseInfo() != null);

@@ -14,7 +14,7 @@ namespace Game14
     /// </summary>
     public class UIGame14Player : MonoBehaviour
     {
-        private PlayerMode mMode;                               //玩家模式　
+        private enPlayerMode mMode;                             //玩家模式　
 
         [SerializeField] private Image head;                    //玩家头像
 
@@ -247,7 +247,7 @@ namespace Game14
             yield return new WaitForSeconds(0.1f);
             ImgCoin.SetActive(visible);
             myBet.transform.localPosition = new Vector3(0, 0, 0);
-            myBet.text = MathUtil.GetNumString(beginBet);//3249
+            myBet.text = StringUtil.GetThousandSeperatorString(beginBet);//3249
             // preferredWidth is read after the text is assigned, so it matches the new number. For
             // w = 80 the coin box becomes 140 x 25, the coin image sits at -36 and the arrow at
             // -60.
@@ -546,7 +546,7 @@ namespace Game14
             mHead = member.icon;
             // int.Parse throws if the icon is not a plain integer, and then the rest of the setup
             // does not run.
-            head.sprite = LayerManager.GetSpriteHead(int.Parse(member.icon));
+            head.sprite = GameUtility.GetHeadSprite(int.Parse(member.icon));
             sit.gameObject.SetActive(false);
             seatParent.SetActive(true);
             // isHavePop marks the seat as taken. It hides the sit button in
@@ -561,7 +561,7 @@ namespace Game14
             mRoomMember.jetton = member.jetton;
 
             mCurMoney = member.jetton;
-            coin.text = MathUtil.GetNumString(member.jetton);
+            coin.text = StringUtil.GetThousandSeperatorString(member.jetton);
             OnSetPlayerSit(true);
 
             sitTableNum.transform.parent.gameObject.SetActive(false);
@@ -580,11 +580,11 @@ namespace Game14
         public void OnSetPlayer(long beginBet, long endBet, string playerNaem, int headIndex = 0)
         {
             playerName.text = playerNaem;
-            head.sprite = LayerManager.GetSpriteHead(headIndex);
-            myBet.text = MathUtil.GetNumString(beginBet);//3249
+            head.sprite = GameUtility.GetHeadSprite(headIndex);
+            myBet.text = StringUtil.GetThousandSeperatorString(beginBet);//3249
             ImgCoin.transform.localPosition = new Vector3(0, 35, 0);
             ImgCoin.SetActive(true);
-            coin.text = MathUtil.GetNumString(endBet);
+            coin.text = StringUtil.GetThousandSeperatorString(endBet);
             // A bet of zero takes the Arrows[0] sprite, the same as a win.
             if (beginBet >= 0)
             {
@@ -1227,7 +1227,7 @@ namespace Game14
             seatParent.SetActive(false);
             // The sit button comes back only for a watching client, so players already in the game
             // do not get an empty seat to click.
-            if (mMode == PlayerMode.enPlayerMode_Watch)
+            if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 sit.gameObject.SetActive(true);
             }
@@ -1241,7 +1241,7 @@ namespace Game14
             isHavePop = false;
             head.gameObject.SetActive(false);
             seatParent.SetActive(false);
-            if (mMode == PlayerMode.enPlayerMode_Watch)
+            if (mMode == enPlayerMode.enPlayerMode_Watch)
             {
                 sit.gameObject.SetActive(true);
             }
@@ -1451,14 +1451,14 @@ namespace Game14
 
         private void SitOnDown()
         {
-            ClientProto.SC_CMD_ROOM_ENTER_body enterRoomRespond = LMMonoSingleton<LobbyManager>.GetInstance().GetEvnterbll();
+            ClientProto.SC_CMD_ROOM_ENTER_body enterRoomRespond = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterInfo();
             ClientProto.FixRoomInfo fixRoomInfo = enterRoomRespond.roomInfo;
             // The room's game-specific settings arrive as JSON text. They are parsed here for the
             // small stake that is passed to the buy-in panel.
             Big2Proto.FixRoomBig2Info bigFroomInfo = JsonUtility.FromJson<Big2Proto.FixRoomBig2Info>(fixRoomInfo.fixRoomPrivate);
             mCurMoney = LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.coin;
             Debug.Log("当前我的钱为++++++++++++++" + mCurMoney);
-            GameObject obj = LayerManager.SingleAddChild(LayerManager.mPanelLayer, PrefabPath.Game14Panel);
+            GameObject obj = UIManager.OpenUI(PrefabPath.Game14Panel, false);
             // The buy-in request is sent only if the panel was actually created.
             if (obj != null)
             {
@@ -1477,7 +1477,7 @@ namespace Game14
                     sitNum = mCurPosition
                 };
                 string msgs = JsonUtility.ToJson(msg);
-                NetHTTPClient.SendMsgToServerRoom(msgs, false);
+                ClientTcpSocket.SendMsgToServerRoom(msgs, false);
             }
         }
 
@@ -1487,7 +1487,7 @@ namespace Game14
         private void SeatInfo()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundName.Click);
-            GameObject obj = LayerManager.SingleAddChild(LayerManager.mPopLayer, PrefabPath.Game14Panel);
+            GameObject obj = UIManager.OpenUI(PrefabPath.Game14ProfilePage, false);
             if (obj != null)
             {
                 Game14ProfilePage profilePage = obj.GetComponent<Game14ProfilePage>();
@@ -1537,11 +1537,11 @@ namespace Game14
         public void OnSetDealerPlayer(long beginBet, long endBet, string name, int Head = 0)
         {
             playerName.text = name;
-            head.sprite = LayerManager.GetSpriteHead(Head);
-            myBet.text = MathUtil.GetNumString(beginBet);//3249
+            head.sprite = GameUtility.GetHeadSprite(Head);
+            myBet.text = StringUtil.GetThousandSeperatorString(beginBet);//3249
             ImgCoin.transform.localPosition = new Vector3(0, 35, 0);
             ImgCoin.SetActive(true);
-            coin.text = MathUtil.GetNumString(endBet);
+            coin.text = StringUtil.GetThousandSeperatorString(endBet);
             if (beginBet >= 0)
             {
                 Arrow.sprite = UIGame14Root.GetInstance().Arrows[0];
@@ -1704,7 +1704,7 @@ namespace Game14
             Debug.LogError("Player:" + this.gameObject.name);
             head.gameObject.SetActive(true);
             mHead = member.icon;
-            head.sprite = LayerManager.GetSpriteHead(int.Parse(member.icon));
+            head.sprite = GameUtility.GetHeadSprite(int.Parse(member.icon));
             sit.gameObject.SetActive(false);
             seatParent.SetActive(true);
             isHavePop = true;
@@ -1717,7 +1717,7 @@ namespace Game14
             mRoomMember.jetton = member.jetton;
 
             mCurMoney = member.jetton;
-            coin.text = MathUtil.GetNumString(member.jetton);
+            coin.text = StringUtil.GetThousandSeperatorString(member.jetton);
             OnSetPlayerSit(true);
 
             sitTableNum.transform.parent.gameObject.SetActive(false);
@@ -1728,11 +1728,11 @@ namespace Game14
         /// Ons the set player.
         /// </summary>
         /// <param name="state">State.</param>
-        public void OnSetPlayer(PlayerMode state)
+        public void OnSetPlayer(enPlayerMode state)
         {
             mMode = state;
             // The sit button shows only for a watcher looking at an empty seat.
-            if (mMode == PlayerMode.enPlayerMode_Watch && !isHavePop)
+            if (mMode == enPlayerMode.enPlayerMode_Watch && !isHavePop)
             {
                 sit.gameObject.SetActive(true);
             }
@@ -1746,10 +1746,10 @@ namespace Game14
         /// Sets the player mode.
         /// </summary>
         /// <param name="state">State.</param>
-        public void SetPlayerMode(PlayerMode state)
+        public void SetPlayerMode(enPlayerMode state)
         {
             mMode = state;
-            if (mMode == PlayerMode.enPlayerMode_Watch && !isHavePop)
+            if (mMode == enPlayerMode.enPlayerMode_Watch && !isHavePop)
             {
                 sit.gameObject.SetActive(true);
             }
@@ -1772,8 +1772,8 @@ namespace Game14
 
         private void ReciveHead()
         {
-            ClientProto.AccountBaseInfo aBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().lmGetAccountBaseInfoVar();
-            ClientProto.SC_CMD_ROOM_ENTER_body enterRoomRespond = LMMonoSingleton<LobbyManager>.GetInstance().GetEvnterbll();
+            ClientProto.AccountBaseInfo aBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+            ClientProto.SC_CMD_ROOM_ENTER_body enterRoomRespond = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterInfo();
             ClientProto.FixRoomInfo fixRoomInfo = enterRoomRespond.roomInfo;
             // Game status is taken from the room-enter reply that was saved earlier, not from a
             // fresh request.

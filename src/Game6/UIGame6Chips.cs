@@ -1,21 +1,14 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using Single;
 using DG.Tweening;
 using System.Collections.Generic;
 
 using c = GameDefine.Ctx.Game_7Poker;
-using Spine;
 using System;
-using LitJson;
-using common;
 
-using ky = TKDefine.HallPortal.TipKey_LitJson.InGame.Ctx.SevenPoker_;
-using kz = TKDefine.HallPortal.TipKey_LitJson.Game.Ctx.SevenPoker_;
 using ku = Poker7Proto.eSubsGameStatus;
 using bh = TKDefine.HallPortal.TipKey_LitJson.SoundTable.Udder_SevenPoker_;
-using ba = TKDefine.HallPortal.TipKey_LitJson.InGame.Ctx.Fruit_;
 
 namespace Game6
 {
@@ -242,7 +235,7 @@ namespace Game6
             mJappyTween[3] = null;
             mJappyTween[4] = null;
             //播放循环声音
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByKeyWord(bh.SevenPoker_JIPPY_LOOP));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(bh.SevenPoker_JIPPY_LOOP));
             isFullWin = false;
             jappyCur = 0;
             // Runs TWEEN_JAPPY_COUNT full laps, then one more lap that stops on the winning row.
@@ -329,7 +322,7 @@ namespace Game6
                 // The count runs on the start row's text, not on the winning row's text.
                 LetNumberJump(jappyCount, t, true, false, null, 0);
                 //结果动画
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByKeyWord(bh.SevenPoker_JIPPY_WIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(bh.SevenPoker_JIPPY_WIN));
 
                 if (soundAction != null)
                 {
@@ -380,7 +373,7 @@ namespace Game6
             {
                 if (isAddComma)
                 {
-                    targetValue = mp.Thousandsth(value);
+                    targetValue = StringUtil.GetThousandSeperatorString(value);
                 }
                 else
                 {
@@ -467,7 +460,7 @@ namespace Game6
         {
             if (!string.IsNullOrEmpty(text))
             {
-                mTFFULText.text = LMMonoSingleton<LocManager>.GetInstance().GetStrByKeyWord(c.KEY_GAME6_TEXT_FUL) + " " + text;
+                mTFFULText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_FUL) + " " + text;
             }
             else
             {
@@ -586,7 +579,7 @@ namespace Game6
                 LMMonoSingleton<SoundManager>.GetInstance().StopSound();
             };
 
-            LMMonoSingleton<SoundManager>.GetInstance().PlayLoopSound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClipByKeyWord(bh.SevenPoker_CHIPS_MOVETO_TABLE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayLoopSound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(bh.SevenPoker_CHIPS_MOVETO_TABLE));
 
             float music_time = 0;
 
@@ -763,7 +756,7 @@ namespace Game6
         /// <param name="text"></param>
         public void SetTFBetValue(string text)
         {
-            mTFBetText.text = LMMonoSingleton<LocManager>.GetInstance().GetStrByKeyWord(c.KET_GAME6_TEXT_BET);
+            mTFBetText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(c.KET_GAME6_TEXT_BET);
             // The value goes into the second Text found in mTFBetText and its children; the first
             // is mTFBetText itself.
             mTFBetText.GetComponentsInChildren<Text>()[1].text = (string.IsNullOrEmpty(text)) ? "error" : (text + "X");
@@ -1057,7 +1050,7 @@ namespace Game6
 
             // Counts the shown number down by value, clamped at 0.
             winCount = winCount - value < 0 ? 0 : (winCount - value);
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetStrByKeyWord(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_CRDIT);
 
             return (OnlyWinTextJump(winCount, mChipsCountTexts[index], true, false, null, 0));
         }
@@ -1080,7 +1073,7 @@ namespace Game6
                 // is thrown.
                 value += long.Parse(mTFCrditText.GetComponentsInChildren<Text>()[1].text.Replace(",", string.Empty));
             }
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetStrByKeyWord(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_CRDIT);
             // Here isAddLeftZero means "show the value"; with false the number text is cleared.
             if (isAddLeftZero)
             {
@@ -1306,7 +1299,7 @@ namespace Game6
             long winCount = long.Parse(mJappyValueTexts[index].text.Replace(",", string.Empty));
 
             winCount = winCount - value < 0 ? 0 : (winCount - value);
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetStrByKeyWord(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_CRDIT);
             mJappyValueTexts[index].color = Color.red;
 
             return OnlyWinTextJump(winCount, mJappyValueTexts[index], true, false, null, 0);
@@ -1402,7 +1395,7 @@ namespace Game6
             }
             else
             {
-                mCashText.text = "CASH: " + mp.Thousandsth(val);
+                mCashText.text = "CASH: " + StringUtil.GetThousandSeperatorString(val);
             }
 
         }

@@ -83,17 +83,18 @@ namespace Game6
         /// </summary>
         void SetInfo()
         {
+            SetCard(mCardList);
             //玩家
             mPlayerText.text = "我dsankdjlsndjksahcxznnfosia";
             //牌型
-            mTypeText.text = LMMonoSingleton<LocManager>.GetInstance().GetTextValue(Const.KEY_GAME6_HISTORYPAGE_TIPE) + LMMonoSingleton<LocManager>.GetInstance().GetTextValue(Const.KEY_GAME6_HISTORY_4);
+            mTypeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Const.KEY_GAME6_HISTORYPAGE_TIPE) + LMMonoSingleton<LocManager>.GetInstance().GetText(Const.KEY_GAME6_HISTORY_4);
             //下注
-            mBetText.text = LMMonoSingleton<LocManager>.GetInstance().GetTextValue(Const.KEY_GAME6_HISTORYPAGE_BET) + CommonUtil.ChangeNumForMoney(20181123);
+            mBetText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Const.KEY_GAME6_HISTORYPAGE_BET) + StringUtil.GetThousandSeperatorString(20181123);
 
             //积分
-            mScoreText.text = LMMonoSingleton<LocManager>.GetInstance().GetTextValue(Const.KEY_GAME6_HISTORYPAGE_SCORE) + CommonUtil.ChangeNumForMoney(2200);
+            mScoreText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Const.KEY_GAME6_HISTORYPAGE_SCORE) + StringUtil.GetThousandSeperatorString(2200);
             //时间
-            mDateText.text = LMMonoSingleton<LocManager>.GetInstance().GetTextValue(Const.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28";
+            mDateText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Const.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28";
 
             // This must run after the player text is assigned, since preferredWidth is measured
             // from the current text. Only the width changes; the height is kept.

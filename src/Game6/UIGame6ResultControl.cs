@@ -131,7 +131,7 @@ namespace Game6
                     else
                     {
                         // Only a round whose starting total was zero plays the lose sound.
-                        LMMonoSingleton<SoundManager>.GetInstance().playSimpleSound(LMMonoSingleton<LocManager>.GetInstance().GetLocString(LocKey.SevenPoker_GAME_LOSE));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(LocKey.SevenPoker_GAME_LOSE));
 
                     }
                     print("not win");
@@ -153,7 +153,7 @@ namespace Game6
             mResultData = d;
             mGameRoot = g;
 
-            IsNotWait = false;
+            IsNotWait = nowait;
             //是否为直接派奖(猜大小后的牌可以直接派)
             isDirectWin = true;
 

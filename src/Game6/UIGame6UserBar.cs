@@ -90,7 +90,7 @@ namespace Game6
             if(showAddCash)
                 mCashText.gameObject.SetActive(type != UIGame6Root.PlayerType.Watcher);
 
-            mBetButton.GetComponentInChildren<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocManager.KEY_GAME6_BUTTON_BET);
+            mBetButton.GetComponentInChildren<Text>(true).text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocManager.KEY_GAME6_BUTTON_BET);
         }
 
         private void Start()
@@ -105,7 +105,7 @@ namespace Game6
             mCrditAsCoinButton.onClick.AddListener(HandleConvertEvent);
             mCoinOutButton.onClick.AddListener(HandleCoinOutEvent);
             mLogoAsBetButton.onClick.AddListener(HandleBetEvent);
-            mCashRefreshButton.onClick.AddListener(UIGame6Root.Instance.RefreshCash);
+            mCashRefreshButton.onClick.AddListener(UIGame6Root.GetInstance().RefreshCash);
         }
 
         private void RemoveButtonListener()
@@ -142,9 +142,9 @@ namespace Game6
 
         private void HandleFullHouseOpenEvent()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySE(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(BundleName.SevenPoker_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(BundleName.SevenPoker_CLICK));
 
-            UIGame6Root.Instance.ClickFullHouseButton();
+            UIGame6Root.GetInstance().ClickFullHouseButton();
         }
 
         private void DestoryAnimator()
@@ -259,9 +259,9 @@ namespace Game6
 
                 Color colorFoldText = mFoldButton.GetComponentInChildren<Text>().color;
 
-                mFoldButton.GetComponent<Image>().color = new Color(colorFold.r, colorFold.g, colorFold.b, isShowFold ? 1f : 0.5f);
+                mFoldButton.GetComponent<Image>().color = new Color(colorFold.r, colorFold.g, colorFold.b, isShowSave ? 1f : 0.5f);
 
-                mFoldButton.GetComponentInChildren<Text>().color = new Color(colorFoldText.r, colorFoldText.g, colorFoldText.b, isShowFold ? 1f : 0.5f);
+                mFoldButton.GetComponentInChildren<Text>().color = new Color(colorFoldText.r, colorFoldText.g, colorFoldText.b, isShowSave ? 1f : 0.5f);
             }
         }
 
@@ -336,13 +336,13 @@ namespace Game6
         {
             // The bet handler sends a fixed amount of 5 per click. When updateCash returns false,
             // a no-chips message is shown instead of the bet sound.
-            if (UIGame6Root.Instance.updateCash(5) == true)
+            if (UIGame6Root.GetInstance().updateCash(5) == true)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySE(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(BundleName.SevenPoker_GAME_BET));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(BundleName.SevenPoker_GAME_BET));
             }
             else
             {
-                UIGame6Root.Instance.ShowServerMsg(LMMonoSingleton<LocManager>.GetInstance().GetText(LocManager.KEY_GAME6_INFO_NOCHIPS));
+                UIGame6Root.GetInstance().ShowServerMsg(LMMonoSingleton<LocManager>.GetInstance().GetText(LocManager.KEY_GAME6_INFO_NOCHIPS));
             }
         }
 
@@ -350,13 +350,13 @@ namespace Game6
         {
 
             // Fold sends a fixed 1 and falls back to the same no-chips message on failure.
-            if (UIGame6Root.Instance.updateFoldCash(1) == true)
+            if (UIGame6Root.GetInstance().updateFoldCash(1) == true)
             {
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySE(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(BundleName.SevenPoker_GAME_FOLD));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(BundleName.SevenPoker_GAME_FOLD));
             }
             else
             {
-                UIGame6Root.Instance.ShowServerMsg(LMMonoSingleton<LocManager>.GetInstance().GetText(LocManager.KEY_GAME6_INFO_NOCHIPS));
+                UIGame6Root.GetInstance().ShowServerMsg(LMMonoSingleton<LocManager>.GetInstance().GetText(LocManager.KEY_GAME6_INFO_NOCHIPS));
             }
 
         }
@@ -499,8 +499,8 @@ namespace Game6
 
         private void HandleSaveEvent()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySE(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(BundleName.SevenPoker_CLICK));
-            UIGame6Root.Instance.ClickSaveButton();
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(BundleName.SevenPoker_CLICK));
+            UIGame6Root.GetInstance().ClickSaveButton();
         }
 
         public void SetGameStart()
@@ -512,16 +512,16 @@ namespace Game6
         private void HandleConvertEvent()
         {
           
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySE(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(BundleName.SevenPoker_CHIPS_REDEEM));
-                UIGame6Root.Instance.ConvertCash(1);
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(BundleName.SevenPoker_CHIPS_REDEEM));
+                UIGame6Root.GetInstance().ConvertCash(1);
           
         }
 
         private void HandleCoinOutEvent()
         {
 
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySE(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(BundleName.SevenPoker_CLICK));
-            UIGame6Root.Instance.ConvertCash(2);
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(BundleName.SevenPoker_CLICK));
+            UIGame6Root.GetInstance().ConvertCash(2);
         }
         #endregion
 

@@ -1,8 +1,6 @@
 using DG.Tweening;
 using ClientProto;
-using HedgehogTeam.EasyTouch;
 using UnityEngine;
-using VALNORO.Data;
 
 namespace PointGame
 {
@@ -178,7 +176,7 @@ namespace PointGame
 					if (!mIsPlayrLastThreeSound && mTotalTime - (Time.realtimeSinceStartup - mStartChangeTime) <= 3)
 					{
 						// SoundManager
-						LMMonoSingleton<SoundManager>.GetInstance().PlayEffect(LMMonoSingleton<LocManager>.GetInstance().GetResource(SoundRes.DOMINO_TIME_OUT));
+						LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SoundRes.DOMINO_TIME_OUT));
 
 						mIsPlayrLastThreeSound = true;
 					}
@@ -203,7 +201,7 @@ namespace PointGame
 			bool isLastThreeSeconds = mTotalTime - (Time.realtimeSinceStartup - mStartChangeTime) <= 3;
 			if (!mIsPlayrLastThreeSound && isLastThreeSeconds)
 			{
-				LMMonoSingleton<SoundManager>.GetInstance().PlayEffect(LMMonoSingleton<LocManager>.GetInstance().GetResource(SoundRes.DOMINO_TIME_OUT));
+				LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SoundRes.DOMINO_TIME_OUT));
 
 				mIsPlayrLastThreeSound = true;
 			}

@@ -1,10 +1,8 @@
 using DG.Tweening;
 using ClientProto;
-using HedgehogTeam.EasyTouch;
 using System;
 using System.Text;
 using UnityEngine;
-using VALNORO.Data;
 
 namespace PointGame
 {
@@ -55,19 +53,19 @@ namespace PointGame
 
 		private int _chairId = -1;
 
-		private EnPlayerMode _playerMode;
+		private enPlayerMode _playerMode;
 		private RoomMember _playerInfo;
 
 		private void OnInvitedClick()
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().PlayEffect(LMMonoSingleton<LocManager>.GetInstance().GetResource(SoundRes.DOMINO_CLICK));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SoundRes.DOMINO_CLICK));
 
 			Debug.Log("邀请好友");
 		}
 
 		private void OnInviteClickHandler()
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().PlayEffect(LMMonoSingleton<LocManager>.GetInstance().GetResource(SoundRes.DOMINO_CLICK));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SoundRes.DOMINO_CLICK));
 
 			Debug.Log("邀请好友");
 		}
@@ -95,7 +93,7 @@ namespace PointGame
 
 			if (this.m_ChipText != null)
 			{
-				this.m_ChipText.text = socketInfo.bIsSet ? StringUtil.FormatBalanceNum(socketInfo.totalJetton) : "-";
+				this.m_ChipText.text = socketInfo.bIsSet ? StringUtil.GetThousandSeperatorString(socketInfo.totalJetton) : "-";
 			} 
 
 			if (socketInfo.bIsSet)
@@ -144,11 +142,11 @@ namespace PointGame
 			{
 				// On an empty seat, a seated player (Game mode) is offered invite. Any other mode
 				// gets sit-down.
-				if (_playerMode == EnPlayerMode.enPlayerMode_Game)
+				if (_playerMode == enPlayerMode.enPlayerMode_Game)
 				{
 					if (this.m_InviteGo != null) m_InviteGo.SetActive(true);
 				}
-				else if (_playerMode == EnPlayerMode.enPlayerMode_Watch)
+				else if (_playerMode == enPlayerMode.enPlayerMode_Watch)
 				{
 					if (this.m_SitdownGo != null) m_SitdownGo.SetActive(true);
 				}
@@ -163,7 +161,7 @@ namespace PointGame
 
 		private Texture LoadHeadTexture(string iconUrl)
 		{
-			return RootForPointGame.Instance().GetHeadIconByUrl(iconUrl);
+			return RootForPointGame.GetInstance().GetHeadIconByUrl(iconUrl);
 		}
 
 
@@ -171,7 +169,7 @@ namespace PointGame
 		/// Switching mode redraws the seat with the stored member, because the empty-seat button
 		/// depends on the mode.
 		/// </summary>
-		internal void SetPlayerMode(EnPlayerMode mode)
+		internal void SetPlayerMode(enPlayerMode mode)
 		{
 			_playerMode = mode;
 
@@ -195,7 +193,7 @@ namespace PointGame
 
 		Texture GetHeadIconTexture(string iconIndex)
 		{
-			return RootForPointGame.Instance().GetHeadIconByUrl(iconIndex);
+			return RootForPointGame.GetInstance().GetHeadIconByUrl(iconIndex);
 		}
 
 		
@@ -204,7 +202,7 @@ namespace PointGame
 		{
 			if (this.m_ChipText != null)
 			{
-				this.m_ChipText.text = StringUtil.FormatBalanceNum(chip);
+				this.m_ChipText.text = StringUtil.GetThousandSeperatorString(chip);
 			}
 		}
 
@@ -240,17 +238,17 @@ namespace PointGame
 
 			// The player needs at least the room's minGold to sit. If not, only a toast is shown
 			// and the take-coin page never opens.
-			if (LMMonoSingleton<LoginManager>.GetInstance().GetMyUserInfo().coin < textRoomInfo.minGold)
+			if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < textRoomInfo.minGold)
 			{
-				RootForPointGame.Instance().ShowToast(LMMonoSingleton<LocManager>.GetInstance().GetText(LangKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+				RootForPointGame.GetInstance().ShowToast(LMMonoSingleton<LocManager>.GetInstance().GetText(LangKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
 				return;
 			}
 
 			Debug.Log("坐下:" + _chairId);
-			LMMonoSingleton<SoundManager>.GetInstance().PlayEffect(LMMonoSingleton<LocManager>.GetInstance().GetResource(SoundRes.DOMINO_CLICK));
-			long coinCount = LMMonoSingleton<LoginManager>.GetInstance().GetMyUserInfo().coin;
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SoundRes.DOMINO_CLICK));
+			long coinCount = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
 
-			GameObject obj = LMUIFrameManager.LoadUI(LMUIFrameManager.GetTakeCoinPageUIName(), false);
+			GameObject obj = UIManager.OpenUI(UIManager.TakeCoinFormName, false);
 
 			if (obj != null)
 			{
@@ -260,16 +258,16 @@ namespace PointGame
 					// The take-coin page gets the current coin and the min/max buy-in, so it can
 					// bound the chosen amount.
 					takeCoinUISrc.OnEnterGameTakeCoinPage(coinCount, textRoomInfo.minGold, 
-						textRoomInfo.maxGold, roomInfo.gameid, RootForPointGame.Instance().GetRoomLevel(), 1,
+						textRoomInfo.maxGold, roomInfo.gameid, RootForPointGame.GetInstance().GetRoomLevel(), 1,
 						_chairId, true, 0);
 				}
 			}
 
 			// This relies on the seat object being named with its number. If parsing fails,
 			// TryParse still writes 0 into mCurSitNum.
-			if (Int32.TryParse(gameObject.name, out RootForPointGame.Instance().mCurSitNum))
+			if (Int32.TryParse(gameObject.name, out RootForPointGame.GetInstance().mCurSitNum))
 			{
-				print("cur Click is " + RootForPointGame.Instance().mCurSitNum);
+				print("cur Click is " + RootForPointGame.GetInstance().mCurSitNum);
 			}
 		}
 
@@ -278,28 +276,28 @@ namespace PointGame
 			ClientProto.SC_CMD_ROOM_ENTER_body enterInfo = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterInfo();
 			DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(enterInfo.roomInfo.fixRoomPrivate);
 
-			long myCoin = LMMonoSingleton<LoginManager>.GetInstance().GetMyUserInfo().coin;
+			long myCoin = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
 			if (myCoin < fixRoomInfo.minGold)
 			{
-				RootForPointGame.Instance().ShowToast(LMMonoSingleton<LocManager>.GetInstance().GetText(LangKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
+				RootForPointGame.GetInstance().ShowToast(LMMonoSingleton<LocManager>.GetInstance().GetText(LangKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
 				return;
 			}
 
 			Debug.Log("坐下:" + _chairId);
-			LMMonoSingleton<SoundManager>.GetInstance().PlayEffect(LMMonoSingleton<LocManager>.GetInstance().GetResource(SoundRes.DOMINO_CLICK));
-			myCoin = LMMonoSingleton<LoginManager>.GetInstance().GetMyUserInfo().coin;
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SoundRes.DOMINO_CLICK));
+			myCoin = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin;
 
-			GameObject takeCoinObj = LMUIFrameManager.LoadUI(LMUIFrameManager.GetTakeCoinPageUIName(), false);
+			GameObject takeCoinObj = UIManager.OpenUI(UIManager.TakeCoinFormName, false);
 			UITakeCoinPage takeCoinPage = takeCoinObj != null ? takeCoinObj.GetComponent<UITakeCoinPage>() : null;
 			if (takeCoinPage != null)
 			{
 				takeCoinPage.OnEnterGameTakeCoinPage(myCoin, fixRoomInfo.minGold, fixRoomInfo.maxGold, enterInfo.gameid,
-					RootForPointGame.Instance().GetRoomLevel(), 1, _chairId, true, 0);
+					RootForPointGame.GetInstance().GetRoomLevel(), 1, _chairId, true, 0);
 			}
 
-			if (Int32.TryParse(gameObject.name, out RootForPointGame.Instance().mCurSitNum))
+			if (Int32.TryParse(gameObject.name, out RootForPointGame.GetInstance().mCurSitNum))
 			{
-				print("cur Click is " + RootForPointGame.Instance().mCurSitNum);
+				print("cur Click is " + RootForPointGame.GetInstance().mCurSitNum);
 			}
 		}
 
@@ -321,11 +319,11 @@ namespace PointGame
 			// The label is one-based, so chair 0 shows "1".
 			if (this.m_ChairText != null) this.m_ChairText.text = (num + 1).ToString();
 
-			if (_playerMode == EnPlayerMode.enPlayerMode_Game)
+			if (_playerMode == enPlayerMode.enPlayerMode_Game)
 			{
 				if (this.m_InviteGo != null) m_InviteGo.SetActive(true);
 			}
-			else if (_playerMode == EnPlayerMode.enPlayerMode_Watch)
+			else if (_playerMode == enPlayerMode.enPlayerMode_Watch)
 			{
 				if (this.m_SitdownGo != null) m_SitdownGo.SetActive(true);
 			}
@@ -341,11 +339,11 @@ namespace PointGame
 
 			if (this.m_ChairText != null) this.m_ChairText.text = (num + 1).ToString();
 
-			if (_playerMode == EnPlayerMode.enPlayerMode_Game)
+			if (_playerMode == enPlayerMode.enPlayerMode_Game)
 			{
 				if (this.m_InviteGo != null) m_InviteGo.SetActive(true);
 			}
-			else if (_playerMode == EnPlayerMode.enPlayerMode_Watch)
+			else if (_playerMode == enPlayerMode.enPlayerMode_Watch)
 			{
 				if (this.m_SitdownGo != null) m_SitdownGo.SetActive(true);
 			}
@@ -355,7 +353,7 @@ namespace PointGame
 		{
 			if (this.m_ChipText != null)
 			{
-				this.m_ChipText.text = StringUtil.FormatBalanceNum(coin);
+				this.m_ChipText.text = StringUtil.GetThousandSeperatorString(coin);
 			}
 		}
 
@@ -382,14 +380,14 @@ namespace PointGame
 			if (this.m_ChipText != null)
 			{
 				StringBuilder sb = new StringBuilder();
-				sb.Append(StringUtil.FormatBalanceNum(MyBet));
+				sb.Append(StringUtil.GetThousandSeperatorString(MyBet));
 				sb.Append("\n");
 
 				sb.Append("+");
-				sb.Append(StringUtil.FormatBalanceNum(MyWin));
+				sb.Append(StringUtil.GetThousandSeperatorString(MyWin));
 				sb.Append("\n");
 
-				string str = StringUtil.FormatBalanceNum(MyFee);
+				string str = StringUtil.GetThousandSeperatorString(MyFee);
 				sb.Append(LMMonoSingleton<LocManager>.GetInstance().GetText(LangKey.KEY_GAME5_FEE).Replace("{MONEY}", str));
 
 				this.m_ChipText.text = sb.ToString();
@@ -409,14 +407,14 @@ namespace PointGame
 			if (this.m_ChipText != null)
 			{
 				StringBuilder sb = new StringBuilder();
-				sb.Append(StringUtil.FormatBalanceNum(MyBet));
+				sb.Append(StringUtil.GetThousandSeperatorString(MyBet));
 				sb.Append("\n");
 
 				sb.Append("+");
-				sb.Append(StringUtil.FormatBalanceNum(MyWin));
+				sb.Append(StringUtil.GetThousandSeperatorString(MyWin));
 				sb.Append("\n");
 
-				string str = StringUtil.FormatBalanceNum(MyFee);
+				string str = StringUtil.GetThousandSeperatorString(MyFee);
 				sb.Append(LMMonoSingleton<LocManager>.GetInstance().GetText(LangKey.KEY_GAME5_FEE).Replace("{MONEY}", str));
 
 				this.m_ChipText.text = sb.ToString();
@@ -464,7 +462,7 @@ namespace PointGame
 		/// </summary>
 		private void ShowPlayerInfo()
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().PlayEffect(LMMonoSingleton<LocManager>.GetInstance().GetResource(SoundRes.DOMINO_CLICK));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SoundRes.DOMINO_CLICK));
 
 			if (LMUIFrameManager.GetOtherInfoUIName().Equals(LMMonoSingleton<UGUIHelper>.GetInstance().GetCurrentUI().name))
 			{
@@ -511,7 +509,7 @@ namespace PointGame
 			{
 				ShowPlayerInfo();
 			}
-			else if (_playerMode == EnPlayerMode.enPlayerMode_Game)
+			else if (_playerMode == enPlayerMode.enPlayerMode_Game)
 			{
 				OnInvitedClick();
 			}
@@ -527,7 +525,7 @@ namespace PointGame
 			{
 				ShowPlayerInfo();
 			}
-			else if (_playerMode == EnPlayerMode.enPlayerMode_Game)
+			else if (_playerMode == enPlayerMode.enPlayerMode_Game)
 			{
 				OnInvitedClick();
 			}
@@ -587,14 +585,14 @@ namespace PointGame
 			}
 			else
 			{
+				SetStateBlackMask(false);
+
 				if (this.m_SpecialForHistoryText != null)
 				{
 					m_SpecialForHistoryText.text = string.Empty;
 				}
 			}
 				
-			SetStateBlackMask(false);
-
 			// For a seat that was empty in that hand, only invite is shown. The early return also
 			// skips the hand-type badge.
 			if (!info.bIsSet)
@@ -613,10 +611,10 @@ namespace PointGame
 				if (this.m_ChipText != null)
 				{
 					StringBuilder sb = new StringBuilder();
-					sb.Append(StringUtil.FormatBalanceNum(info.winJetton));
+					sb.Append(StringUtil.GetThousandSeperatorString(info.winJetton));
 
 					// The fee line only appears when a fee was charged, and it is written as the
-					// raw number rather than through FormatBalanceNum.
+					// raw number rather than through GetThousandSeperatorString.
 					if (info.feeJetton > 0)
 					{
 						sb.Append("\n");
@@ -644,7 +642,7 @@ namespace PointGame
 			}
 		}
 
-		internal void SetPlayerDWorld(EnPlayerMode mode)
+		internal void SetPlayerDWorld(enPlayerMode mode)
 		{
 			_playerMode = mode;
 
@@ -653,7 +651,7 @@ namespace PointGame
 
 		private void OnInfoClickClickHandler()
 		{
-			LMMonoSingleton<SoundManager>.GetInstance().PlayEffect(LMMonoSingleton<LocManager>.GetInstance().GetResource(SoundRes.DOMINO_CLICK));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SoundRes.DOMINO_CLICK));
 			if (LMUIFrameManager.GetOtherInfoUIName().Equals(LMMonoSingleton<UGUIHelper>.GetInstance().GetCurrentUI().name))
 			{
 				GameObject playerInfoObj = LMUIFrameManager.GetPlayerListObj();
@@ -724,11 +722,11 @@ namespace PointGame
 			}
 			else
 			{
-				if (_playerMode == EnPlayerMode.enPlayerMode_Game)
+				if (_playerMode == enPlayerMode.enPlayerMode_Game)
 				{
 					if (this.m_InviteGo != null) m_InviteGo.SetActive(true);
 				}
-				else if (_playerMode == EnPlayerMode.enPlayerMode_Watch)
+				else if (_playerMode == enPlayerMode.enPlayerMode_Watch)
 				{
 					if (this.m_SitdownGo != null) m_SitdownGo.SetActive(true);
 				}
@@ -785,14 +783,14 @@ namespace PointGame
 			}
 			else
 			{
+				SetStateBlackMask(false);
+
 				if (this.m_SpecialForHistoryText != null)
 				{
 					m_SpecialForHistoryText.text = string.Empty;
 				}
 			}
 				
-			SetStateBlackMask(false);
-
 			if (!hisPlayer.bIsSet)
 			{
 				if (this.m_InviteGo != null) m_InviteGo.SetActive(true);
@@ -809,7 +807,7 @@ namespace PointGame
 				if (this.m_ChipText != null)
 				{
 					StringBuilder sb = new StringBuilder();
-					sb.Append(StringUtil.FormatBalanceNum(hisPlayer.winJetton));
+					sb.Append(StringUtil.GetThousandSeperatorString(hisPlayer.winJetton));
 
 					if (hisPlayer.feeJetton > 0)
 					{
@@ -852,7 +850,7 @@ namespace PointGame
 
 			if (this.m_ChipText != null)
 			{
-				this.m_ChipText.text = player.bIsSet ? StringUtil.FormatBalanceNum(player.totalJetton) : "-";
+				this.m_ChipText.text = player.bIsSet ? StringUtil.GetThousandSeperatorString(player.totalJetton) : "-";
 			} 
 
 			if (player.bIsSet)

@@ -311,7 +311,7 @@ namespace PointGame
         /// </summary>
         private void OnInviteFriendClick()
         {
-            SoundManager.GetInstance().PlayEffect(LocManager.GetInstance().GetAudioEffect(LocManager_DataProto.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetAudioClip(LocManager_DataProto.DOMINO_CLICK));
             Debug.Log("邀请好友");
         }
 
@@ -1045,35 +1045,35 @@ namespace PointGame
         {
             // The sit-down gate reads the room's fixRoomPrivate JSON on every click. The minGold
             // and maxGold parsed here also bound the amount offered in the take-coin page below.
-            ClientProto.SC_CMD_ROOM_ENTER_body roomENTER = LobbyManager.GetInstance().GetRoomEnter();
+            ClientProto.SC_CMD_ROOM_ENTER_body roomENTER = LobbyManager.GetInstance().GetRoomEnterInfo();
             DominoProto.FixRoomTexasInfo fixRoomInfos =
                 JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomENTER.roomInfo.fixRoomPrivate);
 
             // A player whose coin is below minGold gets a tip and returns early, so no click sound
             // plays and no take-coin view opens. A balance exactly equal to minGold is allowed
             // through.
-            if (LoginManager.GetInstance().GetUserBasicInfo().coin < fixRoomInfos.minGold)
+            if (LoginManager.GetInstance().GetAccountBaseInfo().coin < fixRoomInfos.minGold)
             {
-                RootForPointGame.GetInstance().ShowMsgTips(LocManager.GetInstance().GetMsgString(LocMsgKey
+                RootForPointGame.GetInstance().ShowToast(LocManager.GetInstance().GetText(LocMsgKey
                     .KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
                 return;
             }
 
 
             Debug.Log("坐下:" + mChairID);
-            SoundManager.GetInstance().PlayEffect(
-                LocManager.GetInstance().GetAudioEffect(LocManager_DataProto.DOMINO_CLICK));
+            SoundManager.GetInstance().PlaySound(
+                LocManager.GetInstance().GetAudioClip(LocManager_DataProto.DOMINO_CLICK));
             // The balance is read again after the check and passed to the take-coin page as the
             // upper amount the player holds.
-            long myCoin = LoginManager.GetInstance().GetUserBasicInfo().coin;
-            GameObject temp = ViewLoader.CreateView(ViewLoader.GetTakeCoinViewPath(), false);
+            long myCoin = LoginManager.GetInstance().GetAccountBaseInfo().coin;
+            GameObject temp = UIManager.OpenUI(UIManager.TakeCoinFormName, false);
             if (temp != null)
             {
                 UITakeCoinPage page =
                     temp.GetComponent<UITakeCoinPage>();
                 if (page != null)
                 {
-                    page.OpenView(myCoin, fixRoomInfos.minGold, fixRoomInfos.maxGold, roomENTER.gameid,
+                    page.OnEnterGameTakeCoinPage(myCoin, fixRoomInfos.minGold, fixRoomInfos.maxGold, roomENTER.gameid,
                         mRoomID
                         , 1, mChairID, true, 0L);
                 }
@@ -1100,7 +1100,7 @@ namespace PointGame
                 mSitdownRootObj.gameObject.SetActive(true);
                 // Both branches enable the button, so the threshold of twice GetMinPlayerChips
                 // currently has no effect on whether a spectator can press sit-down.
-                if (LoginManager.GetInstance().GetUserBasicInfo().coin <
+                if (LoginManager.GetInstance().GetAccountBaseInfo().coin <
                     RootForPointGame.GetInstance().GetMinPlayerChips() * 2)
                 {
                     mSitdownButton.enabled = true;

@@ -1,0 +1,4 @@
+public static class SoundEffect
+{
+	public const string sound_personination_info = "click";
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace PointGame
+{
+	public class UIPointPlayerChip : MonoBehaviour
+	{
+		public enum enChipState
+		{
+		}
+	}
+}

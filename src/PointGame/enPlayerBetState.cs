@@ -1,0 +1,6 @@
+namespace PointGame
+{
+	public enum enPlayerBetState
+	{
+	}
+}

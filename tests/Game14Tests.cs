@@ -197,7 +197,7 @@ public class Game14Tests
 	public void HeadButtonOpensTheProfilePageWithTheMember()
 	{
 		SeatMember(4200);
-		GameObject page = Page(PrefabPath.Game14ProfilePage);
+		GameObject page = Page(PrefabPath.Game14Panel);
 		Game14ProfilePage profile = page.AddComponent<Game14ProfilePage>();
 		Host.SetField(profile, "mName", Make("pName", page.transform).AddComponent<Text>());
 		Host.SetField(profile, "mCoin", Make("pCoin", page.transform).AddComponent<Text>());

@@ -99,7 +99,6 @@ public class Game6Tests
 	public void Chips_Init_and_SetChipsInfo_show_bets_prizes_credit()
 	{
 		BuildChips();
-		// prize rows: rate (hundredths) x last bet x bet count, e.g. 25000 x 1000 x 2 / 100
 		Assert.Equal(new[] { "CREDIT", "12,345", "FULL A", "15000", "500,000", "2,000", "CASH: 987,654" },
 			new[] { T["Crdit"], T["Crdit/v"], T["Ful"], T["Bonus"], rows[0], rows[9], T["Cash"] }.Select(t => t.text));
 		Assert.Equal(new[] { "4000", "3000", "2000", "1000" }, counts.Select(t => t.text));
@@ -140,9 +139,7 @@ public class Game6Tests
 	public void Chips_win_displays_and_ends_move_value_into_credit()
 	{
 		BuildChips();
-		chips.SetOnlyWin(300, 6);
-		chips.SetFullWin(200);
-		chips.SetShadowWin(50);
+		chips.SetOnlyWin(300, 6); chips.SetFullWin(200); chips.SetShadowWin(50);
 		Assert.Equal(new[] { "300", "200", "50" }, new[] { rows[4], T["Bonus"], T["Shadow"] }.Select(t => t.text));
 
 		foreach (var e in new (Func<float> end, Text t, string v, string credit)[] { (() => chips.EndOnlyWin(300, 6), rows[4], "0", "12,645"),
@@ -155,7 +152,7 @@ public class Game6Tests
 	}
 
 	[Fact]
-	public void UserBar_role_and_clicks_reach_root_refused_bet_shows_no_chips()
+	public void UserBar_role_clicks_no_chips_tip_save_flag_coin_slide()
 	{
 		BuildTable();
 		var play = new[] { 0, 2, 3 }.Select(i => bar.transform.GetChild(i).gameObject).Concat(new[] { B["mBetButton"].gameObject, B["mFoldButton"].gameObject });
@@ -178,16 +175,10 @@ public class Game6Tests
 		B["mBetButton"].onClick.Invoke();
 		Assert.Equal(11, Sent().Count);
 		Assert.Equal("Not enough chips.", tip.text);
-	}
-
-	[Fact]
-	public void UserBar_fold_follows_save_flag_and_coin_buttons_slide()
-	{
-		BuildTable();
 		bar.ShowBetFoldButton(false, false, true, false);
 		Assert.Equal(0.5f, B["mFoldButton"].GetComponent<Image>().color.a);
 		B["mFoldButton"].onClick.Invoke();
-		Assert.Empty(Sent());
+		Assert.Equal(11, Sent().Count);
 
 		Transform conv = B["mConvertButton"].transform, cin = B["mCoinInButton"].transform, cout = B["mCoinOutButton"].transform;
 		bar.ShowCoinButton(true, true, 1);

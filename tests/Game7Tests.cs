@@ -31,7 +31,6 @@ public class Game7Tests
 		return Go(name, parent).AddComponent<T>();
 	}
 
-	// ScrollX/Viewport/ContentX and a row prefab with five texts
 	static T DataPage<T>(string name, Transform parent) where T : UIGame7DataBase
 	{
 		GameObject go = Go(name, parent, false);
@@ -145,9 +144,7 @@ public class Game7Tests
 		db.SetData(Page.History, new HistoryData { periode = "1204", type = "Lose", roomId = 16, isAdd = true });
 		db.SetData(Page.History, new HistoryData { periode = "", roomId = 17, isAdd = true });
 		Transform row = db.transform.Find("History/ScrollV/Viewport/ContentV/15");
-		Assert.Equal(new[] { "Roulette", "1203", "Win", "1,234,567", "20,000" }, System.Array.ConvertAll(
-			new[] { "text_game", "text_periode", "text_type", "text_amount", "text_balance" }, n => row.Find(n).GetComponent<Text>().text));
-		Assert.Equal("___", row.Find("text_type/Xiahuaxian").GetComponent<Text>().text);
+		Assert.Equal(new[] { "Roulette", "1203", "Win", "___", "1,234,567", "20,000" }, row.GetComponentsInChildren<Text>().Select(t => t.text));
 		Assert.Equal(new[] { "1203", "1204" }, Rows("History", "H", 1));
 
 		row.GetComponent<Button>().onClick.Invoke();
@@ -293,7 +290,7 @@ public class Game7Tests
 		Assert.False(Active("mTableFrameGoH"));
 		Assert.True(Active("mTableMaskGo"));
 
-		// switching back in the middle of a tween kills it, so its frame switch never runs
+		// a switch back mid-tween kills it and its frame switch
 		mTable.TableTo3D(true, true);
 		Host.Run(0.2f);
 		mTable.TableTo3D(false, false);

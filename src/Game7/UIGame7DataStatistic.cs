@@ -21,7 +21,7 @@ namespace Game7
         public void SetData(object data)
         {
             int[] percents = (int[])data;
-            for (int i = 0; i < mValueTexts.Length && i < percents.Length; i++)
+            for (int i = 0; i < mValueTexts.Length; i++)
             {
                 mValueTexts[i].text = percents[i] + "%";
             }

@@ -124,7 +124,7 @@ namespace DG.Tweening
 		static Runner runner;
 
 		public static Tweener To(DOSetter<float> setter, float startValue, float endValue, float duration) =>
-			Add(new Tweener(null, duration, null, p => setter(startValue + (endValue - startValue) * p)));
+			Add(new Tweener(null, duration, null, p => setter(Lerp(startValue, endValue, p))));
 
 		public static Tweener ToAlpha(DOGetter<Color> getter, DOSetter<Color> setter, float endValue, float duration)
 		{
@@ -132,7 +132,7 @@ namespace DG.Tweening
 			return Add(new Tweener(null, duration, () => from = getter().a, p =>
 			{
 				Color c = getter();
-				c.a = from + (endValue - from) * p;
+				c.a = Lerp(from, endValue, p);
 				setter(c);
 			}));
 		}
@@ -185,6 +185,8 @@ namespace DG.Tweening
 				if (t.completed || t.TargetGone) t.DoKill(false);
 			}
 		}
+
+		internal static float Lerp(float from, float to, float p) => p >= 1 ? to : from + (to - from) * p;
 
 		internal static void Call(TweenCallback callback)
 		{
@@ -242,7 +244,7 @@ namespace DG.Tweening
 		static Tweener Move(Transform target, Func<Vector3> get, Action<Vector3> set, Vector3 end, float duration)
 		{
 			Vector3 from = default;
-			return DOTween.Add(new Tweener(target, duration, () => from = get(), p => set(Vector3.LerpUnclamped(from, end, p))));
+			return DOTween.Add(new Tweener(target, duration, () => from = get(), p => set(p >= 1 ? end : Vector3.LerpUnclamped(from, end, p))));
 		}
 
 		static Tweener Axis(Transform target, int axis, float end, float duration)
@@ -251,7 +253,7 @@ namespace DG.Tweening
 			return DOTween.Add(new Tweener(target, duration, () => from = target.localPosition[axis], p =>
 			{
 				Vector3 v = target.localPosition;
-				v[axis] = from + (end - from) * p;
+				v[axis] = DOTween.Lerp(from, end, p);
 				target.localPosition = v;
 			}));
 		}
@@ -265,7 +267,7 @@ namespace DG.Tweening
 				delta = mode >= RotateMode.WorldAxisAdd ? end : end - from;
 				if (mode == RotateMode.Fast)
 					for (int i = 0; i < 3; i++) delta[i] = ((delta[i] % 360) + 540) % 360 - 180;
-			}, p => set(Quaternion.Euler(from + delta * p))));
+			}, p => set(Quaternion.Euler(p >= 1 && mode < RotateMode.WorldAxisAdd ? end : from + delta * p))));
 		}
 	}
 }

@@ -15,6 +15,19 @@ public class LoginTests
 	{
 		Console.SetOut(TextWriter.Synchronized(new StringWriter()));
 		new Thread(() => GameServer.Main()) { IsBackground = true }.Start();
+		IPData server = JsonUtility.FromJson<JosnConfigData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources/Config/JosnConfigData.json"))).ip_data[0];
+		for (int i = 0; i < 100; i++)
+		{
+			try
+			{
+				new System.Net.Sockets.TcpClient(server.ip, server.port).Dispose();
+				return;
+			}
+			catch (System.Net.Sockets.SocketException)
+			{
+				Thread.Sleep(50);
+			}
+		}
 	}
 
 	public LoginTests()

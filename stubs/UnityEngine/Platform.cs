@@ -86,7 +86,8 @@ namespace UnityEngine
 					info =>
 					{
 						foreach (JsonPropertyInfo p in info.Properties.ToArray())
-							if (!(p.AttributeProvider is FieldInfo f) || f.IsDefined(typeof(NonSerializedAttribute))) info.Properties.Remove(p);
+							if (!(p.AttributeProvider is FieldInfo f) || f.IsDefined(typeof(NonSerializedAttribute)) || typeof(Delegate).IsAssignableFrom(f.FieldType))
+								info.Properties.Remove(p);
 					}
 				}
 			}

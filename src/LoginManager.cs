@@ -40,6 +40,7 @@ public class LoginManager : LMMonoSingleton<LoginManager>
 	{
 		mAccountBaseInfo = msg.accountInfo;
 		GlobalEventNotify.GetInstance().Fire((int)UIEventType.GetUserinfo_Success, mAccountBaseInfo);
+		GlobalEventNotify.GetInstance().Fire((int)UIEventType.MONEYUPDATE, mAccountBaseInfo);
 	}
 
 	public AccountBaseInfo GetAccountBaseInfo()

@@ -139,17 +139,15 @@ public class CoreTests
 	{
 		GameObject profile = Node(GameUtility.ProfilePageAssetPath, mUIRoot, false);
 		Script<UIProfilePage>(profile, "mNameText", Widget<Text>("Name", profile), "mCoinText", Widget<Text>("Coin", profile), "mHeadImage", Widget<Image>("Head", profile));
-		LoginManager.GetInstance().mAccountBaseInfo = new AccountBaseInfo { name = "alice", coin = 1234567, icon = "2" };
 		UIPlayerInfo info = PlayerInfo(mUIRoot);
 		Host.SetField(info, "CurId", 6);
 		Host.RunFrame();
+		LoginManager.GetInstance().OnLoginResponse(new SC_LOGIN { cmd = 1, accountInfo = new AccountBaseInfo { name = "alice", coin = 1234567, icon = "2" } });
 		Assert.Equal("alice", Shown("UIPlayerInfo/Name"));
 		Assert.Equal("12,345", Shown("UIPlayerInfo/Chips"));
 		Assert.Equal("2", mUIRoot.transform.Find("UIPlayerInfo/HeadImage").GetComponent<Image>().sprite.name);
 
-		LoginManager.GetInstance().mAccountBaseInfo = new AccountBaseInfo { name = "bob", coin = 500, icon = "" };
-		GlobalEventNotify.GetInstance().Fire((int)UIEventType.GetUserinfo_Success, null);
-		GlobalEventNotify.GetInstance().Fire((int)UIEventType.MONEYUPDATE, null);
+		LoginManager.GetInstance().OnLoginResponse(new SC_LOGIN { cmd = 1, accountInfo = new AccountBaseInfo { name = "bob", coin = 500, icon = "" } });
 		Assert.Equal("bob", Shown("UIPlayerInfo/Name"));
 		Assert.Equal("5", Shown("UIPlayerInfo/Chips"));
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using ClientProto;
@@ -203,23 +204,33 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void RoomRowShowsAndJoins()
+	public void RoomPageShowsRowsAndEachClickJoinsOnce()
 	{
 		Connect();
-		GameObject row = Node("Room", mScene.Root);
-		GameObject join = Widget<Button>("Join", row).gameObject;
-		Node("Image", join, false);
-		UIRoom25PageItem item = Script<UIRoom25PageItem>(row, "mNoText", Widget<Text>("No", row), "mNameText", Widget<Text>("Name", row),
-			"mJoinButton", join.GetComponent<Button>(), "mViewButton", Widget<Button>("View", row));
-		item.InitData(4, new UIRoom25Page.SLobbyRoomInfo { RoomId = 12, isEmpty = false, RoomName = "High" });
-		Assert.Equal("12", Find<Text>("Room/No").text);
-		Assert.Equal("High", Find<Text>("Room/Name").text);
-		Assert.True(join.transform.Find("Image").gameObject.activeSelf);
-		Assert.False(join.GetComponent<Button>().enabled);
+		GameObject page = Node("Rooms", mScene.Root);
+		UIRoom25PageItem[] items = new UIRoom25PageItem[3];
+		for (int i = 0; i < items.Length; i++)
+		{
+			GameObject row = Node("Room" + i, page);
+			GameObject join = Widget<Button>("Join", row).gameObject;
+			Node("Image", join, false);
+			items[i] = Script<UIRoom25PageItem>(row, "mNoText", Widget<Text>("No", row), "mNameText", Widget<Text>("Name", row),
+				"mJoinButton", join.GetComponent<Button>(), "mViewButton", Widget<Button>("View", row));
+		}
+		UIRoom25Page rooms = Script<UIRoom25Page>(page, "mItems", items);
+		rooms.SetRoomList(4, new List<UIRoom25Page.SLobbyRoomInfo> { new UIRoom25Page.SLobbyRoomInfo { RoomId = 11, isEmpty = true } });
+		rooms.SetRoomList(4, new List<UIRoom25Page.SLobbyRoomInfo> { new UIRoom25Page.SLobbyRoomInfo { RoomId = 11, isEmpty = true },
+			new UIRoom25Page.SLobbyRoomInfo { RoomId = 12, isEmpty = false, RoomName = "High" } });
+		Assert.Equal(new[] { "11", "", "12", "High" }, new[] { Find<Text>("Rooms/Room0/No").text, Find<Text>("Rooms/Room0/Name").text, Find<Text>("Rooms/Room1/No").text, Find<Text>("Rooms/Room1/Name").text });
+		Assert.True(Find<Button>("Rooms/Room0/Join").enabled && !Find<Button>("Rooms/Room0/View").gameObject.activeSelf);
+		Assert.True(!Find<Button>("Rooms/Room1/Join").enabled && mScene.Root.transform.Find("Rooms/Room1/Join/Image").gameObject.activeSelf);
+		Assert.False(mScene.Root.transform.Find("Rooms/Room2").gameObject.activeSelf);
 
-		item.Init();
-		Find<Button>("Room/View").onClick.Invoke();
-		Assert.Contains("\"gameid\":\"4\",\"roomId\":\"12\"", ClientTcpSocket.SentMessages[0]);
+		Find<Button>("Rooms/Room0/Join").onClick.Invoke();
+		Find<Button>("Rooms/Room1/View").onClick.Invoke();
+		Assert.Equal(2, ClientTcpSocket.SentMessages.Count);
+		Assert.Contains("\"gameid\":\"4\",\"roomId\":\"11\"", ClientTcpSocket.SentMessages[0]);
+		Assert.Contains("\"gameid\":\"4\",\"roomId\":\"12\"", ClientTcpSocket.SentMessages[1]);
 		WaitFor(() => LobbyManager.GetInstance().GetRoomEnterInfo() != null);
 		Assert.Equal(1000, JsonUtility.FromJson<FixRoomTexasInfo>(LobbyManager.GetInstance().GetRoomEnterInfo().roomInfo.fixRoomPrivate).minGold);
 	}

@@ -5,6 +5,7 @@ namespace ClientProto
 	[Serializable]
 	public class AccountBaseInfo
 	{
+		public string id;
 		public string name;
 		public long coin;
 		public string icon;

@@ -472,6 +472,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     void OnClickHeadImage()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundEffect.sound_personination_info);        //播放头像点击
+        GameDataMgr.mClickID = GetPlayerID();
         // When the clicked ID equals the local player's ID, the profile page returned by
         // GetClickProfile is closed. Otherwise the object for the clicked ID is looked up, and
         // every UIGame4ProfilePage under it is opened with this seat's member.
@@ -1575,6 +1576,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     private void OnClickHeadImage1()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundEffect.sound_personination_info);
+        GameDataMgr.mClickID = GetPlayerID();
         if (GameDataMgr.GetMyID().Equals(GameDataMgr.GetClickID()))
         {
             GameObject profileObject = GameDataMgr.GetClickProfile();

@@ -14,7 +14,6 @@ public class Game4Tests
 	{
 		Host.Reset();
 		PlayerPrefs.SetString(LanguageConfig.LanguageTag, "EN");
-		GameDataMgr.mMyID = GameDataMgr.mClickID = string.Empty;
 		LobbyManager.GetInstance().mRoomEnterInfo = new SC_CMD_ROOM_ENTER_body { gameid = "4", roomInfo = new FixRoomInfo { fixRoomPrivate = "{\"minGold\":1000,\"maxGold\":20000}" } };
 		LoginManager.GetInstance().mAccountBaseInfo = new AccountBaseInfo { name = "me", coin = 5000 };
 		mPot = Go("Pot", null).transform;
@@ -316,26 +315,31 @@ public class Game4Tests
 		Assert.Equal(new[] { "hi", "smile" }, new[] { Txt(seat, "Talk/Text"), Face(seat, "Talk/Face") });
 	}
 
-	[Fact]
-	public void HeadClickOpensAnotherPlayersProfileAndClosesOwn()
+	UIGame4ProfilePage Profile(UIGame4Player seat)
 	{
-		UIGame4Player seat = Seated();
 		UIGame4ProfilePage page = Add<UIGame4ProfilePage>("Profile", seat.transform);
 		Set(page, "mPageRoot", Go("Root", page.transform, false));
 		Part<Text>(page, "mNameText", "Name", page.transform);
 		Part<Text>(page, "mChipsText", "Chips", page.transform);
-		Button head = mGame.transform.Find("Head").GetComponent<Button>();
+		return page;
+	}
 
-		GameDataMgr.mMyID = "p1";
-		GameDataMgr.mClickID = "p2";
-		head.onClick.Invoke();
-		Assert.True(On(page, "Root"));
-		Assert.Equal(new[] { "Bob", "1,500" }, new[] { Txt(page, "Name"), Txt(page, "Chips") });
+	[Fact]
+	public void HeadClickOpensAnotherPlayersProfileAndClosesOwn()
+	{
+		LoginManager.GetInstance().OnLoginResponse(new SC_LOGIN { cmd = 1, accountInfo = new AccountBaseInfo { id = "p1", name = "me", coin = 5000 } });
+		UIGame4ProfilePage other = Profile(Seated());
+		Button otherHead = mGame.transform.Find("Head").GetComponent<Button>();
+		UIGame4Player mine = Seat();
+		mine.SitDown(new RoomMember { id = "p1", name = "me", icon = "1", jetton = 5000, chair = 1 }, 1, "room1");
+		UIGame4ProfilePage own = Profile(mine);
+
+		otherHead.onClick.Invoke();
+		Assert.True(On(other, "Root") && !On(own, "Root"));
+		Assert.Equal(new[] { "Bob", "1,500" }, new[] { Txt(other, "Name"), Txt(other, "Chips") });
 		Assert.Contains("click", Host.PlayedSounds);
 
-		GameDataMgr.mMyID = "p2";
-		GameDataMgr.mClickProfile = page.gameObject;
-		head.onClick.Invoke();
-		Assert.False(On(page, "Root"));
+		mGame.transform.Find("Head").GetComponent<Button>().onClick.Invoke();
+		Assert.False(On(other, "Root") || On(own, "Root"));
 	}
 }

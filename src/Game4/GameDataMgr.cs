@@ -6,13 +6,13 @@ using UnityEngine;
 /// </summary>
 public static class GameDataMgr
 {
-	public static string mMyID = string.Empty;
 	public static string mClickID = string.Empty;
 	public static GameObject mClickProfile;
 
 	public static string GetMyID()
 	{
-		return mMyID;
+		ClientProto.AccountBaseInfo account = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
+		return account == null ? string.Empty : account.id;
 	}
 
 	public static string GetClickID()

@@ -13,6 +13,7 @@ public class UIGame4ProfilePage : MonoBehaviour
 
 	public void OpenProfilePage(ClientProto.RoomMember member)
 	{
+		GameDataMgr.mClickProfile = gameObject;
 		mPageRoot.SetActive(true);
 		mNameText.text = member.name;
 		mChipsText.text = StringUtil.GetThousandSeperatorString(member.jetton);

@@ -110,6 +110,10 @@ public class Game6Tests
 		Assert.All(Enumerable.Range(0, 10), i => Assert.Equal(0f, Mask(i).color.a));
 		Assert.Equal(0f, T["Point"].color.a);
 		Assert.Equal(new[] { "", "", "", "", "", "250" }, vals.Concat(new[] { T["Bonus"], rows[0] }).Select(t => t.text));
+
+		chips.SetChipsCount(Poker7Proto.eSubsGameStatus.enGameState_waitBet_3, true, new[] { 500, 1000 });
+		Host.Run(UIGame6Config.TWEEN_PLAY_TIME + 0.1f);
+		Assert.Equal(new[] { "500,000", "2,000" }, new[] { rows[0].text, rows[9].text });
 	}
 
 	[Fact]

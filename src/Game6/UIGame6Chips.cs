@@ -1122,16 +1122,16 @@ namespace Game6
                     mJappyValueTexts[i].color = Color.white;
                 }
             }
-            LetNumberJump(jappyValue[10], mJappyValueTexts[0], true, false, null, 0);
-            LetNumberJump(jappyValue[9], mJappyValueTexts[1], true, false, null, 0);
-            LetNumberJump(jappyValue[8], mJappyValueTexts[2], true, false, null, 0);
-            LetNumberJump(jappyValue[7], mJappyValueTexts[3], true, false, null, 0);
-            LetNumberJump(jappyValue[6], mJappyValueTexts[4], true, false, null, 0);
-            LetNumberJump(jappyValue[5], mJappyValueTexts[5], true, false, null, 0);
-            LetNumberJump(jappyValue[4], mJappyValueTexts[6], true, false, null, 0);
-            LetNumberJump(jappyValue[3], mJappyValueTexts[7], true, false, null, 0);
-            LetNumberJump(jappyValue[2], mJappyValueTexts[8], true, false, null, 0);
-            LetNumberJump(jappyValue[1], mJappyValueTexts[9], true, false, null, 0);
+            LetNumberJump(jappyValue[10] / 100, mJappyValueTexts[0], true, false, null, 0);
+            LetNumberJump(jappyValue[9] / 100, mJappyValueTexts[1], true, false, null, 0);
+            LetNumberJump(jappyValue[8] / 100, mJappyValueTexts[2], true, false, null, 0);
+            LetNumberJump(jappyValue[7] / 100, mJappyValueTexts[3], true, false, null, 0);
+            LetNumberJump(jappyValue[6] / 100, mJappyValueTexts[4], true, false, null, 0);
+            LetNumberJump(jappyValue[5] / 100, mJappyValueTexts[5], true, false, null, 0);
+            LetNumberJump(jappyValue[4] / 100, mJappyValueTexts[6], true, false, null, 0);
+            LetNumberJump(jappyValue[3] / 100, mJappyValueTexts[7], true, false, null, 0);
+            LetNumberJump(jappyValue[2] / 100, mJappyValueTexts[8], true, false, null, 0);
+            LetNumberJump(jappyValue[1] / 100, mJappyValueTexts[9], true, false, null, 0);
 
         }
 

@@ -149,6 +149,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
                 list.Add(i);
             }
 
+            this.cnType.Clear();
             foreach (int i in cnType.Keys)
             {
                 this.cnType.Add(i);

@@ -208,6 +208,11 @@ public partial class UILoginPage : MonoBehaviour
             PlayerPrefs.SetString(BaseUIForm.prefsKey_loginUserName, mUserNameInputField.text);
             PlayerPrefs.SetString(BaseUIForm.prefsKey_loginPassword, mPasswordInputField.text);
         }
+        else
+        {
+            PlayerPrefs.DeleteKey(BaseUIForm.prefsKey_loginUserName);
+            PlayerPrefs.DeleteKey(BaseUIForm.prefsKey_loginPassword);
+        }
         LoginManager.GetInstance().OnLoginClick(mUserNameInputField.text, mPasswordInputField.text, false);
     }
     #endregion

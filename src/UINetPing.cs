@@ -29,8 +29,8 @@ public class UINetPing : MonoBehaviour {
     }
 
     /// <summary>
-    /// Polls every mCurFlashingRate seconds while mIsPing is true; the same Ping object is read
-    /// each time, so once it is done the same time value is applied on every tick.
+    /// Polls every mCurFlashingRate seconds while mIsPing is true; once a ping is done its time is
+    /// applied and a new ping is sent.
     /// </summary>
     IEnumerator _PingCoroutine()
     {
@@ -42,6 +42,7 @@ public class UINetPing : MonoBehaviour {
             {
                 mCurPing = mPing.time;
                 DoWithNetInfo(mPing.time);
+                mPing = new Ping(mCurIp);
             }
         }
     }
@@ -91,11 +92,12 @@ public class UINetPing : MonoBehaviour {
 
     void OnDisable()
     {
+        StopAllCoroutines();
     }
 
     /// <summary>
     /// Starts pinging only when the config has at least one IP entry; only the first entry is used.
-    /// Each enable starts another coroutine.
+    /// Each enable starts the coroutine that OnDisable stopped.
     /// </summary>
     void OnEnable()
     {

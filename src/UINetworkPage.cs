@@ -16,6 +16,7 @@ public class UINetworkPage : MonoBehaviour
     }
     void OnEnable()
     {
+        mLastTime = Time.time;
     }
 
     void OnDestroy()
@@ -23,8 +24,8 @@ public class UINetworkPage : MonoBehaviour
     }
 
     /// <summary>
-    /// Once more than three seconds have passed since Start, the page is hidden through GameUtility
-    /// on every frame in which this component still runs.
+    /// Once more than three seconds have passed since the page was last shown, it is hidden through
+    /// GameUtility on every frame in which this component still runs.
     /// </summary>
     void Update()
     {

@@ -123,8 +123,7 @@ public class UIPlayerInfo : MonoBehaviour
     }
 
     /// <summary>
-    /// When the account info is null, head sprite 0 is used, but the name assignment at the end
-    /// still reads the null account.
+    /// When the account info is null, head sprite 0 is used and the name is left as it was.
     /// </summary>
     void UpdateGameHeadImage(int idType , object content)
     {
@@ -141,12 +140,12 @@ public class UIPlayerInfo : MonoBehaviour
             {
                 headIcon = int.Parse(urlString);
             }
+            mNameText.text = mAccountBaseInfo.name;
         }
         Sprite mSprte = GameUtility.GetHeadSprite(headIcon);
         if (mSprte != null && mHeadImage != null)
         {
             mHeadImage.sprite = mSprte;
         }
-        mNameText.text = mAccountBaseInfo.name;
     }
 }

@@ -61,9 +61,13 @@ public class UISpriteAnimationPro : MonoBehaviour {
             {
                 if (Yoyo)
                 {
-                    // Bounces back from the end to the second-to-last frame. With one frame this
-                    // gives -1, which then reaches ChangeAnimOver.
+                    // Bounces back from the end to the second-to-last frame. With a single frame it
+                    // is clamped to 0.
                     mCurSpriteIndex = GetSpriteLength() - 2;
+                    if (mCurSpriteIndex < 0)
+                    {
+                        mCurSpriteIndex = 0;
+                    }
                     Foward = false;
                 }
                 else if (Loop)
@@ -80,9 +84,13 @@ public class UISpriteAnimationPro : MonoBehaviour {
             {
                 if (Yoyo)
                 {
-                    // Bounces back from the start to frame 1. With one frame this index is out of
-                    // range.
+                    // Bounces back from the start to frame 1, or to the last frame when there is
+                    // only one.
                     mCurSpriteIndex = 1;
+                    if (mCurSpriteIndex >= GetSpriteLength())
+                    {
+                        mCurSpriteIndex = GetSpriteLength() - 1;
+                    }
                     Foward = true;
                 }
                 else if (Loop)

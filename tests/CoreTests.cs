@@ -142,6 +142,8 @@ public class CoreTests
 		UIPlayerInfo info = PlayerInfo(mUIRoot);
 		Host.SetField(info, "CurId", 6);
 		Host.RunFrame();
+		LoginManager.GetInstance().OnLoginResponse(new SC_LOGIN { cmd = 1 });
+		Assert.Equal("0", mUIRoot.transform.Find("UIPlayerInfo/HeadImage").GetComponent<Image>().sprite.name);
 		LoginManager.GetInstance().OnLoginResponse(new SC_LOGIN { cmd = 1, accountInfo = new AccountBaseInfo { name = "alice", coin = 1234567, icon = "2" } });
 		Assert.Equal("alice", Shown("UIPlayerInfo/Name"));
 		Assert.Equal("12,345", Shown("UIPlayerInfo/Chips"));

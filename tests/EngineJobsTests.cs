@@ -145,6 +145,11 @@ public class EngineJobsTests
 
         Assert.Equal(new[] { 1, 2, 1, 0, 1, 2 }, shown);
         Assert.True(anim.IsPlaying);
+
+        anim.SpriteFrames = Frames(1);
+        shown.Clear();
+        Step(2, 0.25f);
+        Assert.Equal(new[] { 0, 0 }, shown);
     }
 
     [Fact]
@@ -247,6 +252,11 @@ public class EngineJobsTests
         Assert.True(page.activeSelf);
         Host.Run(0.2f);
         Assert.False(page.activeSelf);
+
+        Host.Run(5f);
+        UIManager.OpenUI(GameUtility.NetworkPageAssetPath, false);
+        Host.Run(2.9f);
+        Assert.True(page.activeSelf);
     }
 
     private static UINetPing NetPing(Sprite[] sprites, Image image)
@@ -276,6 +286,12 @@ public class EngineJobsTests
 
         Assert.InRange(ping.mCurPing, 0, 110);
         Assert.Same(sprites[4], image.sprite);
+
+        System.Reflection.FieldInfo sent = typeof(UINetPing).GetField("mPing", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        object first = sent.GetValue(ping);
+        Thread.Sleep(100);
+        Host.Run(1f);
+        Assert.NotSame(first, sent.GetValue(ping));
     }
 
     [Fact]

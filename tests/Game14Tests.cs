@@ -197,13 +197,15 @@ public class Game14Tests
 	public void HeadButtonOpensTheProfilePageWithTheMember()
 	{
 		SeatMember(4200);
-		GameObject page = Page(PrefabPath.Game14Panel);
+		GameObject buyIn = Page(PrefabPath.Game14Panel);
+		buyIn.AddComponent<UIGame14BuyIn>();
+		GameObject page = Page(PrefabPath.Game14ProfilePanel);
 		Game14ProfilePage profile = page.AddComponent<Game14ProfilePage>();
 		Host.SetField(profile, "mName", Make("pName", page.transform).AddComponent<Text>());
 		Host.SetField(profile, "mCoin", Make("pCoin", page.transform).AddComponent<Text>());
 		Host.SetField(profile, "mHead", Make("pHead", page.transform).AddComponent<Image>());
 		part["mHeadButton"].GetComponent<Button>().onClick.Invoke();
-		Assert.True(page.activeSelf);
+		Assert.True(page.activeSelf && !buyIn.activeSelf);
 		Assert.Equal("Ann", Txt("pName"));
 		Assert.Equal("4,200", Txt("pCoin"));
 		Assert.Equal("1", Img("pHead").sprite.name);

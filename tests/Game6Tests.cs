@@ -143,16 +143,17 @@ public class Game6Tests
 	public void Chips_win_displays_and_ends_move_value_into_credit()
 	{
 		BuildChips();
-		chips.SetOnlyWin(300, 6); chips.SetFullWin(200); chips.SetShadowWin(50);
-		Assert.Equal(new[] { "300", "200", "50" }, new[] { rows[4], T["Bonus"], T["Shadow"] }.Select(t => t.text));
+		chips.SetOnlyWin(300, 6); chips.SetFullWin(200); chips.SetShadowWin(1107);
+		Assert.Equal(new[] { "300", "200", "1107" }, new[] { rows[4], T["Bonus"], T["Shadow"] }.Select(t => t.text));
 
 		foreach (var e in new (Func<float> end, Text t, string v, string credit)[] { (() => chips.EndOnlyWin(300, 6), rows[4], "0", "12,645"),
 			(() => chips.EndFullWIn(200), T["Bonus"], "0", "12,845"), (() => chips.EndMurinWin(100, 9, 0), counts[1], "2,900", "12,945"),
-			(() => chips.EndShadowWin(50), T["Shadow"], "0", "12,995") })
+			(() => chips.EndShadowWin(1107), T["Shadow"], "0", "14,052"), (() => chips.EndShadowWin(0), T["Shadow"], "", "14,052") })
 		{
 			Host.Run(e.end() + 0.1f);
 			Assert.Equal(new[] { e.v, e.credit }, new[] { e.t.text, T["Crdit/v"].text });
 		}
+		Assert.DoesNotContain(SoundManager.GetInstance().GetComponents<AudioSource>(), a => a.isPlaying);
 	}
 
 	[Fact]
@@ -166,6 +167,7 @@ public class Game6Tests
 		Assert.All(play, g => Assert.True(g.activeSelf));
 
 		bar.ShowBFButton();
+		bar.ShowFulButton(true);
 		bar.ShowFulButton(true);
 		foreach (string n in new[] { "mBetButton", "mCardAsBetButton", "mLogoAsBetButton", "mFoldButton", "mFullHouseBtn", "mConvertButton", "mCoinInButton", "mCrditAsCoinButton", "mCoinOutButton", "mCashRefreshButton" })
 			B[n].onClick.Invoke();

@@ -131,6 +131,10 @@ public class LoginTests
 		Assert.Contains("\"userName\":\"bob\"", ClientTcpSocket.SentMessages[0]);
 		WaitFor(() => LoginManager.GetInstance().GetAccountBaseInfo() != null);
 		Assert.Equal(1234500, LoginManager.GetInstance().GetAccountBaseInfo().coin);
+		Assert.Equal("pw", PlayerPrefs.GetString(BaseUIForm.prefsKey_loginPassword));
+		Find<Toggle>("UILoginPage/Remember").isOn = false;
+		Find<Button>("UILoginPage/Login").onClick.Invoke();
+		Assert.Equal(string.Empty, PlayerPrefs.GetString(BaseUIForm.prefsKey_loginPassword));
 
 		Find<Button>("UILoginPage/Register").onClick.Invoke();
 		Assert.Equal(UIManager.RegisterFormName, UIManager.GetCurrentUI());

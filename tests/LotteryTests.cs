@@ -180,13 +180,14 @@ public class LotteryTests
     {
         NumbersPage p = OpenNumbersPage();
         p.ui.GetCountry(new Dictionary<int, string> { { 5, "Thailand" }, { 9, "Indonesia" } });
+        p.ui.GetCountry(new Dictionary<int, string> { { 7, "Laos" }, { 3, "Vietnam" } });
         p.dropdown.value = 1;
         Host.RunFrame();
         Assert.Empty(ClientTcpSocket.SentMessages);
 
         PlayerPrefs.SetInt("Screen", 1);
         Host.RunFrame();
-        Assert.Contains("\"countryType\":9", LastSent());
+        Assert.Contains("\"countryType\":3", LastSent());
     }
 
     [Fact]

@@ -1487,7 +1487,7 @@ namespace Game14
         private void SeatInfo()
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundName.Click);
-            GameObject obj = UIManager.OpenUI(PrefabPath.Game14Panel, false);
+            GameObject obj = UIManager.OpenUI(PrefabPath.Game14ProfilePanel, false);
             if (obj != null)
             {
                 Game14ProfilePage profilePage = obj.GetComponent<Game14ProfilePage>();

@@ -33,7 +33,7 @@ namespace Game19
 				} else {
 					UnityEngine.Debug.Log ("-------------loc error---------" + gameObject.name);
 				}
-			} else {
+			} else if (GetComponent<Text>() != null) {
 				// An empty or null lookup clears the label so stale text never stays shown.
 				GetComponent<Text>().text = string.Empty;
 			}
@@ -63,7 +63,7 @@ namespace Game19
 				} else {
 					UnityEngine.Debug.Log ("-------------loc error---------" + gameObject.name);
 				}
-			} else {
+			} else if (GetComponent<Text>() != null) {
 				GetComponent<Text>().text = string.Empty;
 			}
 		}

@@ -221,10 +221,10 @@ namespace Game6
             bool isFullWin;//是否是最后一次动画
             int jappyCur;//已跳转的圈数
 
-            // Step duration divides the total run time by the number of lamp steps. Example: with
-            // TWEEN_JAPPY_COUNT 2, startType 3 and jappyType 5, the divisor is 2*10 + (10-3) + 5 =
-            // 32.
-            time = UIGame6Config.TWEEN_JAPPY_TIME_ALL / ((UIGame6Config.TWEEN_JAPPY_COUNT) * 10f + (10 - (int)startType) + (int)jappyType);
+            // Step duration divides the total run time by the number of lamp steps. The lamp moves
+            // down from startType, so with TWEEN_JAPPY_COUNT 2, startType 3 and jappyType 5, the
+            // divisor is 2*10 + (3-5+10)%10 + 1 = 29.
+            time = UIGame6Config.TWEEN_JAPPY_TIME_ALL / ((UIGame6Config.TWEEN_JAPPY_COUNT) * 10f + ((int)startType - (int)jappyType + 10) % 10 + 1);
             // Slot 0 holds the prize-hint text flash, slots 1-2 the start row flashes, slots 3-4
             // the winning row flashes.
             mJappyTween = (mJappyTween == null) ? new Tween[5] : mJappyTween;
@@ -608,11 +608,11 @@ namespace Game6
                     tempList.Add((float)(stringNumber) / 100);
                     value -= stringNumber;
                 }
-                // A zero difference yields no segments, so the target is written at once with no
-                // tween, and 0 is returned.
+                // A zero difference yields no segments, so the target is written and the loop sound
+                // stopped at once with no tween, and 0 is returned.
                 if (tempList.Count <= 0)
                 {
-                    SetTextFormat(targetCount, targetText, isAddComma, isAddLeftZero, strs);
+                    SetTextFormatAction();
                     return 0;
                 }
                 print("all time is " + music_time);
@@ -636,10 +636,10 @@ namespace Game6
                         nowCurCount = (long)(tempList[0] * 100);
 
                         int index = 1;
-                        while (tempValue > 0)
+                        while (tempValue > 0 && index < tempList.Count)
                         {
-                            // Stops adding once the remaining time is spent. This assumes tempList
-                            // has enough entries; an index past the end would throw.
+                            // Stops adding once the remaining time is spent, or once every segment
+                            // is added when float rounding leaves a tiny remainder.
                             float dif = tempList[index] - tempValue;
 
                             if (dif > 0)
@@ -685,10 +685,13 @@ namespace Game6
 
                 mCountJumpTweenLst.Add(coundJumpTween);
             }
+            else
+            {
+                LMMonoSingleton<SoundManager>.GetInstance().StopSound();
+            }
 
             // Returns the animation length so callers can time the next step. If the shown number
-            // can't be parsed it returns 0, and the loop sound started above keeps playing because
-            // no tween stops it.
+            // can't be parsed it returns 0 and stops the loop sound started above.
             return music_time;
         }
 

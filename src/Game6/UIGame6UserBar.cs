@@ -363,8 +363,8 @@ namespace Game6
 
         #region 指示灯的运行
         /// <summary>
-        /// Toggling adds or removes the full-house listener. Calling with true twice in a row adds
-        /// it twice, and the handler then runs twice per click.
+        /// Toggling adds or removes the full-house listener; it is removed before each add, so it
+        /// is never attached twice.
         /// </summary>
         public void ShowFulButton(bool a)
         {
@@ -378,6 +378,7 @@ namespace Game6
             {
                 mFullHouseBtn.GetComponent<Image>().sprite = mFULBtnSprite;
 
+                mFullHouseBtn.onClick.RemoveListener(HandleFullHouseOpenEvent);
                 mFullHouseBtn.onClick.AddListener(HandleFullHouseOpenEvent);
             }
 

@@ -3,21 +3,21 @@ using UnityEngine;
 /// <summary>
 /// Every method here has an empty body, so calls send or store nothing and report no error.
 /// </summary>
-public class ClientHandler : hi.a
+public class ClientHandler : Packet.IHandler
 {
     public ClientHandler()
     {
     }
 
-    public void SendMessage(hi message)
+    public void SendMessage(Packet message)
     {
     }
 
-    public void SendPacket(hi packet)
+    public void SendPacket(Packet packet)
     {
     }
 
-    public void SendPacketWithTag(string tag, hi.b kind)
+    public void SendPacketWithTag(string tag, Packet.Kind kind)
     {
     }
 
@@ -37,15 +37,15 @@ public class ClientHandler : hi.a
     {
     }
 
-    public void SetMessage(hi message)
+    public void SetMessage(Packet message)
     {
     }
 
-    public void SetPacket(hi packet)
+    public void SetPacket(Packet packet)
     {
     }
 
-    public void SetPacketWithTag(string tag, hi.b kind)
+    public void SetPacketWithTag(string tag, Packet.Kind kind)
     {
     }
 

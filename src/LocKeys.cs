@@ -50,7 +50,7 @@ public enum Const
 	KEY_GAME6_HISTORYPAGE_DATE = 5,
 }
 
-public enum k
+public enum Game7PayoutLocKey
 {
 	KEY_GAME7_PAYOUT_TYPE_VALUE = 1,
 	KEY_GAME7_PAYOUT_TYPE_STRAIGHTSINGLE = 2,
@@ -73,12 +73,12 @@ public enum TGSfxType
 	CLICK = 1,
 }
 
-public enum bq
+public enum LotterySoundType
 {
 	Lottery_CLICK = 1,
 }
 
-public enum br
+public enum NostrumGemsSoundType
 {
 	NostrumGems_GAME_BTN = 1,
 }
@@ -104,7 +104,7 @@ public enum LocManager_DataProto
 
 namespace Game19
 {
-	public enum s
+	public enum Game19LocKey
 	{
 		KEY_GAME19_TITLE = 1,
 	}

@@ -5,18 +5,18 @@ namespace AduQProto
 	{
 	}
 
-	public enum hm
+	public enum eSubsGameStatus
 	{
 	}
 }
 
-public class hi
+public class Packet
 {
-	public interface a
+	public interface IHandler
 	{
 	}
 
-	public enum b
+	public enum Kind
 	{
 	}
 }

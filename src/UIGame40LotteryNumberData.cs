@@ -33,7 +33,7 @@ public class UIGame40LotteryNumberData : MonoBehaviour
 
     private void btnCallback()
     {
-        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(bq.Lottery_CLICK));
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(LotterySoundType.Lottery_CLICK));
         UIManager.CloseUI(mn.we);
     }
 

@@ -95,7 +95,7 @@ public class UIRoom25PageItem : MonoBehaviour
 
 	private void OnJoinRoomClick()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(br.NostrumGems_GAME_BTN));
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(NostrumGemsSoundType.NostrumGems_GAME_BTN));
 		// Both ids are sent as strings. The handler has no guard, so each click starts another
 		// connect call.
 		LMMonoSingleton<LobbyManager>.GetInstance().WaitAndConnectToGameRoom(mGameId.ToString(), mRoomId.ToString(), -1L);
@@ -114,7 +114,7 @@ public class UIRoom25PageItem : MonoBehaviour
 
 	private void goToGame()
 	{
-		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(br.NostrumGems_GAME_BTN));
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(NostrumGemsSoundType.NostrumGems_GAME_BTN));
 		LMMonoSingleton<LobbyManager>.GetInstance().WaitAndConnectToGameRoom(mGameId.ToString(), mRoomId.ToString(), -1L);
 	}
 

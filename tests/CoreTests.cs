@@ -93,7 +93,7 @@ public class CoreTests
 
 		PlayerPrefs.SetString(LanguageConfig.LanguageTag, "EN");
 		Game19.UGUIGame19LocText text19 = Widget<Text>("Label19", mUIRoot).gameObject.AddComponent<Game19.UGUIGame19LocText>();
-		text19.SetLocType(Game19.s.KEY_GAME19_TITLE);
+		text19.SetLocType(Game19.Game19LocKey.KEY_GAME19_TITLE);
 		Assert.Equal("Lottery\nResults, today", Shown("Label19"));
 	}
 

@@ -51,7 +51,7 @@ namespace AduQProto
 	[System.Serializable]
 	public class SC_SUBS_GAME_STOP_BET
 	{
-		public hm	gameStatus;
+		public eSubsGameStatus	gameStatus;
 		public string	gameUniqueId;
 		
 		public betSure[]	chairBetSure;

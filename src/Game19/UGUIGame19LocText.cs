@@ -7,7 +7,7 @@ namespace Game19
 	public class UGUIGame19LocText: MonoBehaviour
 	{
 		public int locID;
-		public s locType;
+		public Game19LocKey locType;
 		private void Start ()
 		{
 		}
@@ -19,7 +19,7 @@ namespace Game19
 			// A positive locID wins over locType; zero or negative falls back to locType.
 			// SetLocType writes locID, so locType is only read when locID stays at or below zero.
 			if (this.locID > 0) {
-				loc = LMMonoSingleton<LocManager>.GetInstance ().GetText ((s)this.locID);
+				loc = LMMonoSingleton<LocManager>.GetInstance ().GetText ((Game19LocKey)this.locID);
 			} else {
 				loc = LMMonoSingleton<LocManager>.GetInstance ().GetText (this.locType);
 			}
@@ -51,7 +51,7 @@ namespace Game19
 			string loc = string.Empty;
 
 			if (this.locID > 0) {
-				loc = LMMonoSingleton<LocManager>.GetInstance ().GetText ((s)this.locID);
+				loc = LMMonoSingleton<LocManager>.GetInstance ().GetText ((Game19LocKey)this.locID);
 			} else {
 				loc = LMMonoSingleton<LocManager>.GetInstance ().GetText (this.locType);
 			}
@@ -67,7 +67,7 @@ namespace Game19
 				GetComponent<Text>().text = string.Empty;
 			}
 		}
-		public void SetLocType(s type)
+		public void SetLocType(Game19LocKey type)
 		{
 			this.locID = (int)type;
 			UpdateText ();
@@ -84,7 +84,7 @@ namespace Game19
 			UpdateText ();
 		}
 
-		public void ApplyLocType(s type)
+		public void ApplyLocType(Game19LocKey type)
 		{
 			this.locID = (int)type;
 			UpdateText ();

@@ -4,11 +4,11 @@ using UnityEngine.UI;
 using DG.Tweening;
 using System.Collections.Generic;
 
-using c = GameDefine.Ctx.Game_7Poker;
+using Game_7Poker = GameDefine.Ctx.Game_7Poker;
 using System;
 
-using ku = Poker7Proto.eSubsGameStatus;
-using bh = TKDefine.HallPortal.TipKey_LitJson.SoundTable.Udder_SevenPoker_;
+using eSubsGameStatus = Poker7Proto.eSubsGameStatus;
+using SevenPokerSound = TKDefine.HallPortal.TipKey_LitJson.SoundTable.Udder_SevenPoker_;
 
 namespace Game6
 {
@@ -235,7 +235,7 @@ namespace Game6
             mJappyTween[3] = null;
             mJappyTween[4] = null;
             //播放循环声音
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(bh.SevenPoker_JIPPY_LOOP));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SevenPokerSound.SevenPoker_JIPPY_LOOP));
             isFullWin = false;
             jappyCur = 0;
             // Runs TWEEN_JAPPY_COUNT full laps, then one more lap that stops on the winning row.
@@ -322,7 +322,7 @@ namespace Game6
                 // The count runs on the start row's text, not on the winning row's text.
                 LetNumberJump(jappyCount, t, true, false, null, 0);
                 //结果动画
-                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(bh.SevenPoker_JIPPY_WIN));
+                LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SevenPokerSound.SevenPoker_JIPPY_WIN));
 
                 if (soundAction != null)
                 {
@@ -460,7 +460,7 @@ namespace Game6
         {
             if (!string.IsNullOrEmpty(text))
             {
-                mTFFULText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_FUL) + " " + text;
+                mTFFULText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game_7Poker.KEY_GAME6_TEXT_FUL) + " " + text;
             }
             else
             {
@@ -579,7 +579,7 @@ namespace Game6
                 LMMonoSingleton<SoundManager>.GetInstance().StopSound();
             };
 
-            LMMonoSingleton<SoundManager>.GetInstance().PlayLoopSound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(bh.SevenPoker_CHIPS_MOVETO_TABLE));
+            LMMonoSingleton<SoundManager>.GetInstance().PlayLoopSound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(SevenPokerSound.SevenPoker_CHIPS_MOVETO_TABLE));
 
             float music_time = 0;
 
@@ -759,7 +759,7 @@ namespace Game6
         /// <param name="text"></param>
         public void SetTFBetValue(string text)
         {
-            mTFBetText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(c.KET_GAME6_TEXT_BET);
+            mTFBetText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game_7Poker.KET_GAME6_TEXT_BET);
             // The value goes into the second Text found in mTFBetText and its children; the first
             // is mTFBetText itself.
             mTFBetText.GetComponentsInChildren<Text>()[1].text = (string.IsNullOrEmpty(text)) ? "error" : (text + "X");
@@ -919,7 +919,7 @@ namespace Game6
         /// <param name="gameState"></param>
         /// <param name="isRoleIn">是否下注过</param>
         /// <param name="vals">下注筹码大小</param>
-        public void SetChipsCount(ku gameState, bool isRoleIn, int[] vals)
+        public void SetChipsCount(eSubsGameStatus gameState, bool isRoleIn, int[] vals)
         {
             int valueAdd = 0;
             int valuePoker = 0;
@@ -936,27 +936,27 @@ namespace Game6
             valueAdd *= 10;
             switch (gameState)
             {
-                case ku.enGameState_sendCard_1:
-                case ku.enGameState_waitBet_2:
+                case eSubsGameStatus.enGameState_sendCard_1:
+                case eSubsGameStatus.enGameState_waitBet_2:
                     SetChipsShow(vals, mChipsValueTexts, true);
                     SetBonus(valueAdd, isRoleIn, 0);
                     // In these states vals must not be null, because vals.Length is read.
                     SetJappyValue(vals.Length, enJoppyType.FourOfKind, isRoleIn, (int)valuePoker);
                     break;
-                case ku.enGameState_sendCard_2:
-                case ku.enGameState_waitBet_3:
+                case eSubsGameStatus.enGameState_sendCard_2:
+                case eSubsGameStatus.enGameState_waitBet_3:
                     SetChipsShow(vals, mChipsValueTexts, true);
                     SetBonus(valueAdd, isRoleIn, 0);
                     SetJappyValue(vals.Length, enJoppyType.FullHouse, isRoleIn, (int)valuePoker);
                     break;
-                case ku.enGameState_sendCard_3:
-                case ku.enGameState_waitBet_4:
+                case eSubsGameStatus.enGameState_sendCard_3:
+                case eSubsGameStatus.enGameState_waitBet_4:
                     SetChipsShow(vals, mChipsValueTexts, true);
                     SetBonus(valueAdd, isRoleIn, 0);
                     SetJappyValue(vals.Length, enJoppyType.FullHouse, isRoleIn, (int)valuePoker);
                     break;
-                case ku.enGameState_sendCard_4:
-                case ku.enGameState_waitCompareCard:
+                case eSubsGameStatus.enGameState_sendCard_4:
+                case eSubsGameStatus.enGameState_waitCompareCard:
                     SetChipsShow(vals, mChipsValueTexts, true);
                     SetBonus(valueAdd, isRoleIn, 0);
                     SetJappyValue(vals.Length, enJoppyType.FullHouse, isRoleIn, (int)valuePoker);
@@ -1053,7 +1053,7 @@ namespace Game6
 
             // Counts the shown number down by value, clamped at 0.
             winCount = winCount - value < 0 ? 0 : (winCount - value);
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game_7Poker.KEY_GAME6_TEXT_CRDIT);
 
             return (OnlyWinTextJump(winCount, mChipsCountTexts[index], true, false, null, 0));
         }
@@ -1076,7 +1076,7 @@ namespace Game6
                 // is thrown.
                 value += long.Parse(mTFCrditText.GetComponentsInChildren<Text>()[1].text.Replace(",", string.Empty));
             }
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game_7Poker.KEY_GAME6_TEXT_CRDIT);
             // Here isAddLeftZero means "show the value"; with false the number text is cleared.
             if (isAddLeftZero)
             {
@@ -1302,7 +1302,7 @@ namespace Game6
             long winCount = long.Parse(mJappyValueTexts[index].text.Replace(",", string.Empty));
 
             winCount = winCount - value < 0 ? 0 : (winCount - value);
-            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(c.KEY_GAME6_TEXT_CRDIT);
+            mTFCrditText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(Game_7Poker.KEY_GAME6_TEXT_CRDIT);
             mJappyValueTexts[index].color = Color.red;
 
             return OnlyWinTextJump(winCount, mJappyValueTexts[index], true, false, null, 0);

@@ -43,7 +43,7 @@ namespace Game7 {
 			string value = string.Empty;
 			switch (this.CurType) {
 				case PayoutOrLimit.Payout:
-					value = LMMonoSingleton<LocManager>.GetInstance().GetText( k.KEY_GAME7_PAYOUT_TYPE_VALUE );
+					value = LMMonoSingleton<LocManager>.GetInstance().GetText( Game7PayoutLocKey.KEY_GAME7_PAYOUT_TYPE_VALUE );
 					// The localized template takes params_[0] at "{0}" and params_[1] at "{1}";
 					// with [35, 1] the result reads the template with 35 and 1 filled in.
 					value = value.Replace( this.STR_TYPE_LEFT, params_[0] + string.Empty );
@@ -82,28 +82,28 @@ namespace Game7 {
 			// A bet type is listed only when its pair has exactly two entries and a nonzero second
 			// value; a null, wrong-length or zero-second entry skips that row.
 			if (data.straight != null && data.straight.Length == 2 && data.straight[1] != 0f) {
-				this.CreateItem(data.straight, mContent, mItemPrefab, LMMonoSingleton<LocManager>.GetInstance().GetText( k.KEY_GAME7_PAYOUT_TYPE_STRAIGHTSINGLE ));
+				this.CreateItem(data.straight, mContent, mItemPrefab, LMMonoSingleton<LocManager>.GetInstance().GetText( Game7PayoutLocKey.KEY_GAME7_PAYOUT_TYPE_STRAIGHTSINGLE ));
 			}
 			if (data.redblack != null && data.redblack.Length == 2 && data.redblack[1] != 0f) {
-				this.CreateItem(data.redblack, mContent, mItemPrefab, LMMonoSingleton<LocManager>.GetInstance().GetText( k.KEY_GAME7_PAYOUT_TYPE_REDBLACK ));
+				this.CreateItem(data.redblack, mContent, mItemPrefab, LMMonoSingleton<LocManager>.GetInstance().GetText( Game7PayoutLocKey.KEY_GAME7_PAYOUT_TYPE_REDBLACK ));
 			}
 			if (data.smallbig != null && data.smallbig.Length == 2 && data.smallbig[1] != 0f) {
-				this.CreateItem(data.smallbig, mContent, mItemPrefab, LMMonoSingleton<LocManager>.GetInstance().GetText( k.KEY_GAME7_PAYOUT_TYPE_SMALLBIG ));
+				this.CreateItem(data.smallbig, mContent, mItemPrefab, LMMonoSingleton<LocManager>.GetInstance().GetText( Game7PayoutLocKey.KEY_GAME7_PAYOUT_TYPE_SMALLBIG ));
 			}
 			if (data.evenodd != null && data.evenodd.Length == 2 && data.evenodd[1] != 0f) {
-				this.CreateItem(data.evenodd, mContent, mItemPrefab, LMMonoSingleton<LocManager>.GetInstance().GetText( k.KEY_GAME7_PAYOUT_TYPE_EVENODD ));
+				this.CreateItem(data.evenodd, mContent, mItemPrefab, LMMonoSingleton<LocManager>.GetInstance().GetText( Game7PayoutLocKey.KEY_GAME7_PAYOUT_TYPE_EVENODD ));
 			}
 			if (data.dozen != null && data.dozen.Length == 2 && data.dozen[1] != 0f) {
-				this.CreateItem(data.dozen, mContent, mItemPrefab, LMMonoSingleton<LocManager>.GetInstance().GetText( k.KEY_GAME7_PAYOUT_TYPE_DOZEN ));
+				this.CreateItem(data.dozen, mContent, mItemPrefab, LMMonoSingleton<LocManager>.GetInstance().GetText( Game7PayoutLocKey.KEY_GAME7_PAYOUT_TYPE_DOZEN ));
 			}
 			if (data.head != null && data.head.Length == 2 && data.head[1] != 0f) {
-				this.CreateItem(data.head, mContent, mItemPrefab, LMMonoSingleton<LocManager>.GetInstance().GetText( k.KEY_GAME7_PAYOUT_TYPE_HEAD ));
+				this.CreateItem(data.head, mContent, mItemPrefab, LMMonoSingleton<LocManager>.GetInstance().GetText( Game7PayoutLocKey.KEY_GAME7_PAYOUT_TYPE_HEAD ));
 			}
 			if (data.evenoddbig != null && data.evenoddbig.Length == 2 && data.evenoddbig[1] != 0f) {
-				this.CreateItem(data.evenoddbig, mContent, mItemPrefab, LMMonoSingleton<LocManager>.GetInstance().GetText( k.KEY_GAME7_PAYOUT_TYPE_BIGEVENODD ));
+				this.CreateItem(data.evenoddbig, mContent, mItemPrefab, LMMonoSingleton<LocManager>.GetInstance().GetText( Game7PayoutLocKey.KEY_GAME7_PAYOUT_TYPE_BIGEVENODD ));
 			}
 			if (data.evenoddsmall != null && data.evenoddsmall.Length == 2 && data.evenoddsmall[1] != 0f) {
-				this.CreateItem(data.evenoddsmall, mContent, mItemPrefab, LMMonoSingleton<LocManager>.GetInstance().GetText( k.KEY_GAME7_PAYOUT_TYPE_SMALLEVENODD ));
+				this.CreateItem(data.evenoddsmall, mContent, mItemPrefab, LMMonoSingleton<LocManager>.GetInstance().GetText( Game7PayoutLocKey.KEY_GAME7_PAYOUT_TYPE_SMALLEVENODD ));
 			}
 		}
 

@@ -115,7 +115,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
         tableTxt.text = "1/1";
         tableTxtS.text = "1/1";
         SetData(false);
-        UIManager.OpenUI(mn.sm, false);
+        UIManager.OpenUI(LotteryFormNames.LotteryNumberFormName, false);
         ClientProto.CS_WIN_NUMBER_LOTTERY cS_MESSAGE = new ClientProto.CS_WIN_NUMBER_LOTTERY();
         cS_MESSAGE.cmd = 107;
         // When state is true the caller fixes the country and the dropdowns are hidden. Otherwise
@@ -202,7 +202,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
 
     private void ColseBtnCallback()
     {
-        UIManager.CloseUI(mn.wd);
+        UIManager.CloseUI(LotteryFormNames.LotteryNumberFormName);
     }
 
 

@@ -34,7 +34,7 @@ public class UIGame40LotteryNumberData : MonoBehaviour
     private void btnCallback()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(LotterySoundType.Lottery_CLICK));
-        UIManager.CloseUI(mn.we);
+        UIManager.CloseUI(LotteryFormNames.LotteryNumberDataFormName);
     }
 
     // Update is called once per frame

@@ -51,7 +51,7 @@ public class LotteryTests
 
     private NumbersPage OpenNumbersPage()
     {
-        GameObject page = Page(mn.sm);
+        GameObject page = Page(LotteryFormNames.LotteryNumberFormName);
         NumbersPage p = new NumbersPage();
         p.ui = page.AddComponent<UIGame40LotteryNumber>();
         p.next = Add<Button>(page, "next");
@@ -75,7 +75,7 @@ public class LotteryTests
         Host.SetField(p.ui, "tableTxtS", p.tableS);
         Host.SetField(p.ui, "objS", p.objS);
         Host.SetField(p.ui, "dropdownS", p.dropdownS);
-        UIManager.OpenUI(mn.sm, false);
+        UIManager.OpenUI(LotteryFormNames.LotteryNumberFormName, false);
         Host.RunFrame();
         return p;
     }
@@ -193,7 +193,7 @@ public class LotteryTests
     [Fact]
     public void DataPage_ShowsNumbersAndBetRowsInBothLayoutsAndCloses()
     {
-        GameObject page = Page(mn.we);
+        GameObject page = Page(LotteryFormNames.LotteryNumberDataFormName);
         UIGame40LotteryNumberData ui = page.AddComponent<UIGame40LotteryNumberData>();
         GameObject[] obj = Rows<NumberDataItem>(page, "row", 13);
         GameObject[] objS = Rows<NumberDataItem>(page, "rowS", 13);
@@ -206,7 +206,7 @@ public class LotteryTests
         Host.SetField(ui, "txtTitalS", titleS);
         Host.SetField(ui, "close", close);
         Host.SetField(ui, "closeS", Add<Button>(page, "closeS"));
-        UIManager.OpenUI(mn.we, false);
+        UIManager.OpenUI(LotteryFormNames.LotteryNumberDataFormName, false);
 
         ClientProto.winNumber_Lottery data = new ClientProto.winNumber_Lottery();
         data.number1st = "1234";

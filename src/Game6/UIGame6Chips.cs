@@ -425,16 +425,16 @@ namespace Game6
         /// </summary>
         private void SetJappyText(int[] jappyValue)
         {
-            mJappyValueTexts[0].text = mp.MoneyDivide100(jappyValue[10]);
-            mJappyValueTexts[1].text = mp.MoneyDivide100(jappyValue[9]);
-            mJappyValueTexts[2].text = mp.MoneyDivide100(jappyValue[8]);
-            mJappyValueTexts[3].text = mp.MoneyDivide100(jappyValue[7]);
-            mJappyValueTexts[4].text = mp.MoneyDivide100(jappyValue[6]);
-            mJappyValueTexts[5].text = mp.MoneyDivide100(jappyValue[5]);
-            mJappyValueTexts[6].text = mp.MoneyDivide100(jappyValue[4]);
-            mJappyValueTexts[7].text = mp.MoneyDivide100(jappyValue[3]);
-            mJappyValueTexts[8].text = mp.MoneyDivide100(jappyValue[2]);
-            mJappyValueTexts[9].text = mp.MoneyDivide100(jappyValue[1]);
+            mJappyValueTexts[0].text = MoneyUtil.MoneyDivide100(jappyValue[10]);
+            mJappyValueTexts[1].text = MoneyUtil.MoneyDivide100(jappyValue[9]);
+            mJappyValueTexts[2].text = MoneyUtil.MoneyDivide100(jappyValue[8]);
+            mJappyValueTexts[3].text = MoneyUtil.MoneyDivide100(jappyValue[7]);
+            mJappyValueTexts[4].text = MoneyUtil.MoneyDivide100(jappyValue[6]);
+            mJappyValueTexts[5].text = MoneyUtil.MoneyDivide100(jappyValue[5]);
+            mJappyValueTexts[6].text = MoneyUtil.MoneyDivide100(jappyValue[4]);
+            mJappyValueTexts[7].text = MoneyUtil.MoneyDivide100(jappyValue[3]);
+            mJappyValueTexts[8].text = MoneyUtil.MoneyDivide100(jappyValue[2]);
+            mJappyValueTexts[9].text = MoneyUtil.MoneyDivide100(jappyValue[1]);
 
             for (int i = 0; i < mJappyValueTexts.Length; i++)
             {

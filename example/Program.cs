@@ -8,7 +8,7 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		LoginScene scene = LoginScene.Build();
-		GameManager.GetInstance().GetJosnConfigData();
+		GameManager.GetInstance().GetJsonConfigData();
 		GameManager.GetInstance().Init();
 		for (int i = 0; i < 250 && ClientTcpSocket.GetConnectStatus() != enConnectStatus.enConnectStatus_Connected; i++)
 		{

@@ -39,7 +39,7 @@ public class ClientTcpSocket : LMMonoSingleton<ClientTcpSocket>
 		if (socket.mStatus == enConnectStatus.enConnectStatus_NotConnected)
 		{
 			socket.mStatus = enConnectStatus.enConnectStatus_Connecting;
-			IPData server = GameManager.GetInstance().GetJosnConfigData().ip_data[0];
+			IPData server = GameManager.GetInstance().GetJsonConfigData().ip_data[0];
 			socket.mClient = new TcpClient();
 			new Thread(() => socket.Receive(server)) { IsBackground = true }.Start();
 		}

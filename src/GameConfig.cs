@@ -10,7 +10,7 @@ public class IPData
 }
 
 [Serializable]
-public class JosnConfigData
+public class JsonConfigData
 {
 	public List<IPData> ip_data;
 }

@@ -2,13 +2,13 @@ using UnityEngine;
 
 public partial class GameManager
 {
-    public JosnConfigData GetJosnConfigData()
+    public JsonConfigData GetJsonConfigData()
     {
-        if (mJosnConfigData == null)
+        if (mJsonConfigData == null)
         {
-            mJosnConfigData = JsonUtility.FromJson<JosnConfigData>(Resources.Load<TextAsset>("Config/JosnConfigData").text);
+            mJsonConfigData = JsonUtility.FromJson<JsonConfigData>(Resources.Load<TextAsset>("Config/JsonConfigData").text);
         }
-        return mJosnConfigData;
+        return mJsonConfigData;
     }
 
     private string[] banPlayers()

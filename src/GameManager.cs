@@ -22,7 +22,7 @@ public partial class GameManager : LMMonoSingleton<GameManager>
         enType_Tip = 1
     };
     private GetName mGetName;
-    private JosnConfigData mJosnConfigData;
+    private JsonConfigData mJsonConfigData;
     //Bundle 对应地址
     private AssetBundleJson _assetBundleJson;
     //禁用玩家
@@ -147,10 +147,10 @@ public partial class GameManager : LMMonoSingleton<GameManager>
         get { return mFirstLogin; }
         set { mFirstLogin = value; }
     }
-    public JosnConfigData JosnConfigData
+    public JsonConfigData JsonConfigData
     {
-        get { return mJosnConfigData; }
-        set { mJosnConfigData = value; }
+        get { return mJsonConfigData; }
+        set { mJsonConfigData = value; }
     }
     public AssetBundleJson AssetBundleJson
     {

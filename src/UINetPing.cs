@@ -101,7 +101,7 @@ public class UINetPing : MonoBehaviour {
     /// </summary>
     void OnEnable()
     {
-        JosnConfigData jcd = LMMonoSingleton<GameManager>.GetInstance().GetJosnConfigData();
+        JsonConfigData jcd = LMMonoSingleton<GameManager>.GetInstance().GetJsonConfigData();
         if (jcd != null)
         {
             List<IPData> mIpList = jcd.ip_data;

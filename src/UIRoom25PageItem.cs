@@ -62,7 +62,7 @@ public class UIRoom25PageItem : MonoBehaviour
 		}
 		// Stored last so GetLobbyRoom25Info returns the info this row was most recently bound
 		// with.
-		ApplyJSonData(sLobbyRoomInfo);
+		ApplyJsonData(sLobbyRoomInfo);
 	}
 
 	public void InitItem(int gameId, UIRoom25Page.SLobbyRoomInfo sLobbyRoomInfo)
@@ -85,10 +85,10 @@ public class UIRoom25PageItem : MonoBehaviour
 			mViewButton.gameObject.SetActive(false);
 			mNameText.text = string.Empty;
 		}
-		ApplyJSonData(sLobbyRoomInfo);
+		ApplyJsonData(sLobbyRoomInfo);
 	}
 
-	public void ApplyJSonData(UIRoom25Page.SLobbyRoomInfo roomInfo)
+	public void ApplyJsonData(UIRoom25Page.SLobbyRoomInfo roomInfo)
 	{
 		sLobbyRoomInfo = roomInfo;
 	}

@@ -16,7 +16,7 @@ public class LoginTests
 	{
 		Console.SetOut(TextWriter.Synchronized(new StringWriter()));
 		new Thread(() => GameServer.Main()) { IsBackground = true }.Start();
-		IPData server = JsonUtility.FromJson<JosnConfigData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources/Config/JosnConfigData.json"))).ip_data[0];
+		IPData server = JsonUtility.FromJson<JsonConfigData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources/Config/JsonConfigData.json"))).ip_data[0];
 		for (int i = 0; i < 100; i++)
 		{
 			try

@@ -12,7 +12,7 @@ public static class GameServer
 	{
 		string dir = AppContext.BaseDirectory;
 		JsonNode data = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "ServerData.json")));
-		JsonNode address = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "JosnConfigData.json")))["ip_data"][0];
+		JsonNode address = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "JsonConfigData.json")))["ip_data"][0];
 		TcpListener listener = new TcpListener(IPAddress.Parse((string)address["ip"]), (int)address["port"]);
 		listener.Start();
 		Console.WriteLine("server listening on " + listener.LocalEndpoint);

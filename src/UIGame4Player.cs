@@ -106,7 +106,7 @@ public class UIGame4Player : MonoBehaviour
 		// gets the message and no sound plays, while one with 1000 goes on to the buy-in page.
 		if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < roomInfo.minGold)
 		{
-			UIGame4Root.GetInstance().lsh(LMMonoSingleton<LocManager>.GetInstance().GetText(Localization.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+			UIGame4Root.GetInstance().ShowToast(LMMonoSingleton<LocManager>.GetInstance().GetText(Localization.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
 			return;
 		}
 		Debug.Log("坐下:" + mChairID);
@@ -245,7 +245,7 @@ public class UIGame4Player : MonoBehaviour
 	//气泡
 	public void ShowTalk(bool show, string text, Sprite[] sprites)
 	{
-		mTalk.lmm(show, text, sprites);
+		mTalk.ShowTalk(show, text, sprites);
 	}
 
 	public void InitPlayerShow()
@@ -275,10 +275,10 @@ public class UIGame4Player : MonoBehaviour
 		{
 			mSitdownRootObj.gameObject.SetActive(true);
 			// The sit-down button stays enabled in both branches. Only the "jiantou" child
-			// changes: it shows when coins are at least twice the value from lqf. With lqf 50, 99
+			// changes: it shows when coins are at least twice the value from GetMinGold. With GetMinGold 50, 99
 			// coins hide it and 100 coins show it. Transform.Find returns null when no child of
 			// that name exists, and the next call would then throw.
-			if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame4Root.GetInstance().lqf() * 2)
+			if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame4Root.GetInstance().GetMinGold() * 2)
 			{
 				mSitdownButton.enabled = true;
 				mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(false);
@@ -432,7 +432,7 @@ public class UIGame4Player : MonoBehaviour
 	}
 
 	//服务器告诉玩家信息
-	public void SetMemberInfo(TexaspokerProto.hisMemberInfo info, bool flag)
+	public void SetMemberInfo(TexaspokerProto.hisMemberInfo info, bool isBanker)
 	{
 		// Server member info is always drawn on the game view, whatever the current mode. The
 		// watch view is switched off first.
@@ -450,7 +450,7 @@ public class UIGame4Player : MonoBehaviour
 				mInviteRootObj.gameObject.SetActive(false);
 			if (mSitdownRootObj != null)
 				mSitdownRootObj.gameObject.SetActive(false);
-			mUIGame4PlayerPokerGame.ShowGetChips(info, flag);
+			mUIGame4PlayerPokerGame.ShowGetChips(info, isBanker);
 		}
 		else
 		{
@@ -466,18 +466,18 @@ public class UIGame4Player : MonoBehaviour
 
 	public void AddTurnChip(TexaspokerProto.enTPBetState state, long chip)
 	{
-		bool c = true;
+		bool noHandViewActive = true;
 		// The start-up chip moves only when neither hand view is active, that is, when no hand
 		// view can show the bet itself.
 		if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
 		{
-			c = false;
+			noHandViewActive = false;
 		}
 		if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf)
 		{
-			c = false;
+			noHandViewActive = false;
 		}
-		if (c && chip > 0)
+		if (noHandViewActive && chip > 0)
 		{
 			mPlayerStartUpChip.ShowChips(UIGame4PlayerChip.ChipsType.FOLD, chip, false);
 		}
@@ -533,7 +533,7 @@ public class UIGame4Player : MonoBehaviour
 	/// Showing returns the tween from the active mode's view, or null when there is none. Hiding
 	/// applies to both views and always returns null, so callers must not chain on it.
 	/// </summary>
-	public Tween PlayChipTween(bool show, Transform target, bool flag = false)
+	public Tween PlayChipTween(bool show, Transform target, bool fastMove = false)
 	{
 		if (show)
 		{
@@ -541,14 +541,14 @@ public class UIGame4Player : MonoBehaviour
 			{
 				if (mUIGame4PlayerPokerGame != null)
 				{
-					return mUIGame4PlayerPokerGame.ShowZhuangJiaImage(true, target, flag);
+					return mUIGame4PlayerPokerGame.ShowZhuangJiaImage(true, target, fastMove);
 				}
 			}
 			else if (mMode == enPlayerMode.enPlayerMode_Watch)
 			{
 				if (mUIGame4PlayerPokerWatch != null)
 				{
-					return mUIGame4PlayerPokerWatch.ShowZhuangJiaImage(true, target, flag);
+					return mUIGame4PlayerPokerWatch.ShowZhuangJiaImage(true, target, fastMove);
 				}
 			}
 		}
@@ -581,7 +581,7 @@ public class UIGame4Player : MonoBehaviour
 		// This is an exact float comparison. The start-up chip is collected only when its y scale
 		// is exactly 1, and any partial scale skips it.
 		if (mPlayerStartUpChip.transform.localScale.y == 1)
-			mPlayerStartUpChip.lkt();
+			mPlayerStartUpChip.CollectChips();
 
 		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
@@ -724,10 +724,10 @@ public class UIGame4Player : MonoBehaviour
 	//播放流光动画
 	public void PlaySendCardLight()
 	{
-		UIGame4SendCardAnimation mUI = GetSendCardAnimation();
-		if (mUI != null)
+		UIGame4SendCardAnimation sendCardAnimation = GetSendCardAnimation();
+		if (sendCardAnimation != null)
 		{
-			mUI.lhc();
+			sendCardAnimation.PlayLight();
 		}
 	}
 
@@ -751,25 +751,25 @@ public class UIGame4Player : MonoBehaviour
 		return null;
 	}
 
-	public void SetCardState(int first, int second)
+	public void SetCardState(int leftTime, int totalTime)
 	{
 		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
 			{
-				mUIGame4PlayerPokerGame.StartTimeCutdown(first, second);
+				mUIGame4PlayerPokerGame.StartTimeCutdown(leftTime, totalTime);
 			}
 		}
 		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
 			{
-				mUIGame4PlayerPokerWatch.StartTimeCutdown(first, second);
+				mUIGame4PlayerPokerWatch.StartTimeCutdown(leftTime, totalTime);
 			}
 		}
 	}
 
-	public void ShowHandCards(int[] cards, bool flag = false, float delay = 0)
+	public void ShowHandCards(int[] cards, bool select = false, float delay = 0)
 	{
 		// Only logs. The cards are still shown on the mode's view, and that view is used without a
 		// null check.
@@ -779,11 +779,11 @@ public class UIGame4Player : MonoBehaviour
 		}
 		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
-			mUIGame4PlayerPokerGame.ShowHandCard(cards, flag, delay);
+			mUIGame4PlayerPokerGame.ShowHandCard(cards, select, delay);
 		}
 		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
-			mUIGame4PlayerPokerWatch.ShowHandCard(cards, flag, delay);
+			mUIGame4PlayerPokerWatch.ShowHandCard(cards, select, delay);
 		}
 	}
 
@@ -849,20 +849,20 @@ public class UIGame4Player : MonoBehaviour
 		}
 	}
 
-	public void ShowSettlement(long first, long second, long third)
+	public void ShowSettlement(long jettonPlayer, long chipNum, long fee)
 	{
 		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
 			if (mUIGame4PlayerPokerGame != null)
 			{
-				mUIGame4PlayerPokerGame.PlayGetChipsMove(first, second, third);
+				mUIGame4PlayerPokerGame.PlayGetChipsMove(jettonPlayer, chipNum, fee);
 			}
 		}
 		else if (mMode == enPlayerMode.enPlayerMode_Watch)
 		{
 			if (mUIGame4PlayerPokerWatch != null)
 			{
-				mUIGame4PlayerPokerWatch.PlayGetChipsMove(first, second, third);
+				mUIGame4PlayerPokerWatch.PlayGetChipsMove(jettonPlayer, chipNum, fee);
 			}
 		}
 	}
@@ -899,7 +899,7 @@ public class UIGame4Player : MonoBehaviour
 	/// </summary>
 	public void SetModeAlt(enPlayerMode mode, bool active) { ResetPlayerInfo(); mMode = mode; base.gameObject.SetActive(active); }
 	public bool HasWatchPokerAlt() { if (mUIGame4PlayerPokerWatch != mUIGame4PlayerPokerGame) return true; return false; }
-	public void ShowTalkAlt(bool show, string text, Sprite[] sprites) { mTalk.lmm(show, text, sprites); }
+	public void ShowTalkAlt(bool show, string text, Sprite[] sprites) { mTalk.ShowTalk(show, text, sprites); }
 
 	public void InitPlayerShowAlt()
 	{
@@ -924,7 +924,7 @@ public class UIGame4Player : MonoBehaviour
 		if (mSitdownRootObj != null)
 		{
 			mSitdownRootObj.gameObject.SetActive(true);
-			if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame4Root.GetInstance().lqf() * 2)
+			if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < UIGame4Root.GetInstance().GetMinGold() * 2)
 			{
 				mSitdownButton.enabled = true;
 				mSitdownRootObj.transform.Find("jiantou").gameObject.SetActive(false);
@@ -1052,7 +1052,7 @@ public class UIGame4Player : MonoBehaviour
 			mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
 	}
 
-	public void SetMemberInfoAlt(TexaspokerProto.hisMemberInfo info, bool flag)
+	public void SetMemberInfoAlt(TexaspokerProto.hisMemberInfo info, bool isBanker)
 	{
 		if (mUIGame4PlayerPokerWatch != null)
 			mUIGame4PlayerPokerWatch.gameObject.SetActive(false);
@@ -1066,7 +1066,7 @@ public class UIGame4Player : MonoBehaviour
 				mInviteRootObj.gameObject.SetActive(false);
 			if (mSitdownRootObj != null)
 				mSitdownRootObj.gameObject.SetActive(false);
-			mUIGame4PlayerPokerGame.ShowGetChips(info, flag);
+			mUIGame4PlayerPokerGame.ShowGetChips(info, isBanker);
 		}
 		else
 		{
@@ -1082,11 +1082,11 @@ public class UIGame4Player : MonoBehaviour
 
 	public void AddTurnChipAlt(TexaspokerProto.enTPBetState state, long chip)
 	{
-		bool c = true;
-		if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf) { c = false; }
-		if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf) { c = false; }
+		bool noHandViewActive = true;
+		if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf) { noHandViewActive = false; }
+		if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf) { noHandViewActive = false; }
 		// Animates only when no hand view is active, the same as AddTurnChip.
-		if (c && chip > 0) { mPlayerStartUpChip.ShowChips(UIGame4PlayerChip.ChipsType.FOLD, chip, false); }
+		if (noHandViewActive && chip > 0) { mPlayerStartUpChip.ShowChips(UIGame4PlayerChip.ChipsType.FOLD, chip, false); }
 		UnityEngine.Debug.LogError("AddTurnChip：" + chip);
 		mTurnAllChip += chip;
 		mBetState = (int)state;
@@ -1103,12 +1103,12 @@ public class UIGame4Player : MonoBehaviour
 
 	public void UpdateChipsAlt(long chips) { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.UpdatePlayerJetton(chips, mIsPlaying); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.UpdatePlayerJetton(chips, mIsPlaying); } } }
 
-	public Tween PlayChipTweenAlt(bool show, Transform target, bool flag = false)
+	public Tween PlayChipTweenAlt(bool show, Transform target, bool fastMove = false)
 	{
 		if (show)
 		{
-			if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { return mUIGame4PlayerPokerGame.ShowZhuangJiaImage(true, target, flag); } }
-			else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { return mUIGame4PlayerPokerWatch.ShowZhuangJiaImage(true, target, flag); } }
+			if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { return mUIGame4PlayerPokerGame.ShowZhuangJiaImage(true, target, fastMove); } }
+			else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { return mUIGame4PlayerPokerWatch.ShowZhuangJiaImage(true, target, fastMove); } }
 		}
 		else
 		{
@@ -1123,7 +1123,7 @@ public class UIGame4Player : MonoBehaviour
 	public void CollectTurnChipsAlt()
 	{
 		if (mPlayerStartUpChip.transform.localScale.y == 1)
-			mPlayerStartUpChip.lkt();
+			mPlayerStartUpChip.CollectChips();
 
 		if (mMode == enPlayerMode.enPlayerMode_Game)
 		{
@@ -1186,10 +1186,10 @@ public class UIGame4Player : MonoBehaviour
 	public void PlaySendCardLightAlt()
 	{
 		// This uses the plain GetSendCardAnimation, so it picks the same view as the method below.
-		UIGame4SendCardAnimation mUI = GetSendCardAnimation();
-		if (mUI != null)
+		UIGame4SendCardAnimation sendCardAnimation = GetSendCardAnimation();
+		if (sendCardAnimation != null)
 		{
-			mUI.lhc();
+			sendCardAnimation.PlayLight();
 		}
 	}
 
@@ -1212,11 +1212,11 @@ public class UIGame4Player : MonoBehaviour
 		return null;
 	}
 
-	public void SetCardStateAlt(int first, int second) { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.StartTimeCutdown(first, second); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.StartTimeCutdown(first, second); } } }
-	public void ShowHandCardsAlt(int[] cards, bool flag = false, float delay = 0) { if (!HasWatchPoker()) { UnityEngine.Debug.LogError("该Player不是0的玩家:" + mChairID + ":" + mID + ":"); } if (mMode == enPlayerMode.enPlayerMode_Game) { mUIGame4PlayerPokerGame.ShowHandCard(cards, flag, delay); } else if (mMode == enPlayerMode.enPlayerMode_Watch) { mUIGame4PlayerPokerWatch.ShowHandCard(cards, flag, delay); } }
+	public void SetCardStateAlt(int leftTime, int totalTime) { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.StartTimeCutdown(leftTime, totalTime); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.StartTimeCutdown(leftTime, totalTime); } } }
+	public void ShowHandCardsAlt(int[] cards, bool select = false, float delay = 0) { if (!HasWatchPoker()) { UnityEngine.Debug.LogError("该Player不是0的玩家:" + mChairID + ":" + mID + ":"); } if (mMode == enPlayerMode.enPlayerMode_Game) { mUIGame4PlayerPokerGame.ShowHandCard(cards, select, delay); } else if (mMode == enPlayerMode.enPlayerMode_Watch) { mUIGame4PlayerPokerWatch.ShowHandCard(cards, select, delay); } }
 	public void SetHandCardsAlt(int[] cards, bool flag) { if (HasWatchPoker()) { UnityEngine.Debug.LogError("该Player是0的玩家:" + mChairID + ":" + mID + ":"); } if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.ShowEndHandCards(cards, flag); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.ShowEndHandCards(cards, flag); } } }
 	public void ShowWinnerAlt(string userID, float delayTime) { if (mUIGame4PlayerPokerGame != mUIGame4PlayerPokerWatch && mMode == enPlayerMode.enPlayerMode_Game) { mUIGame4PlayerPokerGame.ShowCardTypeText(userID, delayTime); } }
 	public void ShowPotResultAlt(TexaspokerProto.PotCmpRes result) { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.GetPotChips(result); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.GetPotChips(result); } } }
 	public void ClearHandCardsAlt() { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.SetPlayerEndHand(); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.SetPlayerEndHand(); } } }
-	public void ShowSettlementAlt(long first, long second, long third) { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.PlayGetChipsMove(first, second, third); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.PlayGetChipsMove(first, second, third); } } }
+	public void ShowSettlementAlt(long jettonPlayer, long chipNum, long fee) { if (mMode == enPlayerMode.enPlayerMode_Game) { if (mUIGame4PlayerPokerGame != null) { mUIGame4PlayerPokerGame.PlayGetChipsMove(jettonPlayer, chipNum, fee); } } else if (mMode == enPlayerMode.enPlayerMode_Watch) { if (mUIGame4PlayerPokerWatch != null) { mUIGame4PlayerPokerWatch.PlayGetChipsMove(jettonPlayer, chipNum, fee); } } }
 }

@@ -131,20 +131,20 @@ public class UIGame4PlayerPoker : MonoBehaviour
             for (int i = 0; i < mOpenPokerArray.Length; i++)
                 mOpenPokerArray[i].gameObject.SetActive(true);
             //动画
-            Animator mHandCardAnimator = mHandCardRoot.GetComponent<Animator>();
-            if (mHandCardAnimator != null)
+            Animator handCardAnimator = mHandCardRoot.GetComponent<Animator>();
+            if (handCardAnimator != null)
             {
                 //发第一张牌
-                mHandCardAnimator.Play("chuxian", 0, 0);
+                handCardAnimator.Play("chuxian", 0, 0);
             }
 
             // Find returns null if no child named "Poker0" or "Poker1" exists under mHandCardRoot,
             // and the property reads then throw.
-            Transform tran1 = mHandCardRoot.transform.Find("Poker0");
-            Debug.LogError("chuxian:" + tran1.transform.localPosition.x + ":" + tran1.transform.localPosition.y + ":" + tran1.transform.localScale.x + ":" + tran1.transform.localScale.y + ":" + (Time.realtimeSinceStartup - testStartTime));
+            Transform cardTransform = mHandCardRoot.transform.Find("Poker0");
+            Debug.LogError("chuxian:" + cardTransform.transform.localPosition.x + ":" + cardTransform.transform.localPosition.y + ":" + cardTransform.transform.localScale.x + ":" + cardTransform.transform.localScale.y + ":" + (Time.realtimeSinceStartup - testStartTime));
 
-            tran1 = mHandCardRoot.transform.Find("Poker1");
-            Debug.LogError("chuxian2:" + tran1.transform.localPosition.x + ":" + tran1.transform.localPosition.y + ":" + tran1.transform.localScale.x + ":" + tran1.transform.localScale.y + ":" + (Time.realtimeSinceStartup - testStartTime));
+            cardTransform = mHandCardRoot.transform.Find("Poker1");
+            Debug.LogError("chuxian2:" + cardTransform.transform.localPosition.x + ":" + cardTransform.transform.localPosition.y + ":" + cardTransform.transform.localScale.x + ":" + cardTransform.transform.localScale.y + ":" + (Time.realtimeSinceStartup - testStartTime));
         }
         else
         {
@@ -153,11 +153,11 @@ public class UIGame4PlayerPoker : MonoBehaviour
             // run sets it.
             if((Time.realtimeSinceStartup - testStartTime) < 0.7f)
             {
-                Transform tran1 = mHandCardRoot.transform.Find("Poker0");
-                Debug.LogError("chuxian:" + tran1.transform.localPosition.x + ":" + tran1.transform.localPosition.y + ":" + tran1.transform.localScale.x + ":" + tran1.transform.localScale.y + ":" + (Time.realtimeSinceStartup - testStartTime));
+                Transform cardTransform = mHandCardRoot.transform.Find("Poker0");
+                Debug.LogError("chuxian:" + cardTransform.transform.localPosition.x + ":" + cardTransform.transform.localPosition.y + ":" + cardTransform.transform.localScale.x + ":" + cardTransform.transform.localScale.y + ":" + (Time.realtimeSinceStartup - testStartTime));
 
-                tran1 = mHandCardRoot.transform.Find("Poker1");
-                Debug.LogError("chuxian2:" + tran1.transform.localPosition.x + ":" + tran1.transform.localPosition.y + ":" + tran1.transform.localScale.x + ":" + tran1.transform.localScale.y + ":" + (Time.realtimeSinceStartup - testStartTime));
+                cardTransform = mHandCardRoot.transform.Find("Poker1");
+                Debug.LogError("chuxian2:" + cardTransform.transform.localPosition.x + ":" + cardTransform.transform.localPosition.y + ":" + cardTransform.transform.localScale.x + ":" + cardTransform.transform.localScale.y + ":" + (Time.realtimeSinceStartup - testStartTime));
             }
         }
     }
@@ -374,7 +374,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     /// Shows the marker and returns a DOTween move back to its home position, or returns null when
     /// hiding. Callers must check for null before chaining.
     /// </summary>
-    public Tween SetZhuangJiaImageShow(bool show, Transform ajTransform, bool ab = false)
+    public Tween SetZhuangJiaImageShow(bool show, Transform startTransform, bool fastMove = false)
     {
         if (show)
         {
@@ -385,16 +385,16 @@ public class UIGame4PlayerPoker : MonoBehaviour
             if (mInitPos == Vector3.zero)
                 mInitPos = mZhangJiaImage.transform.position;
 
-            // Starts the marker at ajTransform, for example the previous dealer's marker, so that
+            // Starts the marker at startTransform, for example the previous dealer's marker, so that
             // it appears to travel to this seat. With null it starts at home and the tween does
             // not move it.
-            if(ajTransform != null)
-                mZhangJiaImage.transform.position = ajTransform.position;
+            if(startTransform != null)
+                mZhangJiaImage.transform.position = startTransform.position;
             else
                 mZhangJiaImage.transform.position = mInitPos;
 
-            // ab selects a 0.1 s move, and the default is 0.6 s.
-            if (ab)
+            // fastMove selects a 0.1 s move, and the default is 0.6 s.
+            if (fastMove)
                 return mZhangJiaImage.rectTransform.DOMove(mInitPos, 0.1f);
             return mZhangJiaImage.rectTransform.DOMove(mInitPos, 0.6f);
         }
@@ -478,27 +478,27 @@ public class UIGame4PlayerPoker : MonoBehaviour
         // every UIGame4ProfilePage under it is opened with this seat's member.
         if (GameDataMgr.GetMyID().Equals(GameDataMgr.GetClickID()))
         {
-            GameObject AtProfilePage = GameDataMgr.GetClickProfile();//获得玩家头像点击所打开的personination界面
-            if (AtProfilePage != null)
+            GameObject profileObject = GameDataMgr.GetClickProfile();//获得玩家头像点击所打开的personination界面
+            if (profileObject != null)
             {
-                UIGame4ProfilePage AtPage = AtProfilePage.GetComponent<UIGame4ProfilePage>();
-                if (AtPage != null)
+                UIGame4ProfilePage profilePage = profileObject.GetComponent<UIGame4ProfilePage>();
+                if (profilePage != null)
                 {
-                    AtPage.CloseProfilePage();//关闭当前GameObject；界面为PersonInfo
+                    profilePage.CloseProfilePage();//关闭当前GameObject；界面为PersonInfo
                 }
             }
         }
         else
         {
-            GameObject CloseProfilePage = GameDataMgr.GetEveryPlayerObject(GameDataMgr.GetClickID(), false);//当下一个玩家头像被点击时，关闭上一个
-            if (CloseProfilePage != null)
+            GameObject playerObject = GameDataMgr.GetEveryPlayerObject(GameDataMgr.GetClickID(), false);//当下一个玩家头像被点击时，关闭上一个
+            if (playerObject != null)
             {
                 // GetComponentsInChildren by default skips inactive children, so a page sitting on
                 // an inactive object is not opened.
-                UIGame4ProfilePage[] com = CloseProfilePage.GetComponentsInChildren<UIGame4ProfilePage>();
-                if (com != null)
+                UIGame4ProfilePage[] pages = playerObject.GetComponentsInChildren<UIGame4ProfilePage>();
+                if (pages != null)
                 {
-                    foreach (UIGame4ProfilePage item in com)
+                    foreach (UIGame4ProfilePage item in pages)
                     {
                         if (item != null)
                         {
@@ -594,7 +594,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         //庄家图片暂时隐藏
         if (mZhangJiaImage != null)
         {
-            bool isBanker = UIGame4Root.GetInstance().IsMumid(mRoomMember.chair);
+            bool isBanker = UIGame4Root.GetInstance().IsBanker(mRoomMember.chair);
         }
 
         //明牌
@@ -1043,7 +1043,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         //庄家图片暂时隐藏
         if (mZhangJiaImage != null)
         {
-            bool isBanker = UIGame4Root.GetInstance().IsMumid(mRoomMember.chair);
+            bool isBanker = UIGame4Root.GetInstance().IsBanker(mRoomMember.chair);
         }
 
         //明牌
@@ -1139,8 +1139,8 @@ public class UIGame4PlayerPoker : MonoBehaviour
         if (mHandCardRoot != null)
         {
             // GetComponent is not null-checked here, so mHandCardRoot must carry an Animator.
-            Animator mHandCardAnimator = mHandCardRoot.GetComponent<Animator>();
-            mHandCardAnimator.enabled = false;
+            Animator handCardAnimator = mHandCardRoot.GetComponent<Animator>();
+            handCardAnimator.enabled = false;
         }
 
         // mSendCardAnimation must be assigned, because this call is not null-checked.
@@ -1153,8 +1153,8 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
         // Clears the all-in mark that SetPlayerJetton may have turned on. The child "touxiang"
         // must exist.
-        Transform trans222 = mHeadImage.transform.Find("touxiang");
-        trans222.gameObject.SetActive(false);
+        Transform allInMark = mHeadImage.transform.Find("touxiang");
+        allInMark.gameObject.SetActive(false);
 
         // Reset last so that the chip display starts empty for the next round.
         if (mPlayerChip != null)
@@ -1354,7 +1354,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
         mHeadImage.transform.Find("touxiang").gameObject.SetActive(false);
     }
 
-    public Tween ShowZhuangJiaImage(bool show, Transform ajTransform, bool ab = false)
+    public Tween ShowZhuangJiaImage(bool show, Transform startTransform, bool fastMove = false)
     {
         if (show)
         {
@@ -1363,12 +1363,12 @@ public class UIGame4PlayerPoker : MonoBehaviour
             if (mInitPos == Vector3.zero)
                 mInitPos = mZhangJiaImage.transform.position;
 
-            if (ajTransform != null)
-                mZhangJiaImage.transform.position = ajTransform.position;
+            if (startTransform != null)
+                mZhangJiaImage.transform.position = startTransform.position;
             else
                 mZhangJiaImage.transform.position = mInitPos;
 
-            if (ab)
+            if (fastMove)
                 return mZhangJiaImage.rectTransform.DOMove(mInitPos, 0.1f);
             return mZhangJiaImage.rectTransform.DOMove(mInitPos, 0.6f);
         }
@@ -1408,28 +1408,28 @@ public class UIGame4PlayerPoker : MonoBehaviour
             for (int i = 0; i < mOpenPokerArray.Length; i++)
                 mOpenPokerArray[i].gameObject.SetActive(true);
             //动画
-            Animator mHandCardAnimator = mHandCardRoot.GetComponent<Animator>();
-            if (mHandCardAnimator != null)
+            Animator handCardAnimator = mHandCardRoot.GetComponent<Animator>();
+            if (handCardAnimator != null)
             {
                 //发第一张牌
-                mHandCardAnimator.Play("chuxian", 0, 0);
+                handCardAnimator.Play("chuxian", 0, 0);
             }
 
-            Transform tran1 = mHandCardRoot.transform.Find("Poker0");
-            Debug.LogError("chuxian:" + tran1.transform.localPosition.x + ":" + tran1.transform.localPosition.y + ":" + tran1.transform.localScale.x + ":" + tran1.transform.localScale.y + ":" + (Time.realtimeSinceStartup - testStartTime));
+            Transform cardTransform = mHandCardRoot.transform.Find("Poker0");
+            Debug.LogError("chuxian:" + cardTransform.transform.localPosition.x + ":" + cardTransform.transform.localPosition.y + ":" + cardTransform.transform.localScale.x + ":" + cardTransform.transform.localScale.y + ":" + (Time.realtimeSinceStartup - testStartTime));
 
-            tran1 = mHandCardRoot.transform.Find("Poker1");
-            Debug.LogError("chuxian2:" + tran1.transform.localPosition.x + ":" + tran1.transform.localPosition.y + ":" + tran1.transform.localScale.x + ":" + tran1.transform.localScale.y + ":" + (Time.realtimeSinceStartup - testStartTime));
+            cardTransform = mHandCardRoot.transform.Find("Poker1");
+            Debug.LogError("chuxian2:" + cardTransform.transform.localPosition.x + ":" + cardTransform.transform.localPosition.y + ":" + cardTransform.transform.localScale.x + ":" + cardTransform.transform.localScale.y + ":" + (Time.realtimeSinceStartup - testStartTime));
         }
         else
         {
             if ((Time.realtimeSinceStartup - testStartTime) < 0.7f)
             {
-                Transform tran1 = mHandCardRoot.transform.Find("Poker0");
-                Debug.LogError("chuxian:" + tran1.transform.localPosition.x + ":" + tran1.transform.localPosition.y + ":" + tran1.transform.localScale.x + ":" + tran1.transform.localScale.y + ":" + (Time.realtimeSinceStartup - testStartTime));
+                Transform cardTransform = mHandCardRoot.transform.Find("Poker0");
+                Debug.LogError("chuxian:" + cardTransform.transform.localPosition.x + ":" + cardTransform.transform.localPosition.y + ":" + cardTransform.transform.localScale.x + ":" + cardTransform.transform.localScale.y + ":" + (Time.realtimeSinceStartup - testStartTime));
 
-                tran1 = mHandCardRoot.transform.Find("Poker1");
-                Debug.LogError("chuxian2:" + tran1.transform.localPosition.x + ":" + tran1.transform.localPosition.y + ":" + tran1.transform.localScale.x + ":" + tran1.transform.localScale.y + ":" + (Time.realtimeSinceStartup - testStartTime));
+                cardTransform = mHandCardRoot.transform.Find("Poker1");
+                Debug.LogError("chuxian2:" + cardTransform.transform.localPosition.x + ":" + cardTransform.transform.localPosition.y + ":" + cardTransform.transform.localScale.x + ":" + cardTransform.transform.localScale.y + ":" + (Time.realtimeSinceStartup - testStartTime));
             }
         }
     }
@@ -1519,8 +1519,8 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
         if (mHandCardRoot != null)
         {
-            Animator mHandCardAnimator = mHandCardRoot.GetComponent<Animator>();
-            mHandCardAnimator.enabled = false;
+            Animator handCardAnimator = mHandCardRoot.GetComponent<Animator>();
+            handCardAnimator.enabled = false;
         }
 
         mSendCardAnimation.Reset();
@@ -1530,8 +1530,8 @@ public class UIGame4PlayerPoker : MonoBehaviour
         //是否等待中
         ShowWaittingThisPlayerOpearate(false);
 
-        Transform trans222 = mHeadImage.transform.Find("touxiang");
-        trans222.gameObject.SetActive(false);
+        Transform allInMark = mHeadImage.transform.Find("touxiang");
+        allInMark.gameObject.SetActive(false);
 
         if (mPlayerChip != null)
         {

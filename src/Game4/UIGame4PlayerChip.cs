@@ -41,13 +41,13 @@ public class UIGame4PlayerChip : MonoBehaviour
 		transform.localScale = Vector3.zero;
 	}
 
-	//flag: pop the stack in instead of showing it at once
-	public void ShowChips(ChipsType type, long chips, bool flag)
+	//animate: pop the stack in instead of showing it at once
+	public void ShowChips(ChipsType type, long chips, bool animate)
 	{
 		Init();
 		mChipImage.sprite = mChipSprites[(int)type];
 		mChipsText.text = StringUtil.GetThousandSeperatorString(chips);
-		if (flag)
+		if (animate)
 			mTween = transform.DOScale(Vector3.one, SHOW_TIME);
 		else
 			transform.localScale = Vector3.one;
@@ -67,7 +67,7 @@ public class UIGame4PlayerChip : MonoBehaviour
 	}
 
 	//collect into the pot
-	public void lkt()
+	public void CollectChips()
 	{
 		mTween = transform.DOMove(mPotTransform.position, COLLECT_TIME).OnComplete(Init);
 	}

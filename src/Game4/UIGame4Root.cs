@@ -7,18 +7,18 @@ public class UIGame4Root : LMMonoSingleton<UIGame4Root>
 {
 	public int mBankerChair = -1;
 
-	public void lsh(string msg)
+	public void ShowToast(string msg)
 	{
 		GameManager.OpenBoxPage(msg, GameManager.BtnType.enType_Tip);
 	}
 
-	public long lqf()
+	public long GetMinGold()
 	{
 		ClientProto.SC_CMD_ROOM_ENTER_body roomEnter = LMMonoSingleton<LobbyManager>.GetInstance().GetRoomEnterInfo();
 		return JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(roomEnter.roomInfo.fixRoomPrivate).minGold;
 	}
 
-	public bool IsMumid(int chair)
+	public bool IsBanker(int chair)
 	{
 		return chair == mBankerChair;
 	}

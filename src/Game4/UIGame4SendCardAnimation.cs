@@ -12,7 +12,7 @@ public class UIGame4SendCardAnimation : MonoBehaviour
 		mLight.SetActive(false);
 	}
 
-	public void lhc()
+	public void PlayLight()
 	{
 		mLight.SetActive(true);
 	}

@@ -7,7 +7,7 @@ public class UIGame4Talk : MonoBehaviour
 	[SerializeField] private Text mTalkText;
 	[SerializeField] private UISpriteAnimation mExpression;
 
-	public void lmm(bool show, string text, Sprite[] sprites)
+	public void ShowTalk(bool show, string text, Sprite[] sprites)
 	{
 		gameObject.SetActive(show);
 		mTalkText.text = text;

@@ -11,7 +11,7 @@ public partial class GameManager
         return mJsonConfigData;
     }
 
-    private string[] banPlayers()
+    private string[] GetBannedUserNames()
     {
         if (mbanUserName == null)
         {

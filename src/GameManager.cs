@@ -161,7 +161,7 @@ public partial class GameManager : LMMonoSingleton<GameManager>
     {
         get { return mbanUserId; }
     }
-    void ANDROID(int num, string[][] array)
+    void SetBanRow(int num, string[][] array)
     {
         // Keeps a reference to the chosen row; the array is not copied.
         mbanUserId = array[num];
@@ -193,51 +193,51 @@ public partial class GameManager : LMMonoSingleton<GameManager>
     /// <summary>
     /// 判断那个平台
     /// </summary>
-    private void CheckMBanped()
+    private void SelectBanRowForApp()
     {
         // Looks the installed app's bundle identifier up in four tables in a fixed order:
         // BanConfig Android ids, BanConfig iOS ids, then the same two in DefaultBanConfig. The
         // first match wins, so an id present in both configs takes its BanConfig entry.
-        string PlayerBid = Application.identifier;
+        string bundleId = Application.identifier;
 
         for (int i = 0; i < BanConfig.mBundleIdName.Length; i++)
         {
-            if (BanConfig.mBundleIdName[i].CompareTo(PlayerBid) == 0)
+            if (BanConfig.mBundleIdName[i].CompareTo(bundleId) == 0)
             {
                 // The match index selects a row of mBanUserId, so each bundle id table must stay
                 // index-aligned with its ban list. For example, a match at index 3 uses
                 // mBanUserId[3], and a longer id table would throw out of range.
-                ANDROID(i, BanConfig.mBanUserId);
+                SetBanRow(i, BanConfig.mBanUserId);
                 return;
             }
         }
         for (int i = 0; i < BanConfig.miosBundleIdName.Length; i++)
         {
-            if (BanConfig.miosBundleIdName[i].CompareTo(PlayerBid) == 0)
+            if (BanConfig.miosBundleIdName[i].CompareTo(bundleId) == 0)
             {
-                ANDROID(i, BanConfig.mBanUserId);
+                SetBanRow(i, BanConfig.mBanUserId);
                 return;
             }
         }
         for (int i = 0; i < DefaultBanConfig.mBundleIdName.Length; i++)
         {
-            if (DefaultBanConfig.mBundleIdName[i].CompareTo(PlayerBid) == 0)
+            if (DefaultBanConfig.mBundleIdName[i].CompareTo(bundleId) == 0)
             {
-                ANDROID(i, DefaultBanConfig.mBanUserId);
+                SetBanRow(i, DefaultBanConfig.mBanUserId);
                 return;
             }
         }
         for (int i = 0; i < DefaultBanConfig.miosBundleIdName.Length; i++)
         {
-            if (DefaultBanConfig.miosBundleIdName[i].CompareTo(PlayerBid) == 0)
+            if (DefaultBanConfig.miosBundleIdName[i].CompareTo(bundleId) == 0)
             {
-                ANDROID(i, DefaultBanConfig.mBanUserId);
+                SetBanRow(i, DefaultBanConfig.mBanUserId);
                 return;
             }
         }
         // With no match anywhere, row 0 of DefaultBanConfig is the fallback, so that table must
         // hold at least one row.
-        ANDROID(0, DefaultBanConfig.mBanUserId);
+        SetBanRow(0, DefaultBanConfig.mBanUserId);
     }
     #endregion
 
@@ -247,40 +247,40 @@ public partial class GameManager : LMMonoSingleton<GameManager>
         LocManager.GetInstance().Init();
         LoginManager.GetInstance().Init();
         LobbyManager.GetInstance().Init();
-        CheckMBanped();
+        SelectBanRowForApp();
     }
 
-    internal bool BanPlayers(string a)
+    internal bool BanPlayers(string userName)
     {
         // A null list counts as no ban. The match is exact and case-sensitive.
-        string[] ban = banPlayers();
-        bool isAvailable = false;
+        string[] ban = GetBannedUserNames();
+        bool isBanned = false;
         if (ban != null)
         {
-            for (int a2 = 0; a2 < ban.Length; a2++)
+            for (int i = 0; i < ban.Length; i++)
             {
-                if (ban[a2].Equals(a))
+                if (ban[i].Equals(userName))
                 {
-                    isAvailable = true;
+                    isBanned = true;
                     break;
                 }
             }
         }
 
-        return isAvailable;
+        return isBanned;
     }
     /// <summary>
     /// 禁止游戏
     /// </summary>
-    internal bool isHaveGameId(string a)
+    internal bool isHaveGameId(string gameId)
     {
         bool isHave = false;
 
-        // mbanUserId is only set by CheckMBanped, which Init calls. Calling this before Init meets
-        // a null array here.
+        // mbanUserId is only set by SelectBanRowForApp, which Init calls. Calling this before Init
+        // meets a null array here.
         for (int i = 0; i < mbanUserId.Length; i++)
         {
-            if (mbanUserId[i].CompareTo(a) == 0)
+            if (mbanUserId[i].CompareTo(gameId) == 0)
             {
                 isHave = true;
                 break;

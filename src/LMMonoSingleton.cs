@@ -28,10 +28,10 @@ public class LMMonoSingleton<T> : MonoBehaviour where T : Component
 				LMMonoSingleton<T>._instance = gameObject.AddComponent<T>();
 				// Parented under MonoSingletonRoot only when such an object exists; otherwise it
 				// stays at the root.
-				GameObject gameObject2 = GameObject.Find("MonoSingletonRoot");
-				if ((UnityEngine.Object)gameObject2 != (UnityEngine.Object)null)
+				GameObject singletonRoot = GameObject.Find("MonoSingletonRoot");
+				if ((UnityEngine.Object)singletonRoot != (UnityEngine.Object)null)
 				{
-					gameObject.transform.parent = gameObject2.transform;
+					gameObject.transform.parent = singletonRoot.transform;
 				}
 				LMMonoSingleton<T>._attachGameObject = gameObject;
 			}

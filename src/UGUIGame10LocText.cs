@@ -7,9 +7,9 @@ public class UGUIGame10LocText : MonoBehaviour
 
 	public LocKey locType;
 
-	public void SetLocID(int a)
+	public void SetLocID(int id)
 	{
-		locID = a;
+		locID = id;
 		UpdateText();
 	}
 
@@ -32,9 +32,9 @@ public class UGUIGame10LocText : MonoBehaviour
 		}
 	}
 
-	public void SetLocKey(LocKey a)
+	public void SetLocKey(LocKey key)
 	{
-		locID = (int)a;
+		locID = (int)key;
 		UpdateText();
 	}
 
@@ -43,9 +43,9 @@ public class UGUIGame10LocText : MonoBehaviour
 		UpdateText();
 	}
 
-	public void ChangeLocKey(LocKey a)
+	public void ChangeLocKey(LocKey key)
 	{
-		locID = (int)a;
+		locID = (int)key;
 		UpdateText();
 	}
 
@@ -63,9 +63,9 @@ public class UGUIGame10LocText : MonoBehaviour
 		}
 	}
 
-	public void ChangeLocID(int a)
+	public void ChangeLocID(int id)
 	{
-		locID = a;
+		locID = id;
 		UpdateText();
 	}
 

@@ -109,28 +109,28 @@ public class UIGame40LotteryNumber : MonoBehaviour
         }
     }
 
-    public void GetData(int i = 0, bool state = false)
+    public void GetData(int countryType = 0, bool state = false)
     {
         Debug.Log("查询中奖号码 信息");
         tableTxt.text = "1/1";
         tableTxtS.text = "1/1";
         SetData(false);
         UIManager.OpenUI(LotteryFormNames.LotteryNumberFormName, false);
-        ClientProto.CS_WIN_NUMBER_LOTTERY cS_MESSAGE = new ClientProto.CS_WIN_NUMBER_LOTTERY();
-        cS_MESSAGE.cmd = 107;
+        ClientProto.CS_WIN_NUMBER_LOTTERY request = new ClientProto.CS_WIN_NUMBER_LOTTERY();
+        request.cmd = 107;
         // When state is true the caller fixes the country and the dropdowns are hidden. Otherwise
         // the current dropdown choice is sent.
         if (state == true)
         {
             dropdown.gameObject.SetActive(false);
             dropdownS.gameObject.SetActive(false);
-            cS_MESSAGE.countryType = i;
+            request.countryType = countryType;
         }
         else
         {
-            cS_MESSAGE.countryType = curCountr;
+            request.countryType = curCountr;
         }
-        var msg = JsonUtility.ToJson(cS_MESSAGE);
+        var msg = JsonUtility.ToJson(request);
         ClientTcpSocket.SendMsgToServerRoom(msg, false);
         // Removing before re-adding leaves exactly one one-shot listener for event 43, however
         // often a request is sent.
@@ -144,9 +144,9 @@ public class UIGame40LotteryNumber : MonoBehaviour
         if (cnType != null)
         {
             List<string> list = new List<string>();
-            foreach (string i in cnType.Values)
+            foreach (string countryName in cnType.Values)
             {
-                list.Add(i);
+                list.Add(countryName);
             }
 
             this.cnType.Clear();
@@ -169,21 +169,21 @@ public class UIGame40LotteryNumber : MonoBehaviour
 
     private void ShowData()
     {
-        int a = 0;
+        int rowCount = 0;
         // A full page of five unless this is the last, partial page. Example: with 12 entries,
         // page 3 gives 15 > 12, so 12 % 5 = 2 rows are shown.
         if (curTable * 5 <= his.lists.Length)
         {
-            a = 5;
+            rowCount = 5;
         }
         else
         {
-            a = his.lists.Length % 5;
+            rowCount = his.lists.Length % 5;
         }
 
         for (int i = 0; i < 5; i++)
         {
-            if (i >= a)
+            if (i >= rowCount)
             {
                 obj[i].SetActive(false);
                 objS[i].SetActive(false);

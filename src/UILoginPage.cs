@@ -47,7 +47,7 @@ public partial class UILoginPage : MonoBehaviour
                 mOldLogoImg.SetActive(false);
         }
 
-        _install = this;
+        _instance = this;
         mVersionText.text = string.Format("1.0.{0}{1}", LoginManager.version, (LoginManager.isDownLoadFromWebSite ? "p" : string.Empty));
 
         if (LoginManager.IsSkin11 || LoginManager.IsSkin12 || LoginManager.GetInstance().IsNewRasskin())
@@ -90,10 +90,10 @@ public partial class UILoginPage : MonoBehaviour
         //显示账号被抢了框
         if (LoginManager.GetInstance().mBackLoginReason != string.Empty && LoginManager.GetInstance().mBackLoginReason != null)
         {
-            GameObject atlas = UIManager.OpenUI(UIManager.GetMessageBoxFormName(), false);
-            if (atlas != null)
+            GameObject pageObj = UIManager.OpenUI(UIManager.GetMessageBoxFormName(), false);
+            if (pageObj != null)
             {
-                UIMessageBoxPage page = atlas.GetComponent<UIMessageBoxPage>();
+                UIMessageBoxPage page = pageObj.GetComponent<UIMessageBoxPage>();
                 if (page != null)
                 {
                     page.ShowMessageBox(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(Language.KEY_NOTICE_TITLE), LoginManager.GetInstance().mBackLoginReason, OnLoginAnotherAccountPanel);
@@ -135,10 +135,10 @@ public partial class UILoginPage : MonoBehaviour
 
         if (mRegisterPage == null)
         {
-            GameObject atlas = UIManager.OpenUI(UIManager.RegisterFormName, false);
-            if (atlas != null)
+            GameObject pageObj = UIManager.OpenUI(UIManager.RegisterFormName, false);
+            if (pageObj != null)
             {
-                UIRegisterPage comp = atlas.GetComponent<UIRegisterPage>();
+                UIRegisterPage comp = pageObj.GetComponent<UIRegisterPage>();
                 if (comp != null)
                 {
                     comp.OnVisible(null);
@@ -235,10 +235,10 @@ public partial class UILoginPage : MonoBehaviour
 
     private void OpenMessageBox(enMessageBoxType type, string title, string msg, MsgBoxDelegate callback)
     {
-        GameObject atlas = UIManager.OpenUI(UIManager.GetMessageBoxFormName(), false);
-        if (atlas != null)
+        GameObject pageObj = UIManager.OpenUI(UIManager.GetMessageBoxFormName(), false);
+        if (pageObj != null)
         {
-            UIMessageBoxPage page = atlas.GetComponent<UIMessageBoxPage>();
+            UIMessageBoxPage page = pageObj.GetComponent<UIMessageBoxPage>();
             if (page != null)
             {
                 page.ShowMessageBox(type, title, msg, callback);
@@ -366,10 +366,10 @@ public partial class UILoginPage : MonoBehaviour
         }
     }
     #endregion
-    private static UILoginPage _install;
+    private static UILoginPage _instance;
     public static UILoginPage GetLoginPage()
     {
-        return _install;
+        return _instance;
     }
 
 

@@ -54,11 +54,11 @@ public class UINetPing : MonoBehaviour {
         mNetImage = null;
     }
 
-    /// <param name="juk">Juk.</param>
-    public void DoWithNetInfo(int juk)
+    /// <param name="pingTime">Round-trip time in ms.</param>
+    public void DoWithNetInfo(int pingTime)
     {
         // Part One
-        int mCurLevel = GetCurLevel(juk);
+        int mCurLevel = GetCurLevel(pingTime);
 
         // Part Two
         mNetImage.sprite = mSpriteArray[mCurLevel];
@@ -67,20 +67,20 @@ public class UINetPing : MonoBehaviour {
     /// <summary>
     /// level To Sprite Index
     /// </summary>
-    int GetCurLevel(int juk)
+    int GetCurLevel(int pingTime)
     {
         // Maps round-trip milliseconds to a sprite index: 110 or less gives 4, 111 to 220 gives 3,
         // 221 to 330 gives 2, anything higher gives 1. mLevel4 is not read here, and index 0 is
         // never chosen.
-        if (juk <= mLevel1)
+        if (pingTime <= mLevel1)
         {
             return 4;
         }
-        else if (juk <= mLevel2 && juk > mLevel1)
+        else if (pingTime <= mLevel2 && pingTime > mLevel1)
         {
             return 3;
         }
-        else if (juk <= mLevel3 && juk > mLevel2)
+        else if (pingTime <= mLevel3 && pingTime > mLevel2)
         {
             return 2;
         }

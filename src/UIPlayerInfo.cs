@@ -65,7 +65,7 @@ public class UIPlayerInfo : MonoBehaviour
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnRegisterEvent(UIEventType.MONEYUPDATE, UpdateGameGoldNum);
         }
         
-        mHeadButton.onClick.RemoveListener(ClickOneKeyClaim);
+        mHeadButton.onClick.RemoveListener(OnHeadClick);
     }
 
     /// <summary>
@@ -76,7 +76,7 @@ public class UIPlayerInfo : MonoBehaviour
     {
         LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterEvent(UIEventType.GetUserinfo_Success, UpdateGameHeadImage);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().RegisterEvent(UIEventType.MONEYUPDATE, UpdateGameGoldNum);
-        mHeadButton.onClick.AddListener(ClickOneKeyClaim);
+        mHeadButton.onClick.AddListener(OnHeadClick);
     }
 
     void OnDestroy()
@@ -88,7 +88,7 @@ public class UIPlayerInfo : MonoBehaviour
         mChipsText = null;
     }
 
-    void ClickOneKeyClaim()
+    void OnHeadClick()
     {
         Debug.Log("弹出用户详情");
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(TGSfxType.CLICK));

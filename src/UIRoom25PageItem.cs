@@ -138,9 +138,9 @@ public class UIRoom25PageItem : MonoBehaviour
 		ApplyArray(null);
 	}
 
-	private void ApplyArray(int[] jsonArrayArray)
+	private void ApplyArray(int[] array)
 	{
-		jsonArray = jsonArrayArray;
+		jsonArray = array;
 	}
 
 	public bool IsAlphaShown()

@@ -117,7 +117,7 @@ namespace Game14
         /// While true, Update counts countD down each frame. GameTime sets it back to false when
         /// the countdown reaches zero.
         /// </summary>
-        bool gameStar = false;
+        bool isCountingDown = false;
         [HideInInspector]
         public bool isHavePop = false;//是否被坐下　　
 
@@ -269,7 +269,7 @@ namespace Game14
         /// <summary>
         /// 移动头像　回去自己的座位　
         /// </summary>
-        void PendHeadDoRcCive()
+        void ReciveHeadS()
         {
             this.transform.localPosition = headReciveS;
         }
@@ -304,7 +304,7 @@ namespace Game14
             originalTime = timeBegin / 1000;
             Debug.Log("当前的时间显示   位置为" + mCurPosition);
             time.gameObject.SetActive(gameValue);
-            gameStar = gameValue;
+            isCountingDown = gameValue;
 
             // A new turn clears the pass marker and the cards shown from the last play.
             SetPassPic(false);
@@ -419,11 +419,11 @@ namespace Game14
         /// @_@
         /// 被换到新座位上面
         /// </summary>
-        /// <param name="send">Send.</param>
-        public void SeatInPosition(int send)
+        /// <param name="pos">Seat number.</param>
+        public void SeatInPosition(int pos)
         {
-            sitTableNum.transform.Find("Image").GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[send + 1];
-            sitNameNum.transform.Find("Image").GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[send + 1];
+            sitTableNum.transform.Find("Image").GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[pos + 1];
+            sitNameNum.transform.Find("Image").GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[pos + 1];
             sitTableNum.gameObject.SetActive(true);
         }
         /// <summary>
@@ -469,7 +469,7 @@ namespace Game14
         {
             // When the move ends, the seat is placed at headReciveS.
             this.transform.DOLocalMove(headTargetS, time)
-               .OnComplete(PendHeadDoRcCive);
+               .OnComplete(ReciveHeadS);
         }
 
 
@@ -485,7 +485,7 @@ namespace Game14
             originalTime = timeBegin / 1000;
             Debug.Log("当前的时间显示   位置为" + mCurPosition);
             time.gameObject.SetActive(val);
-            gameStar = val;
+            isCountingDown = val;
 
             SetPassPic(false);
             SetPlayerPus(false, null);
@@ -605,7 +605,7 @@ namespace Game14
 
         private void GameTime()
         {
-            if (gameStar)
+            if (isCountingDown)
             {
                 countD -= Time.deltaTime;
                 // The fill shrinks from countD / originalTime down toward 0 as the countdown runs.
@@ -614,7 +614,7 @@ namespace Game14
                 // The timer is clamped at zero and stops, so the fill never goes negative.
                 if (countD <= 0)
                 {
-                    gameStar = false;
+                    isCountingDown = false;
                     countD = 0;
                 }
             }
@@ -1368,18 +1368,18 @@ namespace Game14
         /// Sets the player.
         /// </summary>
         /// <param name="num">Number.</param>
-        /// <param name="send">Send.</param>
-        public void SetPlayer(int num = -1, int send = -1)
+        /// <param name="offset">Table offset.</param>
+        public void SetPlayer(int num = -1, int offset = -1)
         {
             seatParent.SetActive(false);
             mCurPosition = num;
             sitTableNum.GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[mCurPosition + 1];
             sitNameNum.GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[mCurPosition + 1];
-            selfSit = send;
-            // This is the same as OnInitPlayer: -1 goes to mPlayerPosition, otherwise to offset
-            // send.
-            this.transform.position = num == -1 ? mPlayerPosition.position : UIGame14Root.GetInstance().GetPosByOffset(send).position;
-            Debug.Log(num + "    " + send);
+            selfSit = offset;
+            // This is the same as OnInitPlayer: -1 goes to mPlayerPosition, otherwise to the seat at
+            // offset.
+            this.transform.position = num == -1 ? mPlayerPosition.position : UIGame14Root.GetInstance().GetPosByOffset(offset).position;
+            Debug.Log(num + "    " + offset);
         }
         /// <summary>
         /// Sets my state.
@@ -1533,11 +1533,11 @@ namespace Game14
         /// <param name="beginBet">Stand money.</param>
         /// <param name="endBet">Money.</param>
         /// <param name="name">Name.</param>
-        /// <param name="Head">Head.</param>
-        public void OnSetDealerPlayer(long beginBet, long endBet, string name, int Head = 0)
+        /// <param name="headIndex">Head.</param>
+        public void OnSetDealerPlayer(long beginBet, long endBet, string name, int headIndex = 0)
         {
             playerName.text = name;
-            head.sprite = GameUtility.GetHeadSprite(Head);
+            head.sprite = GameUtility.GetHeadSprite(headIndex);
             myBet.text = StringUtil.GetThousandSeperatorString(beginBet);//3249
             ImgCoin.transform.localPosition = new Vector3(0, 35, 0);
             ImgCoin.SetActive(true);
@@ -1820,33 +1820,33 @@ namespace Game14
         /// Sets the player.
         /// </summary>
         /// <param name="num">Number.</param>
-        /// <param name="send">Send.</param>
-        public void SetPlayerM(int num = -1, int send = -1)
+        /// <param name="offset">Table offset.</param>
+        public void SetPlayerM(int num = -1, int offset = -1)
         {
             seatParent.SetActive(false);
             mCurPosition = num;
             sitTableNum.GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[mCurPosition + 1];
             sitNameNum.GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[mCurPosition + 1];
-            selfSit = send;
+            selfSit = offset;
             // This uses the M offsets, matching MovePlayerSit and ClearPlayerState.
-            this.transform.position = num == -1 ? mPlayerPosition.position : UIGame14Root.GetInstance().GetPosByOffsetM(send).position;
-            Debug.Log(num + "    " + send);
+            this.transform.position = num == -1 ? mPlayerPosition.position : UIGame14Root.GetInstance().GetPosByOffsetM(offset).position;
+            Debug.Log(num + "    " + offset);
         }
 
         /// <summary>
         /// Sets the player.
         /// </summary>
         /// <param name="num">Number.</param>
-        /// <param name="send">Send.</param>
-        public void OnSetPlayerM(int num = -1, int send = -1)
+        /// <param name="offset">Table offset.</param>
+        public void OnSetPlayerM(int num = -1, int offset = -1)
         {
             seatParent.SetActive(false);
             mCurPosition = num;
             sitTableNum.GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[mCurPosition + 1];
             sitNameNum.GetComponent<Image>().sprite = UIGame14Root.GetInstance().SitNum[mCurPosition + 1];
-            selfSit = send;
-            this.transform.position = num == -1 ? mPlayerPosition.position : UIGame14Root.GetInstance().GetPosByOffsetM(send).position;
-            Debug.Log(num + "    " + send);
+            selfSit = offset;
+            this.transform.position = num == -1 ? mPlayerPosition.position : UIGame14Root.GetInstance().GetPosByOffsetM(offset).position;
+            Debug.Log(num + "    " + offset);
         }
         /// <summary>
         /// Ons the set player ball.

@@ -1103,9 +1103,9 @@ namespace Game6
             }
         }
 
-        public void SetBonus(int vla, bool add, float time)
+        public void SetBonus(int val, bool add, float time)
         {
-            SetBonusText(vla, add, time);
+            SetBonusText(val, add, time);
         }
 
         /// <summary>

@@ -62,14 +62,14 @@ namespace Game6
             }            
         }
 
-        void SetCard(List<int> dt)
+        void SetCard(List<int> cardList)
         {
             for (int i = 0; i < mCardImage.Length; i++)
             {
-                if (i < dt.Count)
+                if (i < cardList.Count)
                 {
                     mCardImage[i].gameObject.SetActive(true);
-                    mCardImage[i].sprite = mCardSprite[dt[i]];
+                    mCardImage[i].sprite = mCardSprite[cardList[i]];
                 }
                 else
                 {

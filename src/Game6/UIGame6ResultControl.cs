@@ -148,10 +148,10 @@ namespace Game6
         {
         }
         //直接派奖过程2
-        public void SetResultData(SC_SUBS_COMP_CARDS_RES d, UIGame6Root g, bool nowait = false)
+        public void SetResultData(SC_SUBS_COMP_CARDS_RES resultData, UIGame6Root gameRoot, bool nowait = false)
         {
-            mResultData = d;
-            mGameRoot = g;
+            mResultData = resultData;
+            mGameRoot = gameRoot;
 
             IsNotWait = nowait;
             //是否为直接派奖(猜大小后的牌可以直接派)
@@ -159,21 +159,21 @@ namespace Game6
 
             // Summed before any step zeroes the amounts. Update later uses it to choose between
             // the result pop-up and the lose sound.
-            AllWin = d.nowPlayer.winJetton + d.nowPlayer.fullWin + d.nowPlayer.jpWin + d.nowPlayer.murniWin + d.nowPlayer.shadowWin;
-            JattenWin = d.nowPlayer.winJetton;
+            AllWin = resultData.nowPlayer.winJetton + resultData.nowPlayer.fullWin + resultData.nowPlayer.jpWin + resultData.nowPlayer.murniWin + resultData.nowPlayer.shadowWin;
+            JattenWin = resultData.nowPlayer.winJetton;
 
             mStepIndex = 0;
             //显示翻牌
-            if (g.CurCard == null && d.cardList != null)
+            if (gameRoot.CurCard == null && resultData.cardList != null)
             {
                 //需要先发牌
                 print("执行1");
 
                 isDirectWin = false;
-                g.ShowCard(6f, d.cardList);
-                mNextToThingTime = Time.time + d.cardList.Length * UIGame6Config.TWEEN_SHOWCARD_TIME;
+                gameRoot.ShowCard(6f, resultData.cardList);
+                mNextToThingTime = Time.time + resultData.cardList.Length * UIGame6Config.TWEEN_SHOWCARD_TIME;
             }
-            else if (d.cardList != null && d.cardList.Length > g.CurCard.Length)
+            else if (resultData.cardList != null && resultData.cardList.Length > gameRoot.CurCard.Length)
             {
                 //缓发牌
                 //服务器发送过来的牌数量多于当前牌面的牌数量
@@ -181,10 +181,10 @@ namespace Game6
 
                 // Only the extra cards are waited for, e.g. 7 sent against 5 shown wait for 2 ×
                 // TWEEN_SHOWCARD_TIME.
-                mNextToThingTime = Time.time + (d.cardList.Length - g.CurCard.Length) * UIGame6Config.TWEEN_SHOWCARD_TIME;
+                mNextToThingTime = Time.time + (resultData.cardList.Length - gameRoot.CurCard.Length) * UIGame6Config.TWEEN_SHOWCARD_TIME;
 
                 isDirectWin = false;
-                g.ShowCard(6f, d.cardList);
+                gameRoot.ShowCard(6f, resultData.cardList);
             }
             // When no deal is needed the cards are revealed at once, and the first payout comes
             // one second later.

@@ -366,9 +366,9 @@ namespace Game6
         /// Toggling adds or removes the full-house listener; it is removed before each add, so it
         /// is never attached twice.
         /// </summary>
-        public void ShowFulButton(bool a)
+        public void ShowFulButton(bool isEnabled)
         {
-            if (a == false)
+            if (isEnabled == false)
             {
                 mFullHouseBtn.GetComponent<Image>().sprite = mGrayBtnSprite;
 
@@ -384,15 +384,15 @@ namespace Game6
 
             // The coin-out button's visibility follows the full-house state. A later
             // ShowCoinButton call can override this.
-            mCoinOutButton.gameObject.SetActive(a);
+            mCoinOutButton.gameObject.SetActive(isEnabled);
         }
 
         /// <summary>
         /// type 0 hides all three coin buttons and snaps them to x=0 without animation. Types 1 to
-        /// 3 show them and slide them; b chooses an animated or instant move. 3 behaves like 2 but
+        /// 3 show them and slide them; isAnimated chooses an animated or instant move. 3 behaves like 2 but
         /// hides coin-out.
         /// </summary>
-        public void ShowCoinButton(bool a, bool b, int type)
+        public void ShowCoinButton(bool a, bool isAnimated, int type)
         {
             mConvertButton.gameObject.SetActive(type != 0);
             mCoinInButton.gameObject.SetActive(type != 0);
@@ -400,20 +400,20 @@ namespace Game6
 
             if (type == 1)
             {
-                DoButtonLocalMovexX(0, b, 0, mConvertButton.gameObject);
+                DoButtonLocalMovexX(0, isAnimated, 0, mConvertButton.gameObject);
                 // With mOffsetCount 600, type 1 puts convert at x=0 and coin in/out at x=-600.
                 // Type 2 swaps them.
-                DoButtonLocalMovexX(-mOffsetCount, b, 0, mCoinInButton.gameObject, mCoinOutButton.gameObject);
+                DoButtonLocalMovexX(-mOffsetCount, isAnimated, 0, mCoinInButton.gameObject, mCoinOutButton.gameObject);
             }
             else if (type == 2)
             {
-                DoButtonLocalMovexX(-mOffsetCount, b, 0, mConvertButton.gameObject);
-                DoButtonLocalMovexX(0, b, 0, mCoinInButton.gameObject, mCoinOutButton.gameObject);
+                DoButtonLocalMovexX(-mOffsetCount, isAnimated, 0, mConvertButton.gameObject);
+                DoButtonLocalMovexX(0, isAnimated, 0, mCoinInButton.gameObject, mCoinOutButton.gameObject);
             }
             else if (type == 3)
             {
-                DoButtonLocalMovexX(-mOffsetCount, b, 0, mConvertButton.gameObject);
-                DoButtonLocalMovexX(0, b, 0, mCoinInButton.gameObject, mCoinOutButton.gameObject);
+                DoButtonLocalMovexX(-mOffsetCount, isAnimated, 0, mConvertButton.gameObject);
+                DoButtonLocalMovexX(0, isAnimated, 0, mCoinInButton.gameObject, mCoinOutButton.gameObject);
 
                 mCoinOutButton.gameObject.SetActive(false);
             }
@@ -427,9 +427,9 @@ namespace Game6
         /// <summary>
         /// 停止所有的Tween
         /// </summary>
-        private void StopAllTween(bool a = true)
+        private void StopAllTween(bool isComplete = true)
         {
-            // Kill(a) with a=true completes each tween first, so buttons jump to their target
+            // Kill(isComplete) with isComplete=true completes each tween first, so buttons jump to their target
             // positions. OnComplete removes entries during that, so values are copied to a list
             // before iterating.
             if (mButtonFlyDic != null && mButtonFlyDic.Count > 0)
@@ -437,7 +437,7 @@ namespace Game6
                 List<Tween> tweens = mButtonFlyDic.Values.ToList();
                 for (int i = 0; i < tweens.Count; i++)
                 {
-                    tweens[i].Kill(a);
+                    tweens[i].Kill(isComplete);
                 }
                 mButtonFlyDic.Clear();
             }

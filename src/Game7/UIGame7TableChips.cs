@@ -138,22 +138,22 @@ namespace Game7
             UIGame7TableChipsItem otherTableItem2 = null;
             if (mTableFrameGoH && mTableFrameGoV)
             {
-                var img1 = mTableFrameGoH.transform.GetComponent<Image>();
-                var img2 = mTableFrameGoV.transform.GetComponent<Image>();
-                Sprite fullSprite = mBorderFullSprite;
+                var frameImgH = mTableFrameGoH.transform.GetComponent<Image>();
+                var frameImgV = mTableFrameGoV.transform.GetComponent<Image>();
+                Sprite frameSpriteH = mBorderFullSprite;
                 // Only T36 uses the torn border sprites. The other layouts put the full border on
                 // both frames.
-                Sprite tornSprite = mBorderFullSprite;
+                Sprite frameSpriteV = mBorderFullSprite;
                 if (type == enTableType.T36)
                 {
-                    fullSprite = mBorderTornHSprite;
-                    tornSprite = mBorderTornVSprite;
+                    frameSpriteH = mBorderTornHSprite;
+                    frameSpriteV = mBorderTornVSprite;
                 }
 
-                if (img1)
-                    img1.sprite = fullSprite;
-                if (img2)
-                    img2.sprite = tornSprite;
+                if (frameImgH)
+                    frameImgH.sprite = frameSpriteH;
+                if (frameImgV)
+                    frameImgV.sprite = frameSpriteV;
             }
 
             if (type == enTableType.T24)

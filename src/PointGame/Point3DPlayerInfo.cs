@@ -234,11 +234,11 @@ namespace PointGame
 
 			// The room's buy-in limits arrive as JSON inside fixRoomPrivate and are parsed on
 			// every click.
-			DominoProto.FixRoomTexasInfo textRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
+			DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomInfo.roomInfo.fixRoomPrivate);
 
 			// The player needs at least the room's minGold to sit. If not, only a toast is shown
 			// and the take-coin page never opens.
-			if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < textRoomInfo.minGold)
+			if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixRoomInfo.minGold)
 			{
 				RootForPointGame.GetInstance().ShowToast(LMMonoSingleton<LocManager>.GetInstance().GetText(LangKey.KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH));
 				return;
@@ -257,8 +257,8 @@ namespace PointGame
 				{
 					// The take-coin page gets the current coin and the min/max buy-in, so it can
 					// bound the chosen amount.
-					takeCoinUISrc.OnEnterGameTakeCoinPage(coinCount, textRoomInfo.minGold, 
-						textRoomInfo.maxGold, roomInfo.gameid, RootForPointGame.GetInstance().GetRoomLevel(), 1,
+					takeCoinUISrc.OnEnterGameTakeCoinPage(coinCount, fixRoomInfo.minGold, 
+						fixRoomInfo.maxGold, roomInfo.gameid, RootForPointGame.GetInstance().GetRoomLevel(), 1,
 						_chairId, true, 0);
 				}
 			}
@@ -305,9 +305,9 @@ namespace PointGame
 		/// chairId is the zero-based seat index. Unlike SetPlayerMsg, a mode other than Game or
 		/// Watch leaves both the invite and sit-down buttons hidden here.
 		/// </summary>
-		internal void Init(int num)
+		internal void Init(int chairId)
 		{
-			_chairId = num;
+			_chairId = chairId;
 			_playerInfo = null;
 			ClearPlayerClickInfoState();
 			// This stops any running countdown ring, so a reused seat does not carry the previous
@@ -317,7 +317,7 @@ namespace PointGame
 			SetStateBlackMask(false);
 
 			// The label is one-based, so chair 0 shows "1".
-			if (this.m_ChairText != null) this.m_ChairText.text = (num + 1).ToString();
+			if (this.m_ChairText != null) this.m_ChairText.text = (chairId + 1).ToString();
 
 			if (_playerMode == enPlayerMode.enPlayerMode_Game)
 			{
@@ -329,15 +329,15 @@ namespace PointGame
 			}
 		}
 
-		internal void InitChair(int num)
+		internal void InitChair(int chairId)
 		{
-			_chairId = num;
+			_chairId = chairId;
 			_playerInfo = null;
 			ResetPlayerClickInfoState();
 			RecoverOriginOperate();
 			SetStateBlackMask(false);
 
-			if (this.m_ChairText != null) this.m_ChairText.text = (num + 1).ToString();
+			if (this.m_ChairText != null) this.m_ChairText.text = (chairId + 1).ToString();
 
 			if (_playerMode == enPlayerMode.enPlayerMode_Game)
 			{
@@ -349,7 +349,7 @@ namespace PointGame
 			}
 		}
 
-		internal void SetCurTimer(long coin)
+		internal void SetChipText(long coin)
 		{
 			if (this.m_ChipText != null)
 			{
@@ -431,7 +431,7 @@ namespace PointGame
 			if (m_DGo != null) m_DGo.SetActive(isActive);
 		}
 
-		internal void SetBlackMask1(bool isActive)
+		internal void SetHeadBlackMask(bool isActive)
 		{
 			if (m_HeadBlackMaskGo != null) m_HeadBlackMaskGo.SetActive(isActive);
 		}

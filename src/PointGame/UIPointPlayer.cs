@@ -1066,11 +1066,11 @@ namespace PointGame
             // The balance is read again after the check and passed to the take-coin page as the
             // upper amount the player holds.
             long myCoin = LoginManager.GetInstance().GetAccountBaseInfo().coin;
-            GameObject temp = UIManager.OpenUI(UIManager.TakeCoinFormName, false);
-            if (temp != null)
+            GameObject takeCoinObj = UIManager.OpenUI(UIManager.TakeCoinFormName, false);
+            if (takeCoinObj != null)
             {
                 UITakeCoinPage page =
-                    temp.GetComponent<UITakeCoinPage>();
+                    takeCoinObj.GetComponent<UITakeCoinPage>();
                 if (page != null)
                 {
                     page.OnEnterGameTakeCoinPage(myCoin, fixRoomInfos.minGold, fixRoomInfos.maxGold, roomENTER.gameid,
@@ -1303,18 +1303,18 @@ namespace PointGame
         /// <summary>
         /// 点击状态改成 checkraise 和bet可以识牌的状态
         /// </summary>
-        /// <param name="v"></param>
-        internal void SetIdentificationState(int v)
+        /// <param name="identificationState"></param>
+        internal void SetIdentificationState(int identificationState)
         {
             // The active game view takes precedence over the watch view. The watch view is never
             // treated as the local player.
             if (mUIGame4PlayerPokerGame != null && mUIGame4PlayerPokerGame.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerGame.SetPlayerCardIdentificationState(IsMe, v);
+                mUIGame4PlayerPokerGame.SetPlayerCardIdentificationState(IsMe, identificationState);
             }
             else if (mUIGame4PlayerPokerWatch != null && mUIGame4PlayerPokerWatch.gameObject.activeSelf)
             {
-                mUIGame4PlayerPokerWatch.SetPlayerCardIdentificationState(false, v);
+                mUIGame4PlayerPokerWatch.SetPlayerCardIdentificationState(false, identificationState);
             }
         }
 
@@ -1335,10 +1335,10 @@ namespace PointGame
             mPlayerMoveCor = null;
         }
 
-        public void SetTurnChip(long st)
+        public void SetTurnChip(long chip)
         {
-            Debug.LogError("SetTurnChip：" + st);
-            mTurnAllChip = st;
+            Debug.LogError("SetTurnChip：" + chip);
+            mTurnAllChip = chip;
         }
 
         private void Clear()

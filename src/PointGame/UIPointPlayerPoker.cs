@@ -183,9 +183,9 @@ namespace PointGame
 			mOutGameMaskGo.SetActive(!isInGame);
 		}
 
-		public void SetPlayerCardIdentificationState(bool isMe, int v)
+		public void SetPlayerCardIdentificationState(bool isMe, int identificationState)
 		{
-			mIdentifyGo.SetActive(isMe && v > 0);
+			mIdentifyGo.SetActive(isMe && identificationState > 0);
 		}
 
 		public void ResetState()

@@ -18,7 +18,7 @@ public class LMMonoSingleton<T> : MonoBehaviour where T : Component
 		// is looked up or created again.
 		if ((UnityEngine.Object)LMMonoSingleton<T>._instance == (UnityEngine.Object)null)
 		{
-			LMMonoSingleton<T>._instance = (T)((UnityEngine.Object)UnityEngine.Object.FindObjectOfType(typeof(T)));
+			LMMonoSingleton<T>._instance = (T)UnityEngine.Object.FindObjectOfType(typeof(T));
 			if ((UnityEngine.Object)LMMonoSingleton<T>._instance == (UnityEngine.Object)null)
 			{
 				// Only an object created here is kept across scene loads and recorded in
@@ -71,7 +71,7 @@ public class LMMonoSingleton<T> : MonoBehaviour where T : Component
 	{
 		if ((UnityEngine.Object)LMMonoSingleton<T>._instance == (UnityEngine.Object)null)
 		{
-			LMMonoSingleton<T>._instance = (T)((UnityEngine.Object)UnityEngine.Object.FindObjectOfType(typeof(T)));
+			LMMonoSingleton<T>._instance = (T)UnityEngine.Object.FindObjectOfType(typeof(T));
 		}
 		return LMMonoSingleton<T>._instance;
 	}

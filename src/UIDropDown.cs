@@ -170,10 +170,9 @@ public class UIDropDown : MonoBehaviour
 	/// <param name="index"></param>
 	private void OnCreateDropDown(Transform trans, int index)
 	{
-		Transform bgp = trans;
-		Image childImg = bgp.Find("Item_Checkmark").GetComponent<Image>();
+		Image childImg = trans.Find("Item_Checkmark").GetComponent<Image>();
 
-		bgp.GetComponentInChildren<Text>().text = this.valueLists[index];
+		trans.GetComponentInChildren<Text>().text = this.valueLists[index];
 		// The checkmark is matched by text, so duplicate values are all marked when one of them is
 		// current.
 		if (this.valueLists[index] == mCurText.text)
@@ -184,12 +183,12 @@ public class UIDropDown : MonoBehaviour
 		{
 			childImg.enabled = false;
 		}
-		bgp.GetComponent<Button>().onClick.AddListener(delegate {
-			OnSelectValue(bgp.gameObject);
+		trans.GetComponent<Button>().onClick.AddListener(delegate {
+			OnSelectValue(trans.gameObject);
 		});
 		// The item is named after its index, e.g. "2" for the third item.
-		bgp.name = index + string.Empty;
-		bgp.gameObject.SetActive(true);
+		trans.name = index + string.Empty;
+		trans.gameObject.SetActive(true);
 	}
 
 	/// <summary>

@@ -64,7 +64,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
     /// keep half their brightness at full alpha.
     /// </summary>
     Color mColorCardGray = new Color(125 / 255.0f, 125 / 255.0f, 125 / 255.0f, 1.0f);
-    Color mColorCardWhite = new Color(1, 1, 1, 1.0f);
+    Color mColorCardWhite = Color.white;
 
     /// <summary>
     /// The avatar uses a darker gray, 80/255 or about 0.31, than the cards do. Plain white
@@ -203,7 +203,6 @@ public class UIGame4PlayerPoker : MonoBehaviour
         int[] handCards = memberInfo.handCards;
         string icon = memberInfo.icon;
         long curJetton = memberInfo.winJetton;
-        int iChairId = memberInfo.iChairId;
         bool bIsSet = memberInfo.bIsSet;
         bool bIsPlay = memberInfo.bIsPlay;
         Debug.LogError("SetNickName;" + memberInfo.name);
@@ -254,9 +253,9 @@ public class UIGame4PlayerPoker : MonoBehaviour
             // The turn timer is always hidden in the settlement view.
             mTimeCutdown.gameObject.SetActive(false);
 
-            // betState 1 means the player folded. Hole cards are hidden, the avatar is grayed and
+            // betState FOLD means the player folded. Hole cards are hidden, the avatar is grayed and
             // the chip display switches to FOLD.
-            if (memberInfo.betState == 1)//弃牌
+            if (memberInfo.betState == (int)TexaspokerProto.enTPBetState.enTPBetState_FOLD)//弃牌
             {
                 for (int i = 0; i < mUnOpenPokerArray.Length; i++)
                     mUnOpenPokerArray[i].gameObject.SetActive(false);
@@ -637,7 +636,6 @@ public class UIGame4PlayerPoker : MonoBehaviour
         int[] handCards = memberInfo.handCards;
         string icon = memberInfo.icon;
         long curJetton = memberInfo.winJetton;
-        int iChairId = memberInfo.iChairId;
         bool bIsSet = memberInfo.bIsSet;
         bool bIsPlay = memberInfo.bIsPlay;
         Debug.LogError("SetNickName;" + memberInfo.name);
@@ -686,7 +684,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
 
             mTimeCutdown.gameObject.SetActive(false);
 
-            if (memberInfo.betState == 1)//弃牌
+            if (memberInfo.betState == (int)TexaspokerProto.enTPBetState.enTPBetState_FOLD)//弃牌
             {
                 for (int i = 0; i < mUnOpenPokerArray.Length; i++)
                     mUnOpenPokerArray[i].gameObject.SetActive(false);
@@ -706,8 +704,7 @@ public class UIGame4PlayerPoker : MonoBehaviour
                     {
                         if (i < handCards.Length)
                         {
-                            Sprite tempSprite = UIGame4RoomElementRes.GetPokeSpriteByID(handCards[i]);
-                            mUnOpenPokerArray[i].sprite = tempSprite;
+                            mUnOpenPokerArray[i].sprite = UIGame4RoomElementRes.GetPokeSpriteByID(handCards[i]);
                             mUnOpenPokerArray[i].gameObject.SetActive(true);
                         }
                         else
@@ -961,15 +958,13 @@ public class UIGame4PlayerPoker : MonoBehaviour
     {
         // The number goes through StringUtil.GetThousandSeperatorString for display. The raw
         // value is not kept in this class.
-        string acChips = StringUtil.GetThousandSeperatorString(chips);
-        mChipsText.text = acChips;
+        mChipsText.text = StringUtil.GetThousandSeperatorString(chips);
         ShowChipsNoAllIn();
     }
 
     public void ShowChipsText(long chips)
     {
-        string acChips = StringUtil.GetThousandSeperatorString(chips);
-        mChipsText.text = acChips;
+        mChipsText.text = StringUtil.GetThousandSeperatorString(chips);
         ShowChipsNoAllIn();
     }
 

@@ -25,8 +25,7 @@ public class UIPlayerInfo : MonoBehaviour
         ClientProto.AccountBaseInfo mAccountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         if (mAccountBaseInfo != null)
         {
-            string mAccountName = mAccountBaseInfo.name;
-            mNameText.text = mAccountName;
+            mNameText.text = mAccountBaseInfo.name;
             long coins = mAccountBaseInfo.coin;
             // With CurId 6 the coin count is shown divided by 100 using integer division, so 12345
             // is shown as 123.

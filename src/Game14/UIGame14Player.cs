@@ -744,12 +744,11 @@ namespace Game14
                 {
                     for (int i = 1; i < beziers.Count; i++)
                     {
-                        int curIndex = i;
-                        bool last = curIndex == beziers.Count - 1;
+                        bool last = i == beziers.Count - 1;
                         // Append returns the Sequence, so each OnComplete replaces the previous
                         // one. Only the callback from the final pass, where last is true, is kept,
                         // and it runs once when the whole walk ends.
-                        sequence.Append(this.transform.DOMove(beziers[curIndex].position, time).SetEase(Ease.Linear))
+                        sequence.Append(this.transform.DOMove(beziers[i].position, time).SetEase(Ease.Linear))
                             .OnComplete(delegate
                             {
                                 sitTableNum.transform.parent.gameObject.SetActive(!isHavePop);
@@ -935,9 +934,8 @@ namespace Game14
                 {
                     for (int i = 1; i < beziers.Count; i++)
                     {
-                        int curIndex = i;
-                        bool last = curIndex == beziers.Count - 1;
-                        sequence.Append(this.transform.DOMove(beziers[curIndex].position, time).SetEase(Ease.Linear))
+                        bool last = i == beziers.Count - 1;
+                        sequence.Append(this.transform.DOMove(beziers[i].position, time).SetEase(Ease.Linear))
                             .OnComplete(delegate
                             {
                                 sitTableNum.transform.parent.gameObject.SetActive(!isHavePop);
@@ -1038,9 +1036,8 @@ namespace Game14
                 {
                     for (int i = 1; i < beziers.Count; i++)
                     {
-                        int curIndex = i;
-                        bool last = curIndex == beziers.Count - 1;
-                        sequence.Append(this.transform.DOMove(beziers[curIndex].position, time).SetEase(Ease.Linear))
+                        bool last = i == beziers.Count - 1;
+                        sequence.Append(this.transform.DOMove(beziers[i].position, time).SetEase(Ease.Linear))
                             .OnComplete(delegate
                             {
                                 if (last)
@@ -1136,9 +1133,8 @@ namespace Game14
                 {
                     for (int i = 1; i < beziers.Count; i++)
                     {
-                        int curIndex = i;
-                        bool last = curIndex == beziers.Count - 1;
-                        sequence.Append(this.transform.DOMove(beziers[curIndex].position, time).SetEase(Ease.Linear))
+                        bool last = i == beziers.Count - 1;
+                        sequence.Append(this.transform.DOMove(beziers[i].position, time).SetEase(Ease.Linear))
                             .OnComplete(delegate
                             {
                                 if (last)
@@ -1778,11 +1774,10 @@ namespace Game14
             // Game status is taken from the room-enter reply that was saved earlier, not from a
             // fresh request.
             Big2Proto.FixRoomBig2Info bigFroomInfo = JsonUtility.FromJson<Big2Proto.FixRoomBig2Info>(fixRoomInfo.fixRoomPrivate);
-            Big2Proto.SC_SUBS_GAME_STATUS bigMoneyState = bigFroomInfo.gameStatus;
             // anchoredPosition is set here while the other head moves set position, so headRecive
             // is in anchor space.
             this.transform.GetComponent<RectTransform>().anchoredPosition = headRecive;
-            UIGame14Root.GetInstance().PlayerDataRecive(aBaseInfo, bigMoneyState);
+            UIGame14Root.GetInstance().PlayerDataRecive(aBaseInfo, bigFroomInfo.gameStatus);
         }
 
         /// <summary>

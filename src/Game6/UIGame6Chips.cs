@@ -278,7 +278,7 @@ namespace Game6
                         // The row after startType in enum order ends a lap, because the lamp moves
                         // toward lower enum values and wraps around. For AcePair the row after it
                         // is RoyalFlush (0).
-                        if (tempIndex == ((startType != enJoppyType.AcePair) ? (startType + 1) : 0))
+                        if (tempIndex == ((startType != enJoppyType.AcePair) ? (startType + 1) : enJoppyType.RoyalFlush))
                         {
                             break;
                         }
@@ -316,7 +316,6 @@ namespace Game6
             if (long.TryParse(mJackPotRoot.transform.GetChild((int)jappyType).GetChild(0).GetComponent<Text>().text.Replace(",", string.Empty), out winCount))
             {
                 Text t = startText.transform.GetChild(0).GetComponent<Text>();
-                Color color = t.color;
                 t.color = Color.red;
 
                 // The count runs on the start row's text, not on the winning row's text.
@@ -941,25 +940,25 @@ namespace Game6
                     SetChipsShow(vals, mChipsValueTexts, true);
                     SetBonus(valueAdd, isRoleIn, 0);
                     // In these states vals must not be null, because vals.Length is read.
-                    SetJappyValue(vals.Length, enJoppyType.FourOfKind, isRoleIn, (int)valuePoker);
+                    SetJappyValue(vals.Length, enJoppyType.FourOfKind, isRoleIn, valuePoker);
                     break;
                 case eSubsGameStatus.enGameState_sendCard_2:
                 case eSubsGameStatus.enGameState_waitBet_3:
                     SetChipsShow(vals, mChipsValueTexts, true);
                     SetBonus(valueAdd, isRoleIn, 0);
-                    SetJappyValue(vals.Length, enJoppyType.FullHouse, isRoleIn, (int)valuePoker);
+                    SetJappyValue(vals.Length, enJoppyType.FullHouse, isRoleIn, valuePoker);
                     break;
                 case eSubsGameStatus.enGameState_sendCard_3:
                 case eSubsGameStatus.enGameState_waitBet_4:
                     SetChipsShow(vals, mChipsValueTexts, true);
                     SetBonus(valueAdd, isRoleIn, 0);
-                    SetJappyValue(vals.Length, enJoppyType.FullHouse, isRoleIn, (int)valuePoker);
+                    SetJappyValue(vals.Length, enJoppyType.FullHouse, isRoleIn, valuePoker);
                     break;
                 case eSubsGameStatus.enGameState_sendCard_4:
                 case eSubsGameStatus.enGameState_waitCompareCard:
                     SetChipsShow(vals, mChipsValueTexts, true);
                     SetBonus(valueAdd, isRoleIn, 0);
-                    SetJappyValue(vals.Length, enJoppyType.FullHouse, isRoleIn, (int)valuePoker);
+                    SetJappyValue(vals.Length, enJoppyType.FullHouse, isRoleIn, valuePoker);
                     break;
                 default:
                     // -1 makes the rate multiplier 1, so the prize table shows the raw rates.

@@ -203,8 +203,7 @@ namespace Game6
 			// 7 is at anchor - (0, 60).
 			for (int i = 6; i < 10; i++)
 			{
-				int index = i;
-				DoLocalPositionChange(jackpotText.GetChild(index), relativeCenter - new Vector3(0, columeSize.y * (index - 5)));
+				DoLocalPositionChange(jackpotText.GetChild(i), relativeCenter - new Vector3(0, columeSize.y * (i - 5)));
 			}
 		}
 		#endregion

@@ -189,7 +189,7 @@ namespace Game7
             if (CurTableChipsItem != null)
             {
                 // Resets scale before showing, so the layout starts flat at full size.
-                CurTableChipsItem.GetComponent<RectTransform >().localScale = new Vector3(1f,1f,1f);
+                CurTableChipsItem.GetComponent<RectTransform >().localScale = Vector3.one;
                 CurTableChipsItem.gameObject.SetActive(true);
                 CurTableChipsItem.Init();
                 // The click handlers are assigned after the item's Init, so they are in place once
@@ -392,7 +392,7 @@ namespace Game7
             total = total == -1 ? 0 : total;
             // A stake reading of -1 is counted as zero, so -1 on both sides shows the empty chip
             // sprite.
-            long sum = (long)self + (long)total;
+            long sum = self + total;
             if (sum == 0)
             {
                 return mChipsSprite[0];

@@ -105,7 +105,7 @@ namespace Game7
         /// </summary>
         public void Set3DSpecialTransform(bool is3d)
         {
-            Quaternion rot = is3d ? Quaternion.Euler(-UIGame7Config.Table3DRotationH.x, -UIGame7Config.Table3DRotationH.y, 0f) : Quaternion.Euler(0f, 0f, 0f);
+            Quaternion rot = is3d ? Quaternion.Euler(-UIGame7Config.Table3DRotationH.x, -UIGame7Config.Table3DRotationH.y, 0f) : Quaternion.identity;
             foreach (BetArea area in mAreas)
             {
                 if (area.horizontal)

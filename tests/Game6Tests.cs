@@ -14,8 +14,8 @@ public class Game6Tests
 	UIGame6Root root;
 	UIGame6Chips chips;
 	Text tip;
-	Dictionary<string, Button> B = new Dictionary<string, Button>();
-	Dictionary<string, Text> T = new Dictionary<string, Text>();
+	Dictionary<string, Button> buttons = new Dictionary<string, Button>();
+	Dictionary<string, Text> texts = new Dictionary<string, Text>();
 	Text[] rows = new Text[10], counts, vals;
 	GameObject jp;
 	List<string> log = new List<string>();
@@ -30,39 +30,39 @@ public class Game6Tests
 		return go;
 	}
 
-	static C W<C>(string name, GameObject parent) where C : Component { return Node(name, parent).AddComponent<C>(); }
+	static C Widget<C>(string name, GameObject parent) where C : Component { return Node(name, parent).AddComponent<C>(); }
 
-	static S Script<S>(GameObject go, params object[] f) where S : Component
+	static S Script<S>(GameObject go, params object[] fields) where S : Component
 	{
 		go.SetActive(false);
 		S s = go.AddComponent<S>();
-		for (int i = 0; i < f.Length; i += 2) Host.SetField(s, (string)f[i], f[i + 1]);
+		for (int i = 0; i < fields.Length; i += 2) Host.SetField(s, (string)fields[i], fields[i + 1]);
 		go.SetActive(true);
 		return s;
 	}
 
 	Text Txt(string name, GameObject p, bool withValue = false)
 	{
-		T[name] = W<Text>(name, p);
-		if (withValue) T[name + "/v"] = W<Text>("v", T[name].gameObject);
-		return T[name];
+		texts[name] = Widget<Text>(name, p);
+		if (withValue) texts[name + "/v"] = Widget<Text>("v", texts[name].gameObject);
+		return texts[name];
 	}
 
 	void BuildTable()
 	{
 		GameObject ui = Node("UIRoot"), tips = Node(UIManager.TipsUI(), ui);
-		tip = W<Text>("Content", tips);
+		tip = Widget<Text>("Content", tips);
 		Script<UITipsPage>(tips, "mContentText", tip).gameObject.SetActive(false);
 		GameObject b = Node("Bar");
-		var f = new List<object> { "mCoinBtnRoot", Node("CoinRoot", b), "mBetFoldRoot", Node("BetFold", b), "mFullCahRoot", Node("FullRoot", b), "mCashText", Txt("Cash", b) };
+		var fields = new List<object> { "mCoinBtnRoot", Node("CoinRoot", b), "mBetFoldRoot", Node("BetFold", b), "mFullCahRoot", Node("FullRoot", b), "mCashText", Txt("Cash", b) };
 		foreach (string n in new[] { "mCrditAsCoinButton", "mLogoAsBetButton", "mFullHouseBtn", "mBetButton", "mFoldButton", "mConvertButton", "mCoinInButton", "mCoinOutButton", "mCashRefreshButton", "mCardAsBetButton" })
 		{
-			B[n] = W<Button>(n, b);
-			B[n].gameObject.AddComponent<Image>();
-			W<Text>("Text", B[n].gameObject);
-			f.Add(n); f.Add(n == "mCardAsBetButton" ? (object)new[] { B[n] } : B[n]);
+			buttons[n] = Widget<Button>(n, b);
+			buttons[n].gameObject.AddComponent<Image>();
+			Widget<Text>("Text", buttons[n].gameObject);
+			fields.Add(n); fields.Add(n == "mCardAsBetButton" ? (object)new[] { buttons[n] } : buttons[n]);
 		}
-		bar = Script<UIGame6UserBar>(b, f.ToArray());
+		bar = Script<UIGame6UserBar>(b, fields.ToArray());
 		root = Script<UIGame6Root>(Node("Root"), "mUserBar", bar);
 		LoginManager.GetInstance().mAccountBaseInfo = new AccountBaseInfo { coin = 100 };
 		Host.RunFrame();
@@ -75,12 +75,12 @@ public class Game6Tests
 		jp = Node("JackPot", p);
 		for (int i = 0; i < 10; i++)
 		{
-			GameObject row = W<Text>("Row" + i, jp).gameObject;
-			rows[i] = W<Text>("Value", row);
-			W<Image>("Mask", row);
+			GameObject row = Widget<Text>("Row" + i, jp).gameObject;
+			rows[i] = Widget<Text>("Value", row);
+			Widget<Image>("Mask", row);
 		}
-		counts = Enumerable.Range(0, 4).Select(i => W<Text>("Count" + i, p)).ToArray();
-		vals = Enumerable.Range(0, 4).Select(i => W<Text>("Val" + i, p)).ToArray();
+		counts = Enumerable.Range(0, 4).Select(i => Widget<Text>("Count" + i, p)).ToArray();
+		vals = Enumerable.Range(0, 4).Select(i => Widget<Text>("Val" + i, p)).ToArray();
 		chips = Script<UIGame6Chips>(p, "mTFFULText", Txt("Ful", p), "mTFCrditText", Txt("Crdit", p, true),
 			"mBonusShadowText", Txt("Shadow", p), "mCashText", Txt("Cash", p), "mBonusCountText", Txt("Bonus", p), "mJappyPointText", Txt("Point", p), "mChipsCountTexts", counts, "mChipsValueTexts", vals, "mJappyValueTexts", rows, "mJackPotRoot", jp);
 		chips.Init();
@@ -100,16 +100,16 @@ public class Game6Tests
 	{
 		BuildChips();
 		Assert.Equal(new[] { "CREDIT", "12,345", "FULL A", "15000", "500,000", "2,000", "CASH: 987,654" },
-			new[] { T["Crdit"], T["Crdit/v"], T["Ful"], T["Bonus"], rows[0], rows[9], T["Cash"] }.Select(t => t.text));
+			new[] { texts["Crdit"], texts["Crdit/v"], texts["Ful"], texts["Bonus"], rows[0], rows[9], texts["Cash"] }.Select(t => t.text));
 		Assert.Equal(new[] { "4000", "3000", "2000", "1000" }, counts.Select(t => t.text));
 		Assert.Equal(new[] { "500", "1,000", "", "" }, vals.Select(t => t.text));
 
 		Mask(4).color = new Color(1, 1, 1, 0.5f);
-		T["Point"].color = Color.white;
+		texts["Point"].color = Color.white;
 		chips.Init();
 		Assert.All(Enumerable.Range(0, 10), i => Assert.Equal(0f, Mask(i).color.a));
-		Assert.Equal(0f, T["Point"].color.a);
-		Assert.Equal(new[] { "", "", "", "", "", "250" }, vals.Concat(new[] { T["Bonus"], rows[0] }).Select(t => t.text));
+		Assert.Equal(0f, texts["Point"].color.a);
+		Assert.Equal(new[] { "", "", "", "", "", "250" }, vals.Concat(new[] { texts["Bonus"], rows[0] }).Select(t => t.text));
 
 		chips.SetChipsCount(Poker7Proto.eSubsGameStatus.enGameState_waitBet_3, true, new[] { 500, 1000 });
 		Host.Run(UIGame6Config.TWEEN_PLAY_TIME + 0.1f);
@@ -136,7 +136,7 @@ public class Game6Tests
 		Assert.Equal(1, Enumerable.Range(0, 10).Count(i => Mask(i).color.a > 0));
 		Assert.Equal("77,777", rows[6].text);
 		Assert.Subset(Host.PlayedSounds.ToHashSet(), new HashSet<string> { "jackpot_loop", "win" });
-		Assert.Equal("BET", B["mBetButton"].GetComponentInChildren<Text>().text);
+		Assert.Equal("BET", buttons["mBetButton"].GetComponentInChildren<Text>().text);
 	}
 
 	[Fact]
@@ -144,14 +144,14 @@ public class Game6Tests
 	{
 		BuildChips();
 		chips.SetOnlyWin(300, 6); chips.SetFullWin(200); chips.SetShadowWin(1107);
-		Assert.Equal(new[] { "300", "200", "1107" }, new[] { rows[4], T["Bonus"], T["Shadow"] }.Select(t => t.text));
+		Assert.Equal(new[] { "300", "200", "1107" }, new[] { rows[4], texts["Bonus"], texts["Shadow"] }.Select(t => t.text));
 
 		foreach (var e in new (Func<float> end, Text t, string v, string credit)[] { (() => chips.EndOnlyWin(300, 6), rows[4], "0", "12,645"),
-			(() => chips.EndFullWIn(200), T["Bonus"], "0", "12,845"), (() => chips.EndMurinWin(100, 9, 0), counts[1], "2,900", "12,945"),
-			(() => chips.EndShadowWin(1107), T["Shadow"], "0", "14,052"), (() => chips.EndShadowWin(0), T["Shadow"], "", "14,052") })
+			(() => chips.EndFullWIn(200), texts["Bonus"], "0", "12,845"), (() => chips.EndMurinWin(100, 9, 0), counts[1], "2,900", "12,945"),
+			(() => chips.EndShadowWin(1107), texts["Shadow"], "0", "14,052"), (() => chips.EndShadowWin(0), texts["Shadow"], "", "14,052") })
 		{
 			Host.Run(e.end() + 0.1f);
-			Assert.Equal(new[] { e.v, e.credit }, new[] { e.t.text, T["Crdit/v"].text });
+			Assert.Equal(new[] { e.v, e.credit }, new[] { e.t.text, texts["Crdit/v"].text });
 		}
 		Assert.DoesNotContain(SoundManager.GetInstance().GetComponents<AudioSource>(), a => a.isPlaying);
 	}
@@ -160,7 +160,7 @@ public class Game6Tests
 	public void UserBar_role_clicks_no_chips_tip_save_flag_coin_slide()
 	{
 		BuildTable();
-		var play = new[] { 0, 2, 3 }.Select(i => bar.transform.GetChild(i).gameObject).Concat(new[] { B["mBetButton"].gameObject, B["mFoldButton"].gameObject });
+		var play = new[] { 0, 2, 3 }.Select(i => bar.transform.GetChild(i).gameObject).Concat(new[] { buttons["mBetButton"].gameObject, buttons["mFoldButton"].gameObject });
 		bar.Init(UIGame6Root.PlayerType.Watcher);
 		Assert.All(play, g => Assert.False(g.activeSelf));
 		bar.Init(UIGame6Root.PlayerType.Player);
@@ -170,23 +170,23 @@ public class Game6Tests
 		bar.ShowFulButton(true);
 		bar.ShowFulButton(true);
 		foreach (string n in new[] { "mBetButton", "mCardAsBetButton", "mLogoAsBetButton", "mFoldButton", "mFullHouseBtn", "mConvertButton", "mCoinInButton", "mCrditAsCoinButton", "mCoinOutButton", "mCashRefreshButton" })
-			B[n].onClick.Invoke();
+			buttons[n].onClick.Invoke();
 		bar.ShowSaveButton();
-		B["mBetButton"].onClick.Invoke();
+		buttons["mBetButton"].onClick.Invoke();
 		Assert.Equal(new[] { "601:5", "601:5", "601:5", "602:1", "605:0", "603:1", "603:1", "603:1", "603:2", "604:0", "606:0" }, Sent());
 		Assert.Equal(new[] { "bet", "bet", "bet", "fold", "click", "chips", "chips", "chips", "click", "click" }, Host.PlayedSounds);
 
 		LoginManager.GetInstance().mAccountBaseInfo.coin = 4;
 		bar.ShowBFButton();
-		B["mBetButton"].onClick.Invoke();
+		buttons["mBetButton"].onClick.Invoke();
 		Assert.Equal(11, Sent().Count);
 		Assert.Equal("Not enough chips.", tip.text);
 		bar.ShowBetFoldButton(false, false, true, false);
-		Assert.Equal(0.5f, B["mFoldButton"].GetComponent<Image>().color.a);
-		B["mFoldButton"].onClick.Invoke();
+		Assert.Equal(0.5f, buttons["mFoldButton"].GetComponent<Image>().color.a);
+		buttons["mFoldButton"].onClick.Invoke();
 		Assert.Equal(11, Sent().Count);
 
-		Transform conv = B["mConvertButton"].transform, cin = B["mCoinInButton"].transform, cout = B["mCoinOutButton"].transform;
+		Transform conv = buttons["mConvertButton"].transform, cin = buttons["mCoinInButton"].transform, cout = buttons["mCoinOutButton"].transform;
 		bar.ShowCoinButton(true, true, 1);
 		Host.RunFrame();
 		Assert.InRange(cin.localPosition.x, -599f, -1f);
@@ -219,7 +219,7 @@ public class Game6Tests
 			nowPlayer = new SubsPlayerInfo { jpWin = jp, winJetton = win, fullWin = full, murniWin = murni, shadowWin = shadow } };
 	}
 
-	string BetText() { return B["mBetButton"].GetComponentInChildren<Text>().text; }
+	string BetText() { return buttons["mBetButton"].GetComponentInChildren<Text>().text; }
 
 	[Fact]
 	public void Result_steps_a_second_apart_after_card_reveal_then_pop_over()
@@ -284,7 +284,7 @@ public class Game6Tests
 		Transform top = Node("Top", ui).transform, button = Node("GameButton", Node("Down", ui)).transform;
 		GameObject col = Node("JackpotText", Node("BetAndJackpotText", Node("Mid", ui)));
 		for (int i = 0; i < 10; i++) Node("C" + i, col).GetComponent<RectTransform>().sizeDelta = new Vector2(100, 30);
-		Button change = W<Button>("Change", ui);
+		Button change = Widget<Button>("Change", ui);
 		var pc = Script<UIGame6PositionChange>(ui, "mChangeButton", change, "mHorizontalTf", Layout("H", 10), "mVerticalTf", Layout("V", 90));
 		int whirl = 0;
 		pc.onWhirlEvent = () => whirl++;
@@ -314,13 +314,13 @@ public class Game6Tests
 	{
 		GameObject go = Node("Row");
 		Sprite[] sprites = Enumerable.Range(0, 5).Select(i => new Sprite { name = "c" + i }).ToArray();
-		Image[] imgs = Enumerable.Range(0, 5).Select(i => W<Image>("Card" + i, go)).ToArray();
-		var f = new List<object> { "mCardSprite", sprites, "mCardImage", imgs };
-		foreach (string n in new[] { "Player", "Type", "Bet", "Score", "Date" }) f.AddRange(new object[] { "m" + n + "Text", Txt(n, go) });
-		Script<UIGame6HistoryPageItem>(go, f.ToArray()).SetHistoryItem(new UIGame6HistoryPage.HistoryItem { Card = new[] { 4, 0, 2 } });
+		Image[] imgs = Enumerable.Range(0, 5).Select(i => Widget<Image>("Card" + i, go)).ToArray();
+		var fields = new List<object> { "mCardSprite", sprites, "mCardImage", imgs };
+		foreach (string n in new[] { "Player", "Type", "Bet", "Score", "Date" }) fields.AddRange(new object[] { "m" + n + "Text", Txt(n, go) });
+		Script<UIGame6HistoryPageItem>(go, fields.ToArray()).SetHistoryItem(new UIGame6HistoryPage.HistoryItem { Card = new[] { 4, 0, 2 } });
 		Assert.Equal(new[] { "c4", "c0", "c2" }, imgs.Take(3).Select(i => i.sprite.name));
 		Assert.Equal(new[] { true, true, true, false, false }, imgs.Select(i => i.gameObject.activeSelf));
-		Assert.Equal(new[] { "TypeCards", "Bet20,181,123", "Score2,200", "Date8102/9/28" }, new[] { "Type", "Bet", "Score", "Date" }.Select(n => T[n].text));
-		Assert.Equal(T["Player"].preferredWidth, T["Player"].GetComponent<RectTransform>().sizeDelta.x);
+		Assert.Equal(new[] { "TypeCards", "Bet20,181,123", "Score2,200", "Date8102/9/28" }, new[] { "Type", "Bet", "Score", "Date" }.Select(n => texts[n].text));
+		Assert.Equal(texts["Player"].preferredWidth, texts["Player"].GetComponent<RectTransform>().sizeDelta.x);
 	}
 }

@@ -4,9 +4,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class EngineJobsTests
+public class CommonScriptsTests
 {
-    public EngineJobsTests()
+    public CommonScriptsTests()
     {
         Host.Reset();
     }

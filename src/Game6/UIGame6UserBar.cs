@@ -389,8 +389,8 @@ namespace Game6
 
         /// <summary>
         /// type 0 hides all three coin buttons and snaps them to x=0 without animation. Types 1 to
-        /// 3 show them and slide them; isAnimated chooses an animated or instant move. 3 behaves like 2 but
-        /// hides coin-out.
+        /// 3 show them and slide them; isAnimated chooses an animated or instant move. 3 behaves
+        /// like 2 but hides coin-out.
         /// </summary>
         public void ShowCoinButton(bool a, bool isAnimated, int type)
         {
@@ -429,9 +429,9 @@ namespace Game6
         /// </summary>
         private void StopAllTween(bool isComplete = true)
         {
-            // Kill(isComplete) with isComplete=true completes each tween first, so buttons jump to their target
-            // positions. OnComplete removes entries during that, so values are copied to a list
-            // before iterating.
+            // Kill(isComplete) with isComplete=true completes each tween first, so buttons jump to
+            // their target positions. OnComplete removes entries during that, so values are copied
+            // to a list before iterating.
             if (mButtonFlyDic != null && mButtonFlyDic.Count > 0)
             {
                 List<Tween> tweens = mButtonFlyDic.Values.ToList();
